@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Component with no behaviour; Start and Update are empty.
+/// </summary>
+public class HelperTouch : MonoBehaviour {
+
+	void Start () {
+	}
+
+	void Update () {
+	}
+}

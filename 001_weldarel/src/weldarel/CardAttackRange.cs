@@ -1,0 +1,112 @@
+using System;
+using UnityEngine;
+
+namespace weldarel
+{
+	/// <summary>
+	/// Ranged attack: a projectile flies from the caster to one target, and the card returns when
+	/// the effect ends.
+	/// </summary>
+	public class CardAttackRange : CardAction
+	{
+		/// <summary>
+		/// This field hides the inherited cardAction, and only this copy is set by the constructor.
+		/// </summary>
+		public CardSkill cardAction;
+
+		public CardHit cardHit;
+
+		public GameObject mSkill;
+
+		public CardAttackRange(CardSkill cardAction, CardHit cardHit)
+		{
+			this.cardAction = cardAction;
+			this.cardHit = cardHit;
+		}
+
+		/// <summary>
+		/// Runs when the projectile lands: hit sound and animation, then damage text and effects on
+		/// the target.
+		/// </summary>
+		public void onMoveFinish()
+		{
+			Animator component = mSkill.GetComponentInChildren<Animator>();
+			GGSkill component2 = mSkill.GetComponentInChildren<GGSkill>();
+			GGSoundManger.PlaySFX(component2.HitClip);
+			component.Play("Hit");
+			// A health change of zero skips both the target's hit animation and the number shown.
+			if (cardHit.mHit.effHealth != 0)
+			{
+				component = cardHit.cardHit.GetComponent<Animator>();
+				component.Play("Hit");
+				UnityEngine.Object original = Resources.Load("Prefabs/Unity/Health", typeof(UnityEngine.Object));
+				GameObject gameObject = UnityEngine.Object.Instantiate(original, cardHit.cardHit.transform.position, cardHit.cardHit.transform.rotation) as GameObject;
+				GUIText mText = gameObject.GetComponentInChildren<GUIText>();
+				if (mText != null)
+				{
+					mText.text = string.Empty + cardHit.mHit.effHealth;
+				}
+			}
+			CardHitEffect(cardHit);
+			CardHero component3 = cardAction.cardSkill.GetComponent<CardHero>();
+			component3.setStamina(cardAction.mAttack.stamina);
+		}
+
+		public void skillDone(object data)
+		{
+			// The return always takes 0.4 s divided by game speed, however far the card travelled.
+			MoveTo moveTo = new MoveTo(cardAction.cardSkill, 0.4f / model.UserModel.getInstance().speedGame, cardAction.currentPos);
+			moveTo.execute();
+			moveTo.mMove.onFinished.Clear();
+			moveTo.mMove.onFinished.Add(new EventDelegate(Done));
+		}
+
+		public void EffectDone(object data)
+		{
+		}
+
+		public override void Done()
+		{
+			base.Done();
+			ChangeOrderBattle(cardAction.cardSkill);
+			UnityEngine.Object.Destroy(skillCast);
+		}
+
+		public void onCastFinish(object data)
+		{
+			Animator component = cardAction.cardSkill.GetComponent<Animator>();
+			component.Play("Attack");
+			component = mSkill.GetComponent<Animator>();
+			component.Play("Ball");
+			Vector3 position = cardAction.cardSkill.transform.position;
+			Vector3 position2 = cardHit.cardHit.transform.position;
+			Vector3 vector = position2 - position;
+			if (mSkill.GetComponent<GGSkill>().isTransform)
+			{
+				// 57.29578 turns radians into degrees. Atan2(x, y) is measured from the up axis,
+				// so the projectile points along its path.
+				float num = Mathf.Atan2(vector.x, vector.y) * 57.29578f;
+				mSkill.transform.rotation = Quaternion.Euler(0f, 0f, 0f - num);
+			}
+			// The flight takes distance / 20 / game speed, e.g. 8 units at speed 1 is 0.4 s.
+			float num2 = Vector3.Distance(cardAction.cardSkill.transform.position, cardHit.cardHit.transform.position) / 20f;
+			num2 /= model.UserModel.getInstance().speedGame;
+			TweenPosition tweenPosition = TweenPosition.Begin(mSkill, num2, cardHit.cardHit.transform.position);
+			tweenPosition.onFinished.Add(new EventDelegate(onMoveFinish));
+		}
+
+		public override void execute()
+		{
+			base.execute();
+			ChangeOrderSkill(cardAction.cardSkill);
+			GameObject gameObject = Resources.Load(cardAction.skill) as GameObject;
+			mSkill = (UnityEngine.Object.Instantiate(gameObject, cardAction.cardSkill.transform.position, cardAction.cardSkill.transform.rotation) as GameObject);
+			Animator component = mSkill.GetComponentInChildren<Animator>();
+			GGSkill component2 = mSkill.GetComponentInChildren<GGSkill>();
+			component2.mCallBack = new CallFunc(skillDone, null);
+			// The animation's end calls skillDone and its cast event calls onCastFinish, which
+			// fires the projectile.
+			component2.mEffectCall = new CallFunc(onCastFinish, null);
+		}
+	}
+}
