@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using melrano;
 using weldarel.model;
 using weldarel.database;
 using weldarel;

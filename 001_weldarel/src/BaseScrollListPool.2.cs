@@ -299,7 +299,7 @@ public abstract class BaseScrollListPoolNew<T>
     /// Replaces the whole list: recycles every slot, recomputes sizes and cumulative positions,
     /// then fills the view.
     /// </summary>
-    public void SetListData(List<T> lst, int firstIndex)
+    public void SetListData(List<T> lst, int firstIndex = 0)
     {
         // Resets the scroll position first so the offsets taken in UpdateScroll start from the
         // initial position.

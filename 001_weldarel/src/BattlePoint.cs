@@ -17,6 +17,10 @@ public class BattlePoint : MonoBehaviour {
 	private int tmpPointEnemy = 0;
 	public EndGame mGame;
 	private int speed = 10;
+	// As battle data (BattleModel.lstTeam1Point/lstTeam2Point) it holds a card slot and its points.
+	public int slot;
+	public int point;
+	public BattlePoint ShallowCopy() { return (BattlePoint)MemberwiseClone(); }
 	
 	/// <summary>
 	/// Points add to the target; Update animates the shown value toward it.

@@ -5,7 +5,6 @@ using melrano;
 using weldarel.model;
 using weldarel.util;
 using weldarel;
-using PbMethodLib;
 using ProtoBuf;
 
 /// <summary>

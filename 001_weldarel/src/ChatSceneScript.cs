@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using weldarel.model;
 using weldarel.util;
 using weldarel.database;
-using block;
 using System.Linq;
 
 /// <summary>

@@ -26,7 +26,7 @@ public class Clan_SupportPanel : MonoBehaviour {
 	public void onPopulateItem()
 	{
 		// One item per battle hero; with none the grid stays empty.
-		List<HeroModel> arrHero = UserModel.getInstance().getHeroBattle();
+		HeroModel[] arrHero = UserModel.getInstance().getHeroBattle();
 		foreach (HeroModel aHero in arrHero)
 		{
 			Object resource = Resources.Load("Prefabs/NGUI/ClanScene/Chat_SupportHero", typeof(Object));

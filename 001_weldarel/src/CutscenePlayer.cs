@@ -5,8 +5,8 @@ using System.IO;
 using weldarel.util;
 using ProtoBuf;
 using weldarel;
+using weldarel.database;
 using System.Collections.Generic;
-using Facebook;
 using weldarel.model;
 
 /// <summary>

@@ -1,11 +1,9 @@
 using UnityEngine;
 using System;
 using melrano;
-using weldarel.webservice;
 using weldarel.model;
 using weldarel.util;
 using weldarel;
-using PbMethodLib;
 using ProtoBuf;
 using weldarel.database;
 

@@ -618,14 +618,14 @@ public class GGMethod
 	public static int CLAN_UPDATE_JOIN = 419;
 	public static int CLAN_DESTROY = 420;
 
-	public static int KINGDOM_THU_THANH_CONFIG=2009;
-	public static int KINGDOM_REQUEST_PROTECT = 2010;
-	public static int KINGDOM_THU_THANH_ME=2011;
-	public static int KINGDOM_PROTECT_LIST = 2012;
-	public static int KINGDOM_BATTLE_LOG = 2013;
-	public static int KINGDOM_GET_REWARD = 2014;
-	public static int KINGDOM_REFESH_DEF_LIST = 2017;
-	public static int KINGDOM_LAST_MSG=2015;
+	public const int KINGDOM_THU_THANH_CONFIG=2009;
+	public const int KINGDOM_REQUEST_PROTECT = 2010;
+	public const int KINGDOM_THU_THANH_ME=2011;
+	public const int KINGDOM_PROTECT_LIST = 2012;
+	public const int KINGDOM_BATTLE_LOG = 2013;
+	public const int KINGDOM_GET_REWARD = 2014;
+	public const int KINGDOM_REFESH_DEF_LIST = 2017;
+	public const int KINGDOM_LAST_MSG=2015;
 	public static int KINGDOM_FOOD_STATUS = 2004;
 	public static int KINGDOM_FOOD_RECEIVE = 2005;
 	public static int KINGDOM_SOUL_STATUS = 2006;
@@ -638,7 +638,7 @@ public class GGMethod
 	public static int KINGDOM_CONQUEST_STATUS = 2016;
 	public static int KINGDOM_PROTECT_STATUS = 2012;
 	public static int KINGDOM_CONQUEST_MSG = 2018;
-	public static int KINGDOM_CANCEL_PROTECT = 2016;
+	public const int KINGDOM_CANCEL_PROTECT = 2016;
 	public static int KINGDOM_SUPPORT_PROTECT = 2020;
 	
 	public static int KINGDOM_GEM_STATUS = 2050;

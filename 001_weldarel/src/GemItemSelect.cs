@@ -4,7 +4,6 @@ using weldarel.util;
 using weldarel.model;
 using weldarel;
 using weldarel.database;
-using weldarel.network;
 using melrano;
 /// <summary>
 /// Gem item in GemScene

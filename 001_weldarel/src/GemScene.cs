@@ -6,7 +6,6 @@ using weldarel.util;
 using weldarel.model;
 using weldarel;
 using weldarel.database;
-using weldarel.network;
 using melrano;
 /// <summary>
 /// Fusion screen: up to arrId.Length spare gems fill slots, and each adds a success percent toward

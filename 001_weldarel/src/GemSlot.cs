@@ -3,7 +3,6 @@ using weldarel.util;
 using weldarel.model;
 using weldarel;
 using weldarel.database;
-using weldarel.network;
 using melrano;
 public class GemSlot : MonoBehaviour {
     public GemModel mGem;

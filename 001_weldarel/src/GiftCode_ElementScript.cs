@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using melrano;
-using PbMethodLib;
 using weldarel.database;
 using weldarel.model;
 using weldarel.util;

@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 using melrano;
 using weldarel.model;
-using weldarel.network;
 using weldarel.util;
 using weldarel;
 using weldarel.database;

@@ -1,4 +1,3 @@
-using GG;
 using weldarel.model;
 using weldarel.util;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using melrano;
-using PbMethodLib;
 using System.Collections.Generic;
 using System.Linq;
 using weldarel;

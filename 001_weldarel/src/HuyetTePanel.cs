@@ -1,10 +1,8 @@
 using UnityEngine;
-using P31;
 using melrano;
 using weldarel;
 using System.Collections.Generic;
 using weldarel.model;
-using weldarel.core;
 using weldarel.util;
 using weldarel.database;
 

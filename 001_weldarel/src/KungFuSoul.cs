@@ -3,7 +3,6 @@ using weldarel.model;
 using weldarel.util;
 using weldarel.database;
 using melrano;
-using P31;
 using weldarel;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using ProtoBuf;
 using melrano;
-using PbMethodLib;
 using weldarel.database;
 using weldarel.model;
 using weldarel.util;

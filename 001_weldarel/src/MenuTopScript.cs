@@ -4,7 +4,6 @@ using weldarel.model;
 using weldarel.util;
 using System;
 using ProtoBuf;
-using PbMethodLib;
 using weldarel;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using melrano;
 using weldarel.model;
-using weldarel.network;
 /// <summary>
 /// Panel gem item-infor - check backgorund gem or biggggggggggg
 /// </summary>

@@ -1,6 +1,5 @@
 using weldarel;
 using weldarel.model;
-using weldarel.network;
 using melrano;
 using System;
 using UnityEngine;

@@ -4,7 +4,6 @@ using weldarel.model;
 using melrano;
 using weldarel.util;
 using System.Collections.Generic;
-using weldarel.core;
 
 /// <summary>
 /// Lists technique fragments in rows of three.

@@ -2,7 +2,6 @@ using UnityEngine;
 using weldarel.model;
 using System.Collections.Generic;
 using weldarel.database;
-using weldarel.database.utility;
 using weldarel.util;
 
 /// <summary>

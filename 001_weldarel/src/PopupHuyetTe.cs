@@ -1,5 +1,4 @@
 using UnityEngine;
-using P31;
 using melrano;
 using weldarel;
 using System.Collections.Generic;

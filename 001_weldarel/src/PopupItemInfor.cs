@@ -3,7 +3,6 @@ using weldarel;
 using weldarel.util;
 using weldarel.model;
 using weldarel.database;
-using weldarel.database.gem.model;
 
 /// <summary>
 /// Details popup for an item or a martial skill, filled by the matching onUpdate overload.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using melrano;
-using PbMethodLib;
 using weldarel.database;
 using weldarel.model;
 using weldarel.util;

@@ -3,7 +3,6 @@ using weldarel.model;
 using weldarel.database;
 using System.Linq;
 using System.Collections.Generic;
-using weldarel.database.gem.model;
 using weldarel.util;
 
 /// <summary>

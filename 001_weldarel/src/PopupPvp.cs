@@ -2,10 +2,8 @@ using System.Linq;
 using UnityEngine;
 using melrano;
 using weldarel;
-using weldarel.manager.app;
 using weldarel.model;
 using weldarel.util;
-using weldarel.scene.common;
 using weldarel.database;
 
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using melrano;
 using weldarel;
-using weldarel.manager.app;
 using weldarel.model;
 using weldarel.util;
 

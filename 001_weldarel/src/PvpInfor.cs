@@ -1,4 +1,3 @@
-using GG;
 using System;
 using weldarel.util;
 using weldarel.model;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using melrano;
 using weldarel;
-using weldarel.manager.app;
 using weldarel.model;
 using weldarel.database;
 using weldarel.util;

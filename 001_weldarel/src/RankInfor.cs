@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using melrano;
-using weldarel.manager.app;
 using weldarel.model;
 using weldarel.util;
 

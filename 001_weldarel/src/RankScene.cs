@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using melrano;
 using weldarel;
-using weldarel.manager.app;
 using weldarel.model;
 using weldarel.database;
 using weldarel.util;

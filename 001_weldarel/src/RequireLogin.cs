@@ -1,6 +1,5 @@
 using UnityEngine;
 using melrano;
-using weldarel.manager.app;
 using weldarel.model;
 
 public class RequireLogin : weldarel.ADownload

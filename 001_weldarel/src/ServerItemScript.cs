@@ -1,14 +1,4 @@
-using com.adjust.sdk;
-using com.google.play.review;
-using weldarel.http;
-using weldarel.http.request;
-using weldarel.http.response;
-using weldarel.protocol;
 using weldarel.util;
-using weldarel.utils;
-using weldarel.vo.response;
-using weldarel.utils.Timer;
-using weldarel.user;
 
 using UnityEngine;
 

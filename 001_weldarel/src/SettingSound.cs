@@ -1,4 +1,3 @@
-using weldarel.protocol;
 
 using UnityEngine;
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using melrano;
+using weldarel;
 using weldarel.database;
 using weldarel.model;
 using weldarel.util;

@@ -1,5 +1,7 @@
 using UnityEngine;
 using weldarel.model;
+using weldarel;
+using weldarel.database;
 
 /// <summary>
 /// Intro story scene that builds a fixed scripted battle instead of server data.

@@ -1,6 +1,5 @@
 using melrano;
 using UnityEngine;
-using GG;
 using weldarel;
 
     /// <summary>

@@ -1,7 +1,4 @@
-using weldarel.logic;
 using weldarel.model;
-using weldarel.msg;
-using weldarel.roomlist;
 using System.Collections.Generic;
 using UnityEngine;
 

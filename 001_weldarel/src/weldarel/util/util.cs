@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using weldarel.util;
-using dson.fileserialize;
 using System.Linq;
 using weldarel.model;
 using melrano;

@@ -1,0 +1,4 @@
+namespace weldarel.model {
+public class GemSilverUpModel {
+}
+}

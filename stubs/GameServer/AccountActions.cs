@@ -1,0 +1,88 @@
+// Game server stand-in: the actions of the account jobs (J01-J06): 100 log in to the server, 102 choose a screen name and a starting hero.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace GameServer
+{
+	using melrano;
+	using Action = melrano.Action;
+
+	public class AccountActions
+	{
+		State state;
+
+		public AccountActions(State state, Dictionary<int, Handler> handlers)
+		{
+			this.state = state;
+			handlers[100] = loginToServer;
+			handlers[102] = updateScreenName;
+		}
+
+		public static T parse<T>(byte[] data)
+		{
+			return (T)new PbMethodSerializer().Deserialize(new MemoryStream(data ?? new byte[0]), null, typeof(T));
+		}
+
+		public static byte[] serialize(object message)
+		{
+			MemoryStream output = new MemoryStream();
+			new PbMethodSerializer().Serialize(output, message);
+			return output.ToArray();
+		}
+
+		public static void toast(List<Action> reply, string message)
+		{
+			CommonVector cv = new CommonVector();
+			cv.aString.Add(message);
+			reply.Add(new Action { actionId = 1, data = serialize(cv) });
+		}
+
+		// CV aString [username, version, os, cp]; answered with the account as melrano.Login.
+		void loginToServer(Account acc, byte[] data, List<Action> reply)
+		{
+			Login login = new Login();
+			login.session = acc.session;
+			login.user = new User
+			{
+				id = acc.id, username = acc.username, screenname = acc.screenname, gold = acc.gold, silver = acc.silver,
+				strength = acc.strength, trophy = acc.trophy, hornor = acc.hornor, exp = acc.exp, level = acc.level,
+				currentMap = acc.currentMap, firstHeroId = acc.firstHeroId
+			};
+			login.aHeroId.AddRange(acc.listHeroId);
+			login.aMsg.AddRange(state.listMsgSystem);
+			reply.Add(new Action { actionId = 100, data = serialize(login) });
+		}
+
+		// CV aString [screenname], aLong [heroId].
+		void updateScreenName(Account acc, byte[] data, List<Action> reply)
+		{
+			CommonVector cv = parse<CommonVector>(data);
+			string name = cv.aString.Count > 0 ? cv.aString[0].Trim() : "";
+			int heroId = cv.aLong.Count > 0 ? (int)cv.aLong[0] : 0;
+			if (name.Length == 0)
+			{
+				toast(reply, "Chưa chọn tên !!!");
+				return;
+			}
+			if (!state.listHeroId.Contains(heroId))
+			{
+				toast(reply, "Chưa chọn tướng !!!");
+				return;
+			}
+			foreach (Account a in state.accounts.Values)
+				if (a != acc && string.Equals(a.screenname, name, StringComparison.OrdinalIgnoreCase))
+				{
+					toast(reply, "Tên nhân vật đã có người dùng");
+					return;
+				}
+			acc.screenname = name;
+			if (!acc.listHeroId.Contains(heroId))
+				acc.listHeroId.Add(heroId);
+			if (acc.firstHeroId == 0)
+				acc.firstHeroId = heroId;
+			reply.Add(new Action { actionId = 102 });
+		}
+	}
+}
+
