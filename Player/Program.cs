@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using UnityEngine;
 
@@ -53,9 +54,10 @@ public static class Program
 		}
 	}
 
-	static string findResources()
+	// 001_weldarel/Resources above the working folder, the program's folder or the folder of this source.
+	static string findResources([CallerFilePath] string here = "")
 	{
-		foreach (string start in new string[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory }) {
+		foreach (string start in new string[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory, Path.GetDirectoryName(here) }) {
 			for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent) {
 				if (Directory.Exists(Path.Combine(dir.FullName, "001_weldarel/Resources"))) {
 					return Path.Combine(dir.FullName, "001_weldarel/Resources");

@@ -16,6 +16,7 @@ namespace UnityEngine
 		internal static List<Coroutine> routines = new List<Coroutine>(), invokes = new List<Coroutine>();
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static double last;
+		static int frames;
 
 		public static void Init(string resourcesDir, string prefsDir)
 		{
@@ -46,6 +47,7 @@ namespace UnityEngine
 			double now = Time.clock.Elapsed.TotalSeconds;
 			Time.deltaTime = (float)Math.Min(now - last, 0.333); last = now;
 			Time.time += Time.deltaTime;
+			frames++;
 			backNow = back; back = false;
 			if (pendingLevel != null) LoadScene(pendingLevel);
 			List<MonoBehaviour> list = new List<MonoBehaviour>();
@@ -60,6 +62,7 @@ namespace UnityEngine
 				else if (Time.time >= inv.until) { invokes.Remove(inv); call(inv.owner, inv.method, null); }
 			foreach (Coroutine r in routines.ToArray())
 			{
+				if (r.frame == frames) continue;
 				if (r.done || r.owner.gone || !r.owner.gameObject.activeInHierarchy || !inScene(r.owner.gameObject)) { r.done = true; continue; }
 				object w = r.wait;
 				if (w is WaitForSeconds && Time.time < r.until || w is WWW && !((WWW)w).isDone || w is Coroutine && !((Coroutine)w).done) continue;
@@ -167,6 +170,7 @@ namespace UnityEngine
 
 		static void step(Coroutine r)
 		{
+			r.frame = frames;
 			while (true)
 			{
 				IEnumerator top = r.stack.Peek();

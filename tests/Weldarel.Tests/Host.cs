@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using weldarel.model;
 using Xunit;
@@ -23,7 +24,7 @@ public class Host : IDisposable
 
 	public Host()
 	{
-		server = new GameServer.Server(null);
+		server = new GameServer.Server(resources());
 		server.Start(0);
 		Engine.Init(resources(), prefs);
 		GGMethod.instance = null;
@@ -31,17 +32,38 @@ public class Host : IDisposable
 		GGMethod.getInstance().SERVER_LOGIN = server.url;
 		commands = new Commands(output);
 		Engine.LoadScene("LoginScene");
+		commands.frame();
 		until(() => idle());
 	}
 
-	static string resources()
+	/// <summary>
+	/// An account on the server that has passed the story with hero 13.
+	/// </summary>
+	public GameServer.Account account(string username, string password, string screenname)
 	{
-		for (DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent) {
-			if (Directory.Exists(Path.Combine(dir.FullName, "001_weldarel/Resources"))) {
-				return Path.Combine(dir.FullName, "001_weldarel/Resources");
-			}
+		GameServer.Account acc = server.state.addAccount(username, password);
+		acc.screenname = screenname;
+		acc.firstHeroId = 13;
+		acc.listHeroId.Add(13);
+		return acc;
+	}
+
+	/// <summary>
+	/// Logs in on LoginScene (making the account when the server has none) and enters HomeScene.
+	/// </summary>
+	public void enter(string username, string password)
+	{
+		if (server.state.getAccount(username) == null) {
+			account(username, password, "Người chơi " + username);
 		}
-		throw new DirectoryNotFoundException("001_weldarel/Resources");
+		run("type username " + username, "type password " + password, "call Script LoginScene.onLoginClick", "call Script LoginScene.onEnterClick");
+		Assert.True(scene("HomeScene"));
+	}
+
+	// 001_weldarel/Resources of the checkout this file is in, wherever the build output goes.
+	static string resources([CallerFilePath] string here = "")
+	{
+		return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "../../001_weldarel/Resources"));
 	}
 
 	public bool idle()
