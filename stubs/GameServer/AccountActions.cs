@@ -38,9 +38,13 @@ namespace GameServer
 			reply.Add(new Action { actionId = 1, data = serialize(cv) });
 		}
 
-		// CV aString [username, version, os, cp]; answered with the account as melrano.Login.
+		// CV aString [username, version, os, cp]; answered with the account's VIP state (push 122 USER_VIP:
+		// gold to the next VIP level, VIP level, max strength, no bonuses) and the account as melrano.Login.
 		void loginToServer(Account acc, byte[] data, List<Action> reply)
 		{
+			CommonVector vip = new CommonVector();
+			vip.aLong.AddRange(new long[] { (acc.vipId + 1) * 100, acc.vipId, acc.maxStrength, 0, 0, 0, 0 });
+			reply.Add(new Action { actionId = 122, data = serialize(vip) });
 			Login login = new Login();
 			login.session = acc.session;
 			login.user = new User

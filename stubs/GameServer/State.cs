@@ -17,6 +17,8 @@ namespace GameServer
 		public int gold = 50;
 		public long silver = 10000;
 		public int strength = 100;
+		public int maxStrength = 100;
+		public int vipId;
 		public int trophy;
 		public int hornor;
 		public int exp;

@@ -148,6 +148,7 @@ public class AccountJobsTests
 			Assert.Contains("level [UILabel \"3\"]", top);
 			Assert.Contains("gold [UILabel \"120\"]", top);
 			Assert.Contains("silver [UILabel \"45000\"]", top);
+			Assert.Contains("attack [UILabel \"100/100\"]", top);
 			Assert.Contains(host.server.state.listMsgSystem[0], host.print("show PopupListThongBao(Clone)"));
 			host.run("call Script HomeScene.onShieldClick");
 			Assert.Contains("Bạn đang không có khiên bảo vệ", host.print("show Popup_Close(Clone)"));
