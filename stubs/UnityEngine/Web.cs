@@ -15,7 +15,6 @@ namespace UnityEngine
 		bool done;
 
 		public WWW(string url) { this.url = url; task = send(new HttpRequestMessage(HttpMethod.Get, url)); }
-		public WWW(string url, WWWForm form) : this(url, form.data(), form.headers) { }
 		public WWW(string url, byte[] postData, Hashtable headers)
 		{
 			this.url = url;
@@ -62,9 +61,6 @@ namespace UnityEngine
 
 	public sealed class WWWForm
 	{
-		System.Text.StringBuilder body = new System.Text.StringBuilder();
 		public Hashtable headers { get; } = new Hashtable { { "Content-Type", "application/x-www-form-urlencoded" } };
-		public void AddField(string fieldName, string value) { body.Append(body.Length > 0 ? "&" : "").Append(WWW.EscapeURL(fieldName)).Append('=').Append(WWW.EscapeURL(value)); }
-		internal byte[] data() { return System.Text.Encoding.UTF8.GetBytes(body.ToString()); }
 	}
 }
