@@ -53,7 +53,8 @@ namespace GameServer
 				strength = acc.strength, trophy = acc.trophy, hornor = acc.hornor, exp = acc.exp, level = acc.level,
 				currentMap = acc.currentMap, firstHeroId = acc.firstHeroId
 			};
-			login.aHeroId.AddRange(acc.listHeroId);
+			foreach (Hero hero in acc.heroes)
+				login.aHeroId.Add(hero.heroId);
 			login.aMsg.AddRange(state.listMsgSystem);
 			reply.Add(new Action { actionId = 100, data = serialize(login) });
 		}
@@ -81,8 +82,8 @@ namespace GameServer
 					return;
 				}
 			acc.screenname = name;
-			if (!acc.listHeroId.Contains(heroId))
-				acc.listHeroId.Add(heroId);
+			if (acc.hero(heroId) == null)
+				acc.heroes.Add(new Hero { heroId = heroId, slot = acc.heroes.Count == 0 ? 1 : -1 });
 			if (acc.firstHeroId == 0)
 				acc.firstHeroId = heroId;
 			reply.Add(new Action { actionId = 102 });

@@ -3,6 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
+using System.Text.Json.Serialization;
+using melrano;
 
 namespace GameServer
 {
@@ -25,7 +27,27 @@ namespace GameServer
 		public int level = 1;
 		public int currentMap = 1;
 		public int firstHeroId;
-		public List<int> listHeroId = new List<int>();
+		public List<Hero> heroes = new List<Hero>();
+		public List<PbItem> items = new List<PbItem>();
+		public List<PbGem> gems = new List<PbGem>();
+		public List<PbKungfu> kungfus = new List<PbKungfu>();
+		// heroId, kungfuId or itemUseId -> how many the account holds
+		public Dictionary<int, int> souls = new Dictionary<int, int>();
+		public Dictionary<int, int> kungfuSouls = new Dictionary<int, int>();
+		public Dictionary<int, int> itemUse = new Dictionary<int, int>();
+
+		public Hero hero(int heroId)
+		{
+			return heroes.Find(h => h.heroId == heroId);
+		}
+	}
+
+	// A hero the account owns; slot is its place in the battle team (0-8), -1 when it is not in the team.
+	public class Hero
+	{
+		public int heroId;
+		public int star = 1;
+		public int slot = -1;
 	}
 
 	public class State
@@ -34,7 +56,10 @@ namespace GameServer
 		public Dictionary<string, Account> sessions = new Dictionary<string, Account>();
 		public List<string> listMsgSystem = new List<string> { "Chào mừng đại hiệp đến với võ lâm!" };
 		public List<int> listHeroId = new List<int>();
-		int lastId;
+		// the stand-in's clock: time-bound answers read now, and a test may move it with clockOffset
+		public TimeSpan clockOffset;
+		public DateTime now { get { return DateTime.Now + clockOffset; } }
+		public int lastId;
 
 		public State(string resourcesDir)
 		{
@@ -47,9 +72,25 @@ namespace GameServer
 			return JsonDocument.Parse(File.ReadAllText(Path.Combine(resourcesDir, "Image/1ResPack/Database", name + ".json"))).RootElement;
 		}
 
+		// the accounts of a state file: {"accounts": [ {Account's fields}, ... ]}; ids go on after the largest one
+		public void load(string file)
+		{
+			JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true, PreferredObjectCreationHandling = JsonObjectCreationHandling.Populate };
+			foreach (Account acc in JsonSerializer.Deserialize<Dictionary<string, List<Account>>>(File.ReadAllText(file), options)["accounts"])
+			{
+				accounts[acc.username] = acc;
+				lastId = Math.Max(lastId, acc.id);
+			}
+		}
+
+		public int nextId()
+		{
+			return ++lastId;
+		}
+
 		public Account addAccount(string username, string password)
 		{
-			Account acc = new Account { id = ++lastId, username = username, password = password };
+			Account acc = new Account { id = nextId(), username = username, password = password };
 			accounts[username] = acc;
 			return acc;
 		}

@@ -92,7 +92,7 @@ public class AccountJobsTests
 			Assert.True(host.scene("HomeScene"));
 			Account acc = host.server.state.getAccount("tanthu");
 			Assert.Equal("Tiểu Long", acc.screenname);
-			Assert.Equal(new[] { 13 }, acc.listHeroId);
+			Assert.Equal(13, Assert.Single(acc.heroes).heroId);
 			Assert.Contains("name [UILabel \"Tiểu Long\"]", host.print("show Menu-top"));
 		}
 	}

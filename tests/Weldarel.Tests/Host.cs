@@ -44,7 +44,7 @@ public class Host : IDisposable
 		GameServer.Account acc = server.state.addAccount(username, password);
 		acc.screenname = screenname;
 		acc.firstHeroId = 13;
-		acc.listHeroId.Add(13);
+		acc.heroes.Add(new GameServer.Hero { heroId = 13, slot = 1 });
 		return acc;
 	}
 
