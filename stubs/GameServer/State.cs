@@ -61,10 +61,26 @@ namespace GameServer
 		public DateTime now { get { return DateTime.Now + clockOffset; } }
 		public int lastId;
 
+		public string resourcesDir;
+		public Dictionary<int, JsonElement> dbHero = new Dictionary<int, JsonElement>();
+
 		public State(string resourcesDir)
 		{
+			this.resourcesDir = resourcesDir;
 			foreach (JsonElement hero in readData(resourcesDir, "db_hero").EnumerateArray())
+			{
 				listHeroId.Add(hero.GetProperty("id").GetInt32());
+				dbHero[hero.GetProperty("id").GetInt32()] = hero;
+			}
+		}
+
+		// The hero as the client reads it (HeroModel.updateData(PbHero)): db_hero's stats grown with the
+		// account's level and the hero's star as HeroModel.getBaseAtk grows them.
+		public PbHero pbHero(Account acc, Hero h)
+		{
+			JsonElement db = dbHero[h.heroId];
+			Func<string, string, int> grown = (stat, growth) => db.GetProperty(stat).GetInt32() + (int)Math.Round((acc.level - 1) * db.GetProperty(growth).GetDouble() * h.star);
+			return new PbHero { heroId = h.heroId, position = h.slot, star = h.star, hp = grown("hp", "shp"), attack = grown("atk", "satk"), defense = grown("def", "sdef"), anger = db.GetProperty("anger").GetInt32() };
 		}
 
 		public static JsonElement readData(string resourcesDir, string name)
