@@ -99,6 +99,33 @@ namespace GameServer
 			}
 		}
 
+		// Adds a reward to the account and lists it in cv as PopupGif.fillData reads it with isMe (JOBS.md 0.4):
+		// 1 consumable, 2 gem, 3 item, 4 silver, 5 gold, 6 hero souls, 7 hornor, 8 kung fu, 9 kung-fu souls, 10 trophy;
+		// id is what the type names (itemUseId, gemId, itemId, heroId, kungfuId), count how many.
+		public void give(Account acc, CommonVector cv, int type, int id, int count)
+		{
+			switch (type)
+			{
+				case 1: acc.itemUse[id] = acc.itemUse.GetValueOrDefault(id) + count; cv.aLong.AddRange(new long[] { 1, id, count }); break;
+				case 4: acc.silver += count; cv.aLong.AddRange(new long[] { 4, acc.silver, count }); break;
+				case 5: acc.gold += count; cv.aLong.AddRange(new long[] { 5, acc.gold, count }); break;
+				case 6: acc.souls[id] = acc.souls.GetValueOrDefault(id) + count; cv.aLong.AddRange(new long[] { 6, id, count }); break;
+				case 7: acc.hornor += count; cv.aLong.AddRange(new long[] { 7, acc.hornor, count }); break;
+				case 9: acc.kungfuSouls[id] = acc.kungfuSouls.GetValueOrDefault(id) + count; cv.aLong.AddRange(new long[] { 9, id, count }); break;
+				case 10: acc.trophy += count; cv.aLong.AddRange(new long[] { 10, acc.trophy, count }); break;
+				default:
+					for (int n = 0; n < count; n++)
+					{
+						int userId = nextId();
+						if (type == 2) acc.gems.Add(new PbGem { id = userId, gemId = id, level = 1 });
+						else if (type == 3) acc.items.Add(new PbItem { id = userId, itemId = id, level = 1 });
+						else acc.kungfus.Add(new PbKungfu { id = userId, kungfuId = id, level = 1 });
+						cv.aLong.AddRange(new long[] { type, userId, id, 1 });
+					}
+					break;
+			}
+		}
+
 		public int nextId()
 		{
 			return ++lastId;
