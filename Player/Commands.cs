@@ -60,6 +60,7 @@ public class Commands
 		case "click":
 			if ((go = find(rest)) != null) {
 				go.SendMessage("OnClick");
+				go.SendMessage("OnMouseDown");
 			}
 			break;
 		case "call":

@@ -114,6 +114,12 @@ public class LoginScene : ADownload {
 
 	public override void downloadComplete(int actionId, byte[] data) {
 		base.downloadComplete(actionId, data);
+		// The account's stage state comes with the login: [0] the stage it fights next, [1] a sweep running.
+		if (actionId == GGMethod.UPDATE_AUTO_STATE) {
+			CommonVector auto = GGMethod.parse<CommonVector>(data);
+			UserModel.getInstance().currentMission = (int)auto.aLong[0];
+			UserModel.getInstance().useAuto = auto.aLong[1] > 0;
+		}
 		if (actionId == GGMethod.ACT_LOGIN_TO_SERVER) {
 			Login login = GGMethod.parse<Login>(data);
 			if (!string.IsNullOrEmpty(login.session)) {

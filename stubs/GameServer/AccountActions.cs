@@ -11,10 +11,12 @@ namespace GameServer
 	public class AccountActions
 	{
 		State state;
+		Dictionary<int, Handler> handlers;
 
 		public AccountActions(State state, Dictionary<int, Handler> handlers)
 		{
 			this.state = state;
+			this.handlers = handlers;
 			handlers[100] = loginToServer;
 			handlers[102] = updateScreenName;
 		}
@@ -38,10 +40,11 @@ namespace GameServer
 			reply.Add(new Action { actionId = 1, data = serialize(cv) });
 		}
 
-		// CV aString [username, version, os, cp]; answered with the account's VIP state (push 122 USER_VIP:
+		// CV aString [username, version, os, cp]; answered with the account's stage and sweep (the 1003 answer), its VIP state (push 122 USER_VIP:
 		// gold to the next VIP level, VIP level, max strength, no bonuses) and the account as melrano.Login.
 		void loginToServer(Account acc, byte[] data, List<Action> reply)
 		{
+			handlers[1003](acc, null, reply);
 			CommonVector vip = new CommonVector();
 			vip.aLong.AddRange(new long[] { (acc.vipId + 1) * 100, acc.vipId, acc.maxStrength, 0, 0, 0, 0 });
 			reply.Add(new Action { actionId = 122, data = serialize(vip) });

@@ -36,6 +36,12 @@ namespace GameServer
 		public Dictionary<int, int> kungfuSouls = new Dictionary<int, int>();
 		public Dictionary<int, int> itemUse = new Dictionary<int, int>();
 
+		// the stage the account fights next (db_map's stage id), and its sweep: db_map's stage index, fights, start
+		public int currentMission = 1;
+		public int autoIndex;
+		public int autoCount;
+		public DateTime autoStart;
+
 		public Hero hero(int heroId)
 		{
 			return heroes.Find(h => h.heroId == heroId);

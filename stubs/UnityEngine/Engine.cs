@@ -57,6 +57,9 @@ namespace UnityEngine
 				if (mb.live && !mb.started && !mb.gone) { mb.started = true; call(mb, "Start", null); }
 			foreach (MonoBehaviour mb in list)
 				if (mb.live && mb.started && !mb.gone) call(mb, "Update", null);
+			foreach (GameObject go in all(scene, false))
+				foreach (Component c in go.comps.ToArray())
+					if (c is Animator && ((Animator)c).enabled && !c.gone) ((Animator)c).step();
 			foreach (Coroutine inv in invokes.ToArray())
 				if (inv.owner.gone) invokes.Remove(inv);
 				else if (Time.time >= inv.until) { invokes.Remove(inv); call(inv.owner, inv.method, null); }

@@ -215,12 +215,33 @@ namespace UnityEngine
 		}
 	}
 
-	// Blank placeholders: no rendering, physics, audio or animation; they keep what is set on them.
+	// Plays no animation: a clip is only its events (views.txt "clip" lines), sent to the object at their times,
+	// scaled by speed, as Unity's animation events are; the first clip is the state it plays when it is made.
 	public class Animator : Behaviour
 	{
 		public float speed { get; set; } = 1f;
-		public void Play(string stateName) { }
+		internal List<KeyValuePair<string, List<KeyValuePair<float, string>>>> clips = new List<KeyValuePair<string, List<KeyValuePair<float, string>>>>();
+		List<KeyValuePair<float, string>> playing;
+		float clipTime;
+		int nextEvent;
+		bool played;
+		public void Play(string stateName)
+		{
+			played = true;
+			playing = clips.Find(c => c.Key == stateName).Value;
+			clipTime = 0f;
+			nextEvent = 0;
+		}
+		internal void step()
+		{
+			if (!played && clips.Count > 0) Play(clips[0].Key);
+			if (playing == null) return;
+			clipTime += Time.deltaTime * speed;
+			while (playing != null && nextEvent < playing.Count && playing[nextEvent].Key <= clipTime) gameObject.SendMessage(playing[nextEvent++].Value);
+		}
 	}
+
+	// Blank placeholders: no rendering, physics or audio; they keep what is set on them.
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
