@@ -40,6 +40,11 @@ namespace GameServer
 		{
 			return heroes.Find(h => h.heroId == heroId);
 		}
+
+		// the end of the shield (J32); the heroIds and itemIds the catalogue shows unlocked (J33)
+		public DateTime shieldEnd;
+		public List<int> heroesSeen = new List<int>();
+		public List<int> itemsSeen = new List<int>();
 	}
 
 	// A hero the account owns; slot is its place in the battle team (0-8), -1 when it is not in the team.
