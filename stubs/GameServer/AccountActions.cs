@@ -53,6 +53,7 @@ namespace GameServer
 				strength = acc.strength, trophy = acc.trophy, hornor = acc.hornor, exp = acc.exp, level = acc.level,
 				currentMap = acc.currentMap, firstHeroId = acc.firstHeroId
 			};
+			login.user.shieldCountdown = (int)Math.Max(0, (acc.shieldEnd - state.now).TotalSeconds);
 			foreach (Hero hero in acc.heroes)
 				login.aHeroId.Add(hero.heroId);
 			login.aMsg.AddRange(state.listMsgSystem);

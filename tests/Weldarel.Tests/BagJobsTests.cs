@@ -129,7 +129,14 @@ public class BagJobsTests
 			host.run(BAG, USE);
 			Assert.Contains("Dùng khiên thành công", host.print("show Camera"));
 			Assert.True(acc.shieldEnd > host.server.state.now.AddHours(23));
+			// a new login finds the shield still running
 			host.run("back");
+			Assert.True(host.scene("HomeScene"));
+			host.run("back");
+			Assert.True(host.scene("LoginScene"));
+			host.run("call Script LoginScene.onLoginClick");
+			Assert.True(host.until(() => UnityEngine.GameObject.Find("currentServer") != null));
+			host.run("call Script LoginScene.onEnterClick");
 			Assert.True(host.scene("HomeScene"));
 			host.run("call Script HomeScene.onShieldClick");
 			Assert.Contains("Thời gian bảo vệ còn lại là \n[ffff00] 23 giờ 59 phút", host.print("show Popup_Close(Clone)"));
