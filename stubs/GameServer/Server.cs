@@ -28,6 +28,7 @@ namespace GameServer
 			state = new State(resourcesDir ?? findResources());
 			new AccountActions(state, handlers);
 			new BattleActions(state, handlers);
+			new BagActions(state, handlers);
 		}
 
 		static string findResources()
