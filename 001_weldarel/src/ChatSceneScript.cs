@@ -156,7 +156,7 @@ public class ChatSceneScript : ADownload
     {
         Application.LoadLevel(backScene);
     }
-    void Update1()
+    void Update()
     {
         timescount += Time.deltaTime;
         if (timescount >= 5f)

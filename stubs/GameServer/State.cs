@@ -40,6 +40,14 @@ namespace GameServer
 		{
 			return heroes.Find(h => h.heroId == heroId);
 		}
+		// achievements (db_achieve 1 and 3): stages cleared for the first time, raised by the stage handler (1000),
+		// and PvP or Lôi đài battles won, raised by their handlers; achievementId -> levels whose award is taken
+		public int stagesCleared;
+		public int pvpWins;
+		public Dictionary<int, int> achieveTaken = new Dictionary<int, int>();
+		// the account's own inbox messages, oldest first, and its chat with support
+		public List<string> inbox = new List<string>();
+		public List<ChatMsg> chatGM = new List<ChatMsg>();
 	}
 
 	// A hero the account owns; slot is its place in the battle team (0-8), -1 when it is not in the team.
@@ -152,5 +160,8 @@ namespace GameServer
 			acc.session = session;
 			return session;
 		}
+
+		// the world chat, oldest first
+		public List<ChatMsg> worldChat = new List<ChatMsg>();
 	}
 }
