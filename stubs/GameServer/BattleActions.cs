@@ -142,6 +142,8 @@ namespace GameServer
 				{
 					acc.currentMission = stages[index + 1][1];
 					acc.currentMap = stages[index + 1][0];
+					acc.stagesCleared++;
+					AchievementChatActions.missionComplete(state, acc, reply);
 				}
 			}
 			reply.Add(new Action { actionId = 1000, data = AccountActions.serialize(result) });

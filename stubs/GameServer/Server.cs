@@ -29,6 +29,7 @@ namespace GameServer
 			new AccountActions(state, handlers);
 			new BattleActions(state, handlers);
 			new BagActions(state, handlers);
+			new AchievementChatActions(state, handlers);
 		}
 
 		static string findResources()
