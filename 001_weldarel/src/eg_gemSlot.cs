@@ -54,7 +54,7 @@ public class eg_gemSlot : ADownload {
 
 	private void onSlotConfirmCallBack()
 	{
-		LoadScene("PvPScene");
+		LoadScene("PvpScene");
 	}
 
 }

@@ -20,7 +20,7 @@ public class kd_scene : weldarel.ADownload
 			}
 			panelIndex = value;
 			Object prefabs = null;
-			// An index outside 0-6 leaves prefabs null, and AddChild is still called with it.
+			// An index outside 0-7 leaves prefabs null, and AddChild is still called with it.
 			switch(value)
 			{
 				case 0:
@@ -46,6 +46,9 @@ public class kd_scene : weldarel.ADownload
 				case 6:
 					prefabs = Resources.Load("Prefabs/NGUI/KingdomScene/ChieuHonPanel", typeof(Object));
 					break;			
+				case 7:
+					prefabs = Resources.Load("Prefabs/NGUI/KingdomScene/QuayTrangBi", typeof(Object));
+					break;
 			}
 			
 			if(currentPanel != null)

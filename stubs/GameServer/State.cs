@@ -40,6 +40,22 @@ namespace GameServer
 		{
 			return heroes.Find(h => h.heroId == heroId);
 		}
+
+		// kingdom hub (J48-J57): the gift codes used; the day the daily counts (wheel spins, defences) are for;
+		// when the last meal was taken; the defended city (null when none), when its time is up and whether it was
+		// cheered; daily targets done and when the last one was; when soul summons x1 and x3 are free again; when
+		// the equipment spin's three kinds are free again
+		public List<string> usedCodes = new List<string>();
+		public DateTime day;
+		public Dictionary<string, int> daily = new Dictionary<string, int>();
+		public DateTime mealTime;
+		public Tower tower;
+		public DateTime towerEnd;
+		public bool cheered;
+		public int targets;
+		public DateTime targetTime;
+		public DateTime[] soulFree = new DateTime[2];
+		public DateTime[] kingItemFree = new DateTime[3];
 	}
 
 	// A hero the account owns; slot is its place in the battle team (0-8), -1 when it is not in the team.
@@ -152,5 +168,9 @@ namespace GameServer
 			acc.session = session;
 			return session;
 		}
+
+		// J48 the event texts, oldest first; J49 the gift codes: code -> rewards as (type, id, count) for give
+		public List<string> listEvent = new List<string> { "Khai mở máy chủ: quay thưởng miễn phí 3 lần mỗi ngày", "Sự kiện ăn cơm: nhận chiến lực lúc 12h00 và 18h00" };
+		public Dictionary<string, int[]> giftCodes = new Dictionary<string, int[]> { { "TANTHU", new[] { 4, 0, 5000, 1, 8, 2 } } };
 	}
 }

@@ -1,0 +1,347 @@
+// Game server stand-in: the actions of the kingdom hub jobs (J48-J52, J54-J57): events, gift codes, meals, lucky wheel, city defence, liquidation, daily targets, soul summons, equipment spin.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
+
+namespace GameServer
+{
+	using melrano;
+	using Action = melrano.Action;
+	using static AccountActions;
+
+	public class KingdomActions
+	{
+		// the lucky wheel's 14 rewards (reward id = index) as (type, id, count) for State.give
+		static readonly int[] wheel = { 4, 0, 1000, 5, 0, 5, 3, 1, 1, 3, 2, 1, 2, 1, 1, 2, 2, 1, 1, 8, 1, 4, 0, 2000, 1, 7, 1, 3, 3, 1, 2, 3, 1, 1, 1, 1, 9, 1, 1, 6, 12, 1 };
+		const int WHEEL_FREE = 3, WHEEL_FEE = 5, MEAL = 20, DEF_FREE = 5, ATK_FREE = 5, FEE = 20, TARGETS = 5;
+		// defence options 1-3: minutes, silver reward, gold to finish at once
+		static readonly int[] defMinutes = { 30, 60, 120 }, defSilver = { 3000, 7000, 16000 }, defFinish = { 10, 20, 40 };
+		// soul summons x1 and x3: cooldown hours and gold; equipment spin: gold of its three kinds
+		static readonly int[] soulHours = { 4, 24 }, soulGold = { 10, 25 }, kingItemGold = { 10, 50, 100 };
+
+		State state;
+		Random random = new Random();
+		List<JsonElement> dbItem, dbGem;
+
+		public KingdomActions(State state, Dictionary<int, Handler> handlers)
+		{
+			this.state = state;
+			dbItem = State.readData(state.resourcesDir, "db_item").EnumerateArray().ToList();
+			dbGem = State.readData(state.resourcesDir, "db_gem").GetProperty("gem").EnumerateArray().ToList();
+			handlers[18] = events;
+			handlers[17] = giftCode;
+			handlers[2004] = foodStatus;
+			handlers[2005] = foodReceive;
+			handlers[2001] = wheelState;
+			handlers[2000] = wheelRoll;
+			handlers[2009] = defenceConfig;
+			handlers[2010] = defend;
+			handlers[2016] = cancelDefence;
+			handlers[2014] = defenceReward;
+			handlers[2020] = kingItemStatus;
+			handlers[2002] = saleStatus;
+			handlers[2003] = saleItem;
+			handlers[300] = itemList;
+			handlers[2050] = targetStatus;
+			handlers[2051] = targetReward;
+			handlers[2006] = soulStatus;
+			handlers[2007] = soulReceive;
+		}
+
+		static void add(List<Action> reply, int id, CommonVector cv)
+		{
+			reply.Add(new Action { actionId = id, data = serialize(cv) });
+		}
+
+		static CommonVector longs(params long[] values)
+		{
+			CommonVector cv = new CommonVector();
+			cv.aLong.AddRange(values);
+			return cv;
+		}
+
+		static void popup(List<Action> reply, string message)
+		{
+			CommonVector cv = new CommonVector();
+			cv.aString.Add(message);
+			add(reply, 2, cv);
+		}
+
+		// how many times the account did what key names today (State.now's date)
+		int today(Account acc, string key)
+		{
+			if (acc.day != state.now.Date)
+			{
+				acc.day = state.now.Date;
+				acc.daily.Clear();
+			}
+			return acc.daily.GetValueOrDefault(key);
+		}
+
+		void count(Account acc, string key)
+		{
+			acc.daily[key] = today(acc, key) + 1;
+		}
+
+		static long seconds(DateTime until, DateTime now)
+		{
+			return Math.Max(0, (long)(until - now).TotalSeconds);
+		}
+
+		// J48: the event texts, oldest first (EventPanel lists them newest first).
+		void events(Account acc, byte[] data, List<Action> reply)
+		{
+			CommonVector cv = new CommonVector();
+			cv.aString.AddRange(state.listEvent);
+			add(reply, 18, cv);
+		}
+
+		// J49: CV aString [code]; a code the stand-in holds gives its rewards once per account.
+		void giftCode(Account acc, byte[] data, List<Action> reply)
+		{
+			CommonVector sent = parse<CommonVector>(data);
+			string code = sent.aString.Count > 0 ? sent.aString[0].Trim().ToUpperInvariant() : "";
+			int[] rewards;
+			if (!state.giftCodes.TryGetValue(code, out rewards))
+			{
+				popup(reply, "Mã quà tặng không tồn tại");
+				return;
+			}
+			if (acc.usedCodes.Contains(code))
+			{
+				popup(reply, "Bạn đã sử dụng mã quà tặng này rồi");
+				return;
+			}
+			acc.usedCodes.Add(code);
+			CommonVector cv = new CommonVector();
+			cv.aString.Add("Quà tặng mã " + code);
+			for (int i = 0; i + 2 < rewards.Length; i += 3)
+				state.give(acc, cv, rewards[i], rewards[i + 1], rewards[i + 2]);
+			add(reply, 17, cv);
+		}
+
+		// J50: the meal of the hour (1 at 12h-13h, 2 at 18h-19h, else 0), negative when the account has taken it.
+		int meal(Account acc)
+		{
+			DateTime now = state.now;
+			int slot = now.Hour == 12 ? 1 : now.Hour == 18 ? 2 : 0;
+			return slot != 0 && acc.mealTime.Date == now.Date && acc.mealTime.Hour == now.Hour ? -slot : slot;
+		}
+
+		void foodStatus(Account acc, byte[] data, List<Action> reply)
+		{
+			add(reply, 2004, longs(meal(acc)));
+		}
+
+		// CV aLong [choice]: 0 takes the meal's strength, a gamble choice draws between none and twice as much.
+		void foodReceive(Account acc, byte[] data, List<Action> reply)
+		{
+			CommonVector sent = parse<CommonVector>(data);
+			if (meal(acc) <= 0)
+			{
+				add(reply, 2005, longs(0, 0, acc.strength, 0));
+				return;
+			}
+			int gained = sent.aLong.Count > 0 && sent.aLong[0] != 0 ? random.Next(2 * MEAL + 1) : MEAL;
+			acc.mealTime = state.now;
+			acc.strength += gained;
+			add(reply, 2005, longs(1, gained, acc.strength, 0));
+		}
+
+		// J51: [free spins left today, gold, fee per spin]
+		void wheelState(Account acc, byte[] data, List<Action> reply)
+		{
+			add(reply, 2001, longs(Math.Max(0, WHEEL_FREE - today(acc, "wheel")), acc.gold, WHEEL_FEE));
+		}
+
+		// CV aLong [0 one spin | 1 five spins]: free spins first, then gold; each spin draws one reward of the wheel.
+		void wheelRoll(Account acc, byte[] data, List<Action> reply)
+		{
+			CommonVector sent = parse<CommonVector>(data);
+			int spins = sent.aLong.Count > 0 && sent.aLong[0] == 1 ? 5 : 1;
+			int cost = Math.Max(0, spins - Math.Max(0, WHEEL_FREE - today(acc, "wheel"))) * WHEEL_FEE;
+			if (cost > acc.gold)
+			{
+				toast(reply, "Không đủ điều kiện để quay");
+				add(reply, 2000, longs(-1));
+				return;
+			}
+			acc.gold -= cost;
+			CommonVector cv = longs(cost, 0);
+			for (int n = 0; n < spins; n++)
+			{
+				count(acc, "wheel");
+				int r = random.Next(wheel.Length / 3);
+				cv.aLong[1] = r;
+				state.give(acc, cv, wheel[3 * r], wheel[3 * r + 1], wheel[3 * r + 2]);
+			}
+			add(reply, 2000, cv);
+		}
+
+		// J52: [free defences, free raids, defence fee, raid fee, (minutes, silver, finish gold) x3], then the defended city.
+		void defenceConfig(Account acc, byte[] data, List<Action> reply)
+		{
+			CommonVector cv = longs(Math.Max(0, DEF_FREE - today(acc, "defence")), ATK_FREE, FEE, FEE);
+			for (int i = 0; i < 3; i++)
+				cv.aLong.AddRange(new long[] { defMinutes[i], defSilver[i], defFinish[i] });
+			add(reply, 2009, cv);
+			tower(acc, reply);
+		}
+
+		void tower(Account acc, List<Action> reply)
+		{
+			if (acc.tower == null)
+				return;
+			acc.tower.countdown = (int)seconds(acc.towerEnd, state.now);
+			reply.Add(new Action { actionId = 2011, data = serialize(acc.tower) });
+		}
+
+		// CV aLong [option 1-3]: free while the day's free defences last, else the fee in gold.
+		void defend(Account acc, byte[] data, List<Action> reply)
+		{
+			CommonVector sent = parse<CommonVector>(data);
+			int option = sent.aLong.Count > 0 ? (int)sent.aLong[0] : 0;
+			if (option < 1 || option > 3 || acc.tower != null)
+				return;
+			bool free = today(acc, "defence") < DEF_FREE;
+			if (!free && acc.gold < FEE)
+			{
+				toast(reply, "Bạn không đủ vàng");
+				return;
+			}
+			if (free)
+				count(acc, "defence");
+			else
+				acc.gold -= FEE;
+			acc.tower = new Tower { id = acc.id, type = option, username = acc.username, level = acc.level, silver = defSilver[option - 1] };
+			acc.towerEnd = state.now.AddMinutes(defMinutes[option - 1]);
+			acc.cheered = false;
+			add(reply, 2010, longs(acc.gold));
+			tower(acc, reply);
+		}
+
+		// CV aLong [2]: the defence ends without its reward.
+		void cancelDefence(Account acc, byte[] data, List<Action> reply)
+		{
+			acc.tower = null;
+			add(reply, 2016, longs(acc.gold));
+		}
+
+		// the defence's silver once its time is up
+		void defenceReward(Account acc, byte[] data, List<Action> reply)
+		{
+			if (acc.tower == null || state.now < acc.towerEnd)
+			{
+				toast(reply, "Chưa hết thời gian thủ thành");
+				return;
+			}
+			CommonVector cv = new CommonVector();
+			state.give(acc, cv, 4, 0, (int)acc.tower.silver);
+			acc.tower = null;
+			add(reply, 2014, cv);
+		}
+
+		// 2020 is both KINGDOM_SUPPORT_PROTECT (a cheer for the running defence, once, for the fee; gold by push 15)
+		// and KING_ITEM_STATUS (J57): [(seconds to the free spin, gold) x3], which the cheer's caller ignores.
+		void kingItemStatus(Account acc, byte[] data, List<Action> reply)
+		{
+			if (acc.tower != null && !acc.cheered && state.now < acc.towerEnd && acc.gold >= FEE)
+			{
+				acc.cheered = true;
+				acc.gold -= FEE;
+				add(reply, 15, longs(acc.gold));
+			}
+			CommonVector cv = new CommonVector();
+			for (int i = 0; i < 3; i++)
+				cv.aLong.AddRange(new long[] { seconds(acc.kingItemFree[i], state.now), kingItemGold[i] });
+			add(reply, 2020, cv);
+		}
+
+		// J54: [count, (itemId, price) ...]: every item of db_item, for half its point in gold.
+		void saleStatus(Account acc, byte[] data, List<Action> reply)
+		{
+			CommonVector cv = longs(dbItem.Count);
+			foreach (JsonElement item in dbItem)
+				cv.aLong.AddRange(new long[] { item.GetProperty("id").GetInt32(), item.GetProperty("point").GetInt32() / 2 });
+			add(reply, 2002, cv);
+		}
+
+		// CV aLong [itemId]: an unequipped copy the account owns goes for its price: [gold, price, userItemId].
+		void saleItem(Account acc, byte[] data, List<Action> reply)
+		{
+			CommonVector sent = parse<CommonVector>(data);
+			int itemId = sent.aLong.Count > 0 ? (int)sent.aLong[0] : 0;
+			PbItem owned = acc.items.Find(i => i.itemId == itemId && i.heroId <= 0);
+			JsonElement db = dbItem.Find(i => i.GetProperty("id").GetInt32() == itemId);
+			if (owned == null || db.ValueKind == JsonValueKind.Undefined)
+			{
+				popup(reply, "Bạn không sở hữu vật phẩm hoặc vật phẩm đang được sử dụng.");
+				return;
+			}
+			int price = db.GetProperty("point").GetInt32() / 2;
+			acc.items.Remove(owned);
+			acc.gold += price;
+			add(reply, 2003, longs(acc.gold, price, owned.id));
+		}
+
+		// 300 ITEM_LIST: the account's items
+		void itemList(Account acc, byte[] data, List<Action> reply)
+		{
+			UserData user = new UserData();
+			user.aItem.AddRange(acc.items);
+			reply.Add(new Action { actionId = 300, data = serialize(user) });
+		}
+
+		// J55: one target a day: targets+1 while today's is to do, -targets once it is done today, -5 when all are done.
+		void targetStatus(Account acc, byte[] data, List<Action> reply)
+		{
+			add(reply, 2050, longs(acc.targets >= TARGETS || acc.targetTime.Date == state.now.Date ? -acc.targets : acc.targets + 1));
+		}
+
+		// the gift of five targets: a gem of db_gem; the targets start again
+		void targetReward(Account acc, byte[] data, List<Action> reply)
+		{
+			if (acc.targets < TARGETS)
+			{
+				toast(reply, "Bạn chưa hoàn thành đủ 5 mục tiêu");
+				return;
+			}
+			acc.targets = 0;
+			CommonVector cv = new CommonVector();
+			state.give(acc, cv, 2, dbGem[random.Next(dbGem.Count)].GetProperty("id").GetInt32(), 1);
+			add(reply, 2051, cv);
+		}
+
+		// J56: [seconds to the free x1, gold x1, seconds to the free x3, gold x3]
+		void soulStatus(Account acc, byte[] data, List<Action> reply)
+		{
+			add(reply, 2006, longs(seconds(acc.soulFree[0], state.now), soulGold[0], seconds(acc.soulFree[1], state.now), soulGold[1]));
+		}
+
+		// CV aLong [1 | 2]: one or three souls of heroes of db_hero, free when the cooldown is over, else gold:
+		// [seconds to the next free one, gold, (heroId, souls) ...]
+		void soulReceive(Account acc, byte[] data, List<Action> reply)
+		{
+			CommonVector sent = parse<CommonVector>(data);
+			int k = sent.aLong.Count > 0 && sent.aLong[0] == 2 ? 1 : 0;
+			if (state.now >= acc.soulFree[k])
+				acc.soulFree[k] = state.now.AddHours(soulHours[k]);
+			else if (acc.gold >= soulGold[k])
+				acc.gold -= soulGold[k];
+			else
+			{
+				toast(reply, "Bạn không đủ vàng");
+				return;
+			}
+			CommonVector cv = longs(seconds(acc.soulFree[k], state.now), acc.gold);
+			for (int n = 0; n < (k == 0 ? 1 : 3); n++)
+			{
+				int heroId = state.listHeroId[random.Next(state.listHeroId.Count)];
+				state.give(acc, new CommonVector(), 6, heroId, 1);
+				cv.aLong.AddRange(new long[] { heroId, 1 });
+			}
+			add(reply, 2007, cv);
+		}
+	}
+}
