@@ -68,7 +68,7 @@ namespace GameServer
 			add(reply, 2, cv);
 		}
 
-		// how many times the account did what key names today (State.now's date)
+		// how many times the account did what key names today (State.now's date): "wheel" spins, "defence"s, "raid"s
 		int today(Account acc, string key)
 		{
 			if (acc.day != state.now.Date)
@@ -182,7 +182,7 @@ namespace GameServer
 		// J52: [free defences, free raids, defence fee, raid fee, (minutes, silver, finish gold) x3], then the defended city.
 		void defenceConfig(Account acc, byte[] data, List<Action> reply)
 		{
-			CommonVector cv = longs(Math.Max(0, DEF_FREE - today(acc, "defence")), ATK_FREE, FEE, FEE);
+			CommonVector cv = longs(Math.Max(0, DEF_FREE - today(acc, "defence")), Math.Max(0, ATK_FREE - today(acc, "raid")), FEE, FEE);
 			for (int i = 0; i < 3; i++)
 				cv.aLong.AddRange(new long[] { defMinutes[i], defSilver[i], defFinish[i] });
 			add(reply, 2009, cv);

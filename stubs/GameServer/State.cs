@@ -41,7 +41,7 @@ namespace GameServer
 			return heroes.Find(h => h.heroId == heroId);
 		}
 
-		// kingdom hub (J48-J57): the gift codes used; the day the daily counts (wheel spins, defences) are for;
+		// kingdom hub (J48-J57): the gift codes used; the day the daily counts (wheel spins, defences, raids) are for;
 		// when the last meal was taken; the defended city (null when none), when its time is up and whether it was
 		// cheered; daily targets done and when the last one was; when soul summons x1 and x3 are free again; when
 		// the equipment spin's three kinds are free again
