@@ -30,6 +30,7 @@ namespace GameServer
 			new BattleActions(state, handlers);
 			new BagActions(state, handlers);
 			new AchievementChatActions(state, handlers);
+			new KingdomActions(state, handlers);
 		}
 
 		static string findResources()
