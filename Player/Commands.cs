@@ -122,7 +122,8 @@ public class Commands
 
 	/// <summary>
 	/// Calls a method of a component, public or not (animation events and inspector entries reach
-	/// both), with no argument or one int or string.
+	/// both), with no argument or one int, string or object (by its path: where a dragged card
+	/// drops, SortCard.OnDragDropRelease).
 	/// </summary>
 	void call(GameObject go, string name, string arg)
 	{
@@ -139,7 +140,7 @@ public class Commands
 				if (p.Length == 0) {
 					m.Invoke(c, null);
 				} else {
-					m.Invoke(c, new object[] { p[0].ParameterType == typeof(int) ? int.Parse(arg) : arg });
+					m.Invoke(c, new object[] { p[0].ParameterType == typeof(int) ? int.Parse(arg) : p[0].ParameterType == typeof(GameObject) ? GameObject.Find(arg) : arg });
 				}
 				return;
 			}

@@ -39,7 +39,8 @@ namespace UnityEngine
 			foreach (GameObject go in scene.ToArray()) kill(go);
 			scene.Clear();
 			Application.loadedLevelName = name;
-			foreach (GameObject go in made) { scene.Add(go); sync(go); }
+			scene.AddRange(made);
+			foreach (GameObject go in made) sync(go);
 		}
 
 		public static void Frame()

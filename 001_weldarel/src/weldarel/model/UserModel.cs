@@ -186,10 +186,12 @@ public class UserModel {
 	}
 
 	/// <summary>
-	/// An entry of the hero list (HERO_LIST): hero id and its star.
+	/// An entry of the hero list (HERO_LIST): hero id and its battle slot, -1 when it is not in battle.
 	/// </summary>
-	public void addHeroNew(int heroId, int star){
-		addHeroNew(heroId).star = star;
+	public void addHeroNew(int heroId, int slot){
+		HeroModel hero = addHeroNew(heroId);
+		hero.isBattle = slot >= 0;
+		hero.slotNumber = slot;
 	}
 
 	public HeroModel getHero(int heroId){
