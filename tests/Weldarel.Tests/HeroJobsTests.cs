@@ -12,10 +12,23 @@ using Xunit;
 public class HeroJobsTests
 {
 	const string HEROES = "call BottomFloatMenu BottomFloatMenuScript.onButtonHero", SOULS = "call Script CardInfoScene.tabTanHon";
+	const string UPGRADE = "call PopupHeroInfor(Clone) PopupHeroInfo.upgradeHero";
 
 	static string name(int heroId)
 	{
 		return GGDataBase.getInstanse().getHero(heroId).heroName;
+	}
+
+	// The scene is loaded and the requests its Start sends are answered.
+	static bool ready(Host host, string scene)
+	{
+		return host.scene(scene) && host.until(() => host.idle());
+	}
+
+	static void heroes(Host host)
+	{
+		host.run(HEROES);
+		Assert.True(ready(host, "CardInfoScene"));
 	}
 
 	// An account with hero 13 in slot 1, given what setup adds, logged in on HomeScene.
@@ -32,11 +45,10 @@ public class HeroJobsTests
 	{
 		using (Host host = new Host()) {
 			enter(host, "danhsach", a => { a.heroes.Add(new Hero { heroId = 41 }); a.souls[12] = 10; });
-			host.run(HEROES);
-			Assert.True(host.scene("CardInfoScene"));
-			string heroes = host.print("show scrollHero");
-			Assert.Contains("name [UILabel \"" + name(13) + "\"]", heroes);
-			Assert.Contains("name [UILabel \"" + name(41) + "\"]", heroes);
+			heroes(host);
+			string list = host.print("show scrollHero");
+			Assert.Contains("name [UILabel \"" + name(13) + "\"]", list);
+			Assert.Contains("name [UILabel \"" + name(41) + "\"]", list);
 			host.run(SOULS);
 			Assert.Contains("labelSoul [UILabel \"Tàn hồn: 10/10\"]", host.print("show scrollSoul"));
 			host.run("call scrollSoul/CardInfo(Clone) CardinfoScript.onClick");
@@ -49,7 +61,8 @@ public class HeroJobsTests
 	{
 		using (Host host = new Host()) {
 			Account acc = enter(host, "trieuhoi", a => { a.souls[12] = 12; });
-			host.run(HEROES, SOULS, "call scrollSoul/CardInfo(Clone) CardinfoScript.callHero");
+			heroes(host);
+			host.run(SOULS, "call scrollSoul/CardInfo(Clone) CardinfoScript.callHero");
 			Assert.Contains("labelName [UILabel \"" + name(12) + "\"]", host.print("show HeroCall(Clone)"));
 			Assert.Contains("labelSoul [UILabel \"Tàn hồn: 2/10\"]", host.print("show scrollSoul"));
 			Assert.NotNull(acc.hero(12));
@@ -60,16 +73,22 @@ public class HeroJobsTests
 	}
 
 	[Fact]
-	public void J15_put_a_hero_in_a_home_slot()
+	public void J15_put_a_hero_in_a_home_slot_then_replace_a_battle_hero()
 	{
 		using (Host host = new Host()) {
-			Account acc = enter(host, "ratran", a => { a.heroes.Add(new Hero { heroId = 12 }); });
+			Account acc = enter(host, "ratran", a => { a.heroes.Add(new Hero { heroId = 12 }); a.heroes.Add(new Hero { heroId = 41 }); });
 			host.run("call slot2 CardItem.onClick");
 			Assert.Contains("name [UILabel \"" + name(12) + "\"]", host.print("show PopupListHero(Clone)"));
 			host.run("call Hero(Clone) StorageHeroSelect.onClick");
 			Assert.Equal(0, acc.hero(12).slot);
 			Assert.True(UserModel.getInstance().getHero(12).isBattle);
 			Assert.Contains("border [UISprite hero_border_4]", host.print("show slot2"));
+			host.run("call slot1 CardItem.onClick");
+			Assert.True(ready(host, "EquipScene"));
+			host.run("call HeroInfor(Clone) HeroInfor.changeHero", "call Hero(Clone) StorageHeroSelect.onClick");
+			Assert.Equal(1, acc.hero(41).slot);
+			Assert.Equal(-1, acc.hero(13).slot);
+			Assert.Contains("heroName [UILabel \"" + name(41) + "\"]", host.print("show HeroInfor(Clone)"));
 		}
 	}
 
@@ -79,20 +98,19 @@ public class HeroJobsTests
 		using (Host host = new Host()) {
 			Account acc = enter(host, "sapxep", a => { a.heroes.Add(new Hero { heroId = 41, slot = 0 }); a.level = 3; });
 			System.Action sortScene = () => {
-				host.run(HEROES);
-				Assert.True(host.scene("CardInfoScene"));
+				heroes(host);
 				host.run("back");
-				Assert.True(host.scene("HomeScene"));
+				Assert.True(ready(host, "HomeScene"));
 				host.run("call Menu-bottom MenuBottomScript.onHeroListClick");
-				Assert.True(host.scene("SortHeroCard"));
+				Assert.True(ready(host, "SortHeroCard"));
 			};
 			sortScene();
 			Assert.Contains("labelAtk [UILabel \"" + host.server.state.pbHero(acc, acc.hero(13)).attack + "\"]", host.print("show Scripts"));
 			host.run("call slot0/Avatar SortCard.OnDragDropRelease slot4", "call Menu-bottom MenuBottomScript.onHomeSceneClick");
-			Assert.True(host.scene("HomeScene"));
+			Assert.True(ready(host, "HomeScene"));
 			Assert.Equal(4, acc.hero(41).slot);
 			host.run("back");
-			Assert.True(host.scene("LoginScene"));
+			Assert.True(ready(host, "LoginScene"));
 			host.run("call Script LoginScene.onLoginClick", "call Script LoginScene.onEnterClick");
 			sortScene();
 			Assert.Contains("bg [UISprite card_bgr_5]", host.print("show slot4"));
@@ -110,7 +128,7 @@ public class HeroJobsTests
 				a.kungfus.Add(new PbKungfu { id = host.server.state.nextId(), kungfuId = 1, heroId = 13, level = 4 });
 			});
 			host.run("call slot1 CardItem.onClick");
-			Assert.True(host.scene("EquipScene"));
+			Assert.True(ready(host, "EquipScene"));
 			Assert.Contains("level [UILabel \"3\"]", host.print("show item1"));
 			host.run("call HeroInfor(Clone) HeroInfor.changeMode 1");
 			Assert.Contains("level [UILabel \"2\"]", host.print("show gem1"));
@@ -124,8 +142,9 @@ public class HeroJobsTests
 	{
 		using (Host host = new Host()) {
 			Account acc = enter(host, "tienhoa", a => { a.heroes.Add(new Hero { heroId = 37 }); a.souls[15] = 10; });
-			host.run(HEROES, "call scrollHero/CardInfo(Clone) CardinfoScript.onClick", "call PopupHeroInfor(Clone) PopupHeroInfo.upgradeHero");
-			Assert.True(host.scene("UpgradeHeroScene"));
+			heroes(host);
+			host.run("call scrollHero/CardInfo(Clone) CardinfoScript.onClick", UPGRADE);
+			Assert.True(ready(host, "UpgradeHeroScene"));
 			host.run("call Script UpgradeHeroScene.onHeroUpgrade");
 			Assert.Contains("Nâng cấp tướng thành công", host.print("show Camera"));
 			Assert.Equal(2, acc.hero(13).star);
@@ -141,9 +160,12 @@ public class HeroJobsTests
 			host.enter("tanthu", "matkhau1");
 			host.run("call slot3 CardItem.onClick");
 			Assert.Contains("Bạn phải đạt cấp 5", host.print("show Camera"));
-			host.run(HEROES, SOULS);
+			heroes(host);
+			host.run(SOULS);
 			Assert.Contains("Bạn không có tàn hồn nào", host.print("show Camera"));
-			host.run("call Script CardInfoScene.tabHero", "call scrollHero/CardInfo(Clone) CardinfoScript.onClick", "call PopupHeroInfor(Clone) PopupHeroInfo.upgradeHero", "call Script UpgradeHeroScene.onHeroUpgrade");
+			host.run("call Script CardInfoScene.tabHero", "call scrollHero/CardInfo(Clone) CardinfoScript.onClick", UPGRADE);
+			Assert.True(ready(host, "UpgradeHeroScene"));
+			host.run("call Script UpgradeHeroScene.onHeroUpgrade");
 			Assert.Contains("Bạn chưa đủ thành phần nâng cấp", host.print("show Camera"));
 			Assert.Equal(1, host.server.state.getAccount("tanthu").hero(13).star);
 		}
