@@ -97,7 +97,8 @@ namespace GameServer
 		{
 			List<long> a = AccountActions.parse<CommonVector>(data).aLong;
 			Hero hero = acc.hero((int)a[0]);
-			List<int> friends = hero == null ? new List<int>() : state.dbHero[hero.heroId].GetProperty("friends").EnumerateArray().Select(f => f.GetProperty("id").GetInt32()).ToList();
+			List<int> friends = hero == null ? new List<int>() : state.dbHero[hero.heroId].GetProperty("friends").EnumerateArray()
+				.Select(f => f.GetProperty("id").GetInt32()).ToList();
 			List<int> sent = new List<int>();
 			for (int i = 1; i + 1 < a.Count; i += 2)
 			{
