@@ -31,6 +31,7 @@ namespace GameServer
 			new BagActions(state, handlers);
 			new AchievementChatActions(state, handlers);
 			new KingdomActions(state, handlers);
+			new HeroActions(state, handlers);
 		}
 
 		static string findResources()
