@@ -40,6 +40,10 @@ namespace GameServer
 		{
 			return heroes.Find(h => h.heroId == heroId);
 		}
+		// the slot (0-5) on its hero of each equipped item, gem or kung fu, by its user id; huyết tế (attack, defence, hp): level and points towards the next
+		public Dictionary<int, int> equipSlot = new Dictionary<int, int>();
+		public int[] huyetTeLevel = new int[3];
+		public int[] huyetTePoint = new int[3];
 	}
 
 	// A hero the account owns; slot is its place in the battle team (0-8), -1 when it is not in the team.
@@ -80,7 +84,39 @@ namespace GameServer
 		{
 			JsonElement db = dbHero[h.heroId];
 			Func<string, string, int> grown = (stat, growth) => db.GetProperty(stat).GetInt32() + (int)Math.Round((acc.level - 1) * db.GetProperty(growth).GetDouble() * h.star);
-			return new PbHero { heroId = h.heroId, position = h.slot, star = h.star, hp = grown("hp", "shp"), attack = grown("atk", "satk"), defense = grown("def", "sdef"), anger = db.GetProperty("anger").GetInt32() };
+			PbHero pb = new PbHero { heroId = h.heroId, position = h.slot, star = h.star, hp = grown("hp", "shp"), attack = grown("atk", "satk"), defense = grown("def", "sdef"), anger = db.GetProperty("anger").GetInt32() };
+			// Then what the hero wears, one entry per slot (id -1 when empty), adds its points as the client shows them:
+			// an item point + rate per level, a gem point * level, a kung fu (point + rate per level) % of the stat;
+			// huyết tế adds its points to the heroes of the team.
+			int[] stat = { 0, pb.attack, pb.defense, pb.hp, 0, 0, 0, 0, pb.anger };
+			int[] grownStat = (int[])stat.Clone();
+			Action<int, double> add = (type, points) => stat[type] += (int)Math.Round(points);
+			for (int slot = 0; slot < 6; slot++)
+			{
+				Predicate<int> worn = id => acc.equipSlot.GetValueOrDefault(id, -1) == slot;
+				PbItem item = acc.items.Find(o => o.heroId == h.heroId && worn(o.id));
+				PbGem gem = acc.gems.Find(o => o.heroId == h.heroId && worn(o.id));
+				PbKungfu kungfu = acc.kungfus.Find(o => o.heroId == h.heroId && worn(o.id));
+				pb.aItem.Add(item ?? new PbItem { id = -1, heroId = h.heroId });
+				pb.aGem.Add(gem ?? new PbGem { id = -1, heroId = h.heroId });
+				pb.aKungfu.Add(kungfu ?? new PbKungfu { id = -1, heroId = h.heroId });
+				JsonElement d = item != null ? dbItem(item.itemId) : default;
+				if (item != null)
+					add((int)num(d, "point_type"), num(d, "point") + num(d, "rate") * (item.level - 1));
+				d = gem != null ? dbGem(gem.gemId) : default;
+				if (gem != null)
+					add((int)num(d, "effect"), num(d, "point") * gem.level);
+				d = kungfu != null ? dbKungfu(kungfu.kungfuId) : default;
+				if (kungfu != null)
+					add((int)num(d, "point_type"), grownStat[(int)num(d, "point_type")] * (num(d, "point") + num(d, "rate") * (kungfu.level - 1)) / 100);
+			}
+			for (int type = 1; type <= 3 && h.slot >= 0; type++)
+				add(type, EquipActions.POINT_PER_LEVEL[type - 1] * acc.huyetTeLevel[type - 1]);
+			pb.attack = stat[1];
+			pb.defense = stat[2];
+			pb.hp = stat[3];
+			pb.anger = stat[8];
+			return pb;
 		}
 
 		public static JsonElement readData(string resourcesDir, string name)
@@ -151,6 +187,28 @@ namespace GameServer
 			sessions[session] = acc;
 			acc.session = session;
 			return session;
+		}
+
+		// db_item, db_gem and db_kungfu entries by id, read once; num(entry, field) reads a number of one
+		public Dictionary<string, JsonElement> dbs = new Dictionary<string, JsonElement>();
+
+		public JsonElement dbEntry(string name, int id)
+		{
+			if (!dbs.ContainsKey(name))
+				dbs[name] = readData(resourcesDir, name);
+			foreach (JsonElement e in (name == "db_gem" ? dbs[name].GetProperty("gem") : dbs[name]).EnumerateArray())
+				if (e.GetProperty("id").GetInt32() == id)
+					return e;
+			throw new KeyNotFoundException(name + " " + id);
+		}
+
+		public JsonElement dbItem(int id) { return dbEntry("db_item", id); }
+		public JsonElement dbGem(int id) { return dbEntry("db_gem", id); }
+		public JsonElement dbKungfu(int id) { return dbEntry("db_kungfu", id); }
+
+		public static double num(JsonElement e, string field)
+		{
+			return e.GetProperty(field).GetDouble();
 		}
 	}
 }
