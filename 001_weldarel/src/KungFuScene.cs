@@ -199,11 +199,11 @@ public class KungFuScene : ADownload
                     UserModel.getInstance().getHero(mModel.heroId).needUpdate = true;
                     // update kungfu khi đã mặc
                     HeroModel mHero = UserModel.getInstance().getHero(mModel.heroId);
-                    for (int i = 0; i < mHero.listGems.Count; i++)
+                    for (int i = 0; i < mHero.listKungfu.Count; i++)
                     {
-                        if (mHero.listGems[i].userId == mKungFuCollect.id)
+                        if (mHero.listKungfu[i].id == mKungFuCollect.id)
                         {
-                            mHero.listGems[i].level = level;
+                            mHero.listKungfu[i].level = level;
                         }
                     }
                 }

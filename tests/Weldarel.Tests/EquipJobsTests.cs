@@ -21,6 +21,57 @@ public class EquipJobsTests
 		return acc;
 	}
 
+	// Logs in, opens EquipScene on hero 13 at a tab (0 items, 1 gems, 2 kung fu), runs the commands and shows UI Root.
+	// The hero's page as the stand-in computes it and the cached hero list stand in for 204 and 200 (J16-J17's).
+	static string equip(Host host, Account acc, int mode, params string[] commands)
+	{
+		host.enter(acc.username, "matkhau1");
+		HeroModel hero = UserModel.getInstance().getHero(13);
+		hero.updateData(host.server.state.pbHero(acc, acc.hero(13)));
+		hero.needUpdate = false;
+		UserModel.getInstance().getAllHero = true;
+		host.run("call slot1 CardItem.onClick");
+		Assert.True(host.scene("EquipScene"));
+		host.run("call HeroInfor(Clone) HeroInfor.changeMode " + mode);
+		host.run(commands);
+		return host.print("show UI Root");
+	}
+
+	[Fact]
+	public void J18_equip_an_item_raises_the_hero_attack()
+	{
+		using (Host host = new Host()) {
+			Account acc = stocked(host, "trangbi");
+			acc.level = 5;
+			string page = equip(host, acc, 0, "call slotItem4 EquipSelect.onClick", "call slotItem0 EquipSelect.onClick", "call Item(Clone) StorageItemSelect.equipItem");
+			Assert.Contains("Bạn phải đạt cấp độ 10", page);
+			Assert.Equal(13, acc.items[0].heroId);
+			Assert.Contains("labelAttack [UILabel \"147[00ff00]+20\"]", page);
+			Assert.Contains("border [UISprite boder_1]", page);
+		}
+	}
+
+	[Fact]
+	public void J19_equip_a_gem()
+	{
+		using (Host host = new Host()) {
+			Account acc = stocked(host, "khamngoc");
+			// the list puts the defence gem first (by point type, highest first)
+			Assert.Contains("labelDefense [UILabel \"120[00ff00]+5\"]", equip(host, acc, 1, "call slotGem0 GemItem.gemClick", "call GemItem(Clone) EquipGem.gemClick"));
+			Assert.Equal(2, Assert.Single(acc.gems, o => o.heroId == 13).gemId);
+		}
+	}
+
+	[Fact]
+	public void J20_equip_a_kung_fu()
+	{
+		using (Host host = new Host()) {
+			Account acc = stocked(host, "vocong");
+			Assert.Contains("labelAttack [UILabel \"177[00ff00]+18\"]", equip(host, acc, 2, "call slotItem0 EquipSelect.onClick", "call Item(Clone) StorageItemSelect.equipItem"));
+			Assert.Single(acc.kungfus, o => o.heroId == 13);
+		}
+	}
+
 	[Fact]
 	public void J26_inventory_tabs_and_stat_filter()
 	{
@@ -41,6 +92,63 @@ public class EquipJobsTests
 			Assert.DoesNotContain("Ngọc Thủ", rows);
 			host.run("call tab5 TabItemStore.TabSelected");
 			Assert.Contains("Kim Cang Chưởng", host.print("show viewListItem"));
+		}
+	}
+
+	[Fact]
+	public void J21_upgrade_an_item_takes_the_silver_until_there_is_not_enough()
+	{
+		using (Host host = new Host()) {
+			Account acc = stocked(host, "nangdo");
+			acc.silver = 250;
+			host.enter("nangdo", "matkhau1");
+			host.run("call Middle MiddleSceneItem.onEquipScene", "call tab1 TabItemStore.TabSelected", "call ItemStore(Clone) ItemStore.upgradeItem");
+			Assert.Contains("labelSilver [UILabel \"200\"]", host.print("show PopupUpItem(Clone)"));
+			host.run("call PopupUpItem(Clone) PopupUpItem.upgradeItem");
+			Assert.Contains("Thiết Kiếm được thăng 1 cấp", host.print("show Camera"));
+			Assert.Equal(50, acc.silver);
+			Assert.Equal(2, acc.items[0].level);
+			Assert.Contains("labelSilver [UILabel \"300\"]", host.print("show PopupUpItem(Clone)"));
+			host.run("wait 1.6", "call PopupUpItem(Clone) PopupUpItem.upgradeItem");
+			Assert.Contains("Không đủ bạc để nâng cấp", host.print("show Camera"));
+			Assert.Equal(2, acc.items[0].level);
+		}
+	}
+
+	// Logs in and opens the upgrade scene of the first row of an ItemStoreScene tab (4 gems, 5 kung fu); the
+	// material's higher level makes the success rate 100%.
+	static Account upgradeScene(Host host, string username, int tab, string scene, System.Action<Account> material)
+	{
+		Account acc = stocked(host, username);
+		material(acc);
+		host.enter(acc.username, "matkhau1");
+		host.run("call Middle MiddleSceneItem.onEquipScene", "call tab" + tab + " TabItemStore.TabSelected", "call ItemStore(Clone) ItemStore.upgradeItem", "call PopupGemInfor(Clone) PopupGemInfor.upgradeGem");
+		Assert.True(host.scene(scene));
+		return acc;
+	}
+
+	[Fact]
+	public void J22_gem_fusion_takes_the_material_and_raises_the_level()
+	{
+		using (Host host = new Host()) {
+			Account acc = upgradeScene(host, "hopngoc", 4, "GemScene", a => a.gems[1].level = 3);
+			host.run("call item_0 GemItemSelect.gemClick");
+			Assert.Contains("labelPercent [UILabel \"100% [00ff00]+0% Vip 0\"]", host.print("show Scripts"));
+			host.run("call Scripts GemScene.collectGem");
+			Assert.Equal(2, acc.gems.Count);
+			Assert.Equal(2, acc.gems[0].level);
+			Assert.Contains("level [UILabel \"2\"]", host.print("show gemCollect"));
+		}
+	}
+
+	[Fact]
+	public void J23_kung_fu_upgrade()
+	{
+		using (Host host = new Host()) {
+			Account acc = upgradeScene(host, "luyenvo", 5, "KungFuScene", a => a.kungfus[1].level = 3);
+			host.run("call item_0 KungFuSelect.kungFuClick", "call Scripts KungFuScene.collectKungFu");
+			Assert.Equal(2, Assert.Single(acc.kungfus).level);
+			Assert.Contains("labelLevel [UILabel \"Cấp: 2\"]", host.print("show Scripts"));
 		}
 	}
 }
