@@ -151,4 +151,36 @@ public class EquipJobsTests
 			Assert.Contains("labelLevel [UILabel \"Cấp: 2\"]", host.print("show Scripts"));
 		}
 	}
+
+	[Fact]
+	public void J25_huyet_te_with_a_hero_and_a_soul()
+	{
+		using (Host host = new Host()) {
+			Account acc = host.account("huyette", "matkhau1", "Huyết Tế");
+			acc.heroes.Add(new Hero { heroId = 41 });
+			acc.souls[12] = acc.hornor = 10;
+			acc.level = 5;
+			host.enter("huyette", "matkhau1");
+			// the hero and soul lists as 200 and 213 (J13's) leave them
+			HeroModel soul = new HeroModel();
+			soul.updateData(weldarel.database.GGDataBase.getInstanse().getHero(12));
+			soul.soul = 10;
+			UserModel.getInstance().addSoulHero(soul);
+			UserModel.getInstance().getAllHero = UserModel.getInstance().getAllSoul = true;
+			host.run("call Middle MiddleSceneItem.onChienTruong");
+			Assert.True(host.scene("ChienTruongScene"));
+			host.run("call HuyetTePanel(Clone) HuyetTePanel.lucChuClick", "call PopupHuyetTe(Clone) PopupHuyetTe.huyetTe", "call Popup_Confirm(Clone) PopupConfirm.btnOkClick");
+			Assert.Contains("Bạn cần phải dùng tàn hồn hoặc tướng để huyết tế", host.print("show Camera"));
+			host.run("call scrollHero/item_0 HeroHT.heroClick", "call scrollSoul/item_0 HeroHT.heroClick", "call PopupHuyetTe(Clone) PopupHuyetTe.huyetTe", "call Popup_Confirm(Clone) PopupConfirm.btnOkClick");
+			Assert.Null(acc.hero(41));
+			Assert.Equal(9, acc.souls[12]);
+			Assert.Equal(7, acc.hornor);
+			Assert.True(acc.huyetTeLevel[0] > 0);
+			string popup = host.print("show PopupHuyetTe(Clone)");
+			Assert.Contains("labelLevel1 [UILabel \"Cấp: " + acc.huyetTeLevel[0] + "\"]", popup);
+			Assert.Contains("starMe [UILabel \"đang có: 7\"]", popup);
+			host.run("call PopupHuyetTe(Clone) PopupHuyetTe.close");
+			Assert.Contains("labelLevel0 [UILabel \"Cấp độ: " + acc.huyetTeLevel[0] + "\"]", host.print("show HuyetTePanel(Clone)"));
+		}
+	}
 }
