@@ -46,7 +46,7 @@ namespace GameServer
 
 		int type(PbKungfu kungfu)
 		{
-			return (int)State.num(state.dbKungfu(kungfu.kungfuId), "type");
+			return (int)State.num(state.dbEntry("db_kungfu", kungfu.kungfuId), "type");
 		}
 
 		void list(List<Action> reply, int actionId, Action<UserData> fill)
@@ -90,7 +90,7 @@ namespace GameServer
 			PbItem item = acc.items.Find(o => o.id == AccountActions.parse<CommonVector>(data).aLong[0]);
 			if (item == null)
 				return;
-			JsonElement db = state.dbItem(item.itemId);
+			JsonElement db = state.dbEntry("db_item", item.itemId);
 			JsonElement table = State.readData(state.resourcesDir, "db_level").GetProperty("upgrade_item").GetProperty(UPGRADE[(int)State.num(db, "point_type") - 1]);
 			int cost = table[Math.Min(item.level, table.GetArrayLength() - 1)][(int)State.num(db, "type") - 1].GetInt32();
 			if (item.level >= acc.level + 10)
@@ -106,7 +106,8 @@ namespace GameServer
 		}
 
 		// CV aLong [target user id, material user ids...]: the materials go either way; the target's level rises by one
-		// with the summed rate of the materials (capped at 100%), as the client shows it; answered with [silver, level].
+		// with the summed rate of the materials (capped at 100%), as the client shows it (plus the VIP bonus, which this
+		// stand-in's push 122 gives as 0); answered with [silver, level].
 		void fuse<T>(Account acc, byte[] data, List<Action> reply, int actionId, List<T> pieces, Func<T, int> id, Func<T, int> level, Action<T> levelUp, Func<T, T, double> rate)
 		{
 			CommonVector cv = AccountActions.parse<CommonVector>(data);
@@ -129,8 +130,9 @@ namespace GameServer
 			reply.Add(vector(121, values.ToArray()));
 		}
 
-		// CV aLong [type 1-3, heroIds..., -1, (heroId, soul count)...]: the heroes (out of the team) and souls go, their
-		// points raise the type's level, their stars are taken; answered with [level, points, towards, needs, stars].
+		// CV aLong [type 1-3, heroIds..., -1, (heroId, soul count)...]: the heroes (out of the team, what they wear comes
+		// off) and souls go, their points raise the type's level, their stars are taken; answered with
+		// [level, points, towards, needs, stars].
 		void huyetTe(Account acc, byte[] data, List<Action> reply)
 		{
 			List<long> cv = AccountActions.parse<CommonVector>(data).aLong;
@@ -150,6 +152,12 @@ namespace GameServer
 			acc.hornor -= fee;
 			acc.huyetTePoint[t] += heroes.Sum(h => worth(h.heroId) * 10) + souls.Sum(s => worth(s.Key) * s.Value);
 			acc.heroes.RemoveAll(heroes.Contains);
+			foreach (Hero h in heroes)
+			{
+				acc.items.FindAll(o => o.heroId == h.heroId).ForEach(o => o.heroId = 0);
+				acc.gems.FindAll(o => o.heroId == h.heroId).ForEach(o => o.heroId = 0);
+				acc.kungfus.FindAll(o => o.heroId == h.heroId).ForEach(o => o.heroId = 0);
+			}
 			foreach (KeyValuePair<int, int> s in souls)
 				acc.souls[s.Key] -= s.Value;
 			while (acc.huyetTePoint[t] >= 10 + 5 * acc.huyetTeLevel[t])

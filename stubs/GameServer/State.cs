@@ -90,7 +90,7 @@ namespace GameServer
 			// huyết tế adds its points to the heroes of the team.
 			int[] stat = { 0, pb.attack, pb.defense, pb.hp, 0, 0, 0, 0, pb.anger };
 			int[] grownStat = (int[])stat.Clone();
-			Action<int, double> add = (type, points) => stat[type] += (int)Math.Round(points);
+			Action<JsonElement, string, Func<JsonElement, double>> add = (d, type, points) => stat[(int)num(d, type)] += (int)Math.Round(points(d));
 			for (int slot = 0; slot < 6; slot++)
 			{
 				Predicate<int> worn = id => acc.equipSlot.GetValueOrDefault(id, -1) == slot;
@@ -100,18 +100,15 @@ namespace GameServer
 				pb.aItem.Add(item ?? new PbItem { id = -1, heroId = h.heroId });
 				pb.aGem.Add(gem ?? new PbGem { id = -1, heroId = h.heroId });
 				pb.aKungfu.Add(kungfu ?? new PbKungfu { id = -1, heroId = h.heroId });
-				JsonElement d = item != null ? dbItem(item.itemId) : default;
 				if (item != null)
-					add((int)num(d, "point_type"), num(d, "point") + num(d, "rate") * (item.level - 1));
-				d = gem != null ? dbGem(gem.gemId) : default;
+					add(dbEntry("db_item", item.itemId), "point_type", d => num(d, "point") + num(d, "rate") * (item.level - 1));
 				if (gem != null)
-					add((int)num(d, "effect"), num(d, "point") * gem.level);
-				d = kungfu != null ? dbKungfu(kungfu.kungfuId) : default;
+					add(dbEntry("db_gem", gem.gemId), "effect", d => num(d, "point") * gem.level);
 				if (kungfu != null)
-					add((int)num(d, "point_type"), grownStat[(int)num(d, "point_type")] * (num(d, "point") + num(d, "rate") * (kungfu.level - 1)) / 100);
+					add(dbEntry("db_kungfu", kungfu.kungfuId), "point_type", d => grownStat[(int)num(d, "point_type")] * (num(d, "point") + num(d, "rate") * (kungfu.level - 1)) / 100);
 			}
 			for (int type = 1; type <= 3 && h.slot >= 0; type++)
-				add(type, EquipActions.POINT_PER_LEVEL[type - 1] * acc.huyetTeLevel[type - 1]);
+				stat[type] += EquipActions.POINT_PER_LEVEL[type - 1] * acc.huyetTeLevel[type - 1];
 			pb.attack = stat[1];
 			pb.defense = stat[2];
 			pb.hp = stat[3];
@@ -201,10 +198,6 @@ namespace GameServer
 					return e;
 			throw new KeyNotFoundException(name + " " + id);
 		}
-
-		public JsonElement dbItem(int id) { return dbEntry("db_item", id); }
-		public JsonElement dbGem(int id) { return dbEntry("db_gem", id); }
-		public JsonElement dbKungfu(int id) { return dbEntry("db_kungfu", id); }
 
 		public static double num(JsonElement e, string field)
 		{
