@@ -57,7 +57,7 @@ namespace GameServer
 			if (old != null)
 				old.slot = -1;
 			hero.slot = slot;
-			reply.Add(new Action { actionId = 202, data = AccountActions.serialize(full(acc, hero)) });
+			reply.Add(new Action { actionId = 202, data = AccountActions.serialize(state.pbHero(acc, hero)) });
 		}
 
 		// pairs [heroId, slot] of the team in its new order
@@ -79,17 +79,8 @@ namespace GameServer
 			UserData user = new UserData();
 			foreach (long id in AccountActions.parse<CommonVector>(data).aLong)
 				if (acc.hero((int)id) != null)
-					user.aHero.Add(full(acc, acc.hero((int)id)));
+					user.aHero.Add(state.pbHero(acc, acc.hero((int)id)));
 			reply.Add(new Action { actionId = 204, data = AccountActions.serialize(user) });
-		}
-
-		PbHero full(Account acc, Hero hero)
-		{
-			PbHero pb = state.pbHero(acc, hero);
-			pb.aItem.AddRange(acc.items.Where(o => o.heroId == hero.heroId));
-			pb.aGem.AddRange(acc.gems.Where(o => o.heroId == hero.heroId));
-			pb.aKungfu.AddRange(acc.kungfus.Where(o => o.heroId == hero.heroId));
-			return pb;
 		}
 
 		// aLong [heroId, (friend heroId, 1 hero / 2 ten souls) for each of db_hero's friends]; answered [heroId, star].

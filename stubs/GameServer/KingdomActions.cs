@@ -42,7 +42,6 @@ namespace GameServer
 			handlers[2020] = kingItemStatus;
 			handlers[2002] = saleStatus;
 			handlers[2003] = saleItem;
-			handlers[300] = itemList;
 			handlers[2050] = targetStatus;
 			handlers[2051] = targetReward;
 			handlers[2006] = soulStatus;
@@ -283,14 +282,6 @@ namespace GameServer
 			acc.items.Remove(owned);
 			acc.gold += price;
 			add(reply, 2003, longs(acc.gold, price, owned.id));
-		}
-
-		// 300 ITEM_LIST: the account's items
-		void itemList(Account acc, byte[] data, List<Action> reply)
-		{
-			UserData user = new UserData();
-			user.aItem.AddRange(acc.items);
-			reply.Add(new Action { actionId = 300, data = serialize(user) });
 		}
 
 		// J55: one target a day: targets+1 while today's is to do, -targets once it is done today, -5 when all are done.

@@ -32,6 +32,7 @@ namespace GameServer
 			new AchievementChatActions(state, handlers);
 			new KingdomActions(state, handlers);
 			new HeroActions(state, handlers);
+			new EquipActions(state, handlers);
 		}
 
 		static string findResources()

@@ -126,14 +126,15 @@ public class HeroJobsTests
 				a.items.Add(new PbItem { id = host.server.state.nextId(), itemId = 1, heroId = 13, level = 3 });
 				a.gems.Add(new PbGem { id = host.server.state.nextId(), gemId = 1, heroId = 13, level = 2 });
 				a.kungfus.Add(new PbKungfu { id = host.server.state.nextId(), kungfuId = 1, heroId = 13, level = 4 });
+				a.equipSlot[a.items[0].id] = a.equipSlot[a.gems[0].id] = a.equipSlot[a.kungfus[0].id] = 0;
 			});
 			host.run("call slot1 CardItem.onClick");
 			Assert.True(ready(host, "EquipScene"));
-			Assert.Contains("level [UILabel \"3\"]", host.print("show item1"));
+			Assert.Contains("level [UILabel \"3\"]", host.print("show slotItem0"));
 			host.run("call HeroInfor(Clone) HeroInfor.changeMode 1");
-			Assert.Contains("level [UILabel \"2\"]", host.print("show gem1"));
+			Assert.Contains("level [UILabel \"2\"]", host.print("show slotGem0"));
 			host.run("call HeroInfor(Clone) HeroInfor.changeMode 2");
-			Assert.Contains("level [UILabel \"4\"]", host.print("show item1"));
+			Assert.Contains("level [UILabel \"4\"]", host.print("show slotItem0"));
 		}
 	}
 
