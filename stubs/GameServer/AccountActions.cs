@@ -51,7 +51,7 @@ namespace GameServer
 			{
 				id = acc.id, username = acc.username, screenname = acc.screenname, gold = acc.gold, silver = acc.silver,
 				strength = acc.strength, trophy = acc.trophy, hornor = acc.hornor, exp = acc.exp, level = acc.level,
-				currentMap = acc.currentMap, firstHeroId = acc.firstHeroId
+				currentMap = acc.currentMap, firstHeroId = acc.firstHeroId, clanId = ClanActions.clanOf(state, acc)?.id ?? 0
 			};
 			foreach (Hero hero in acc.heroes)
 				login.aHeroId.Add(hero.heroId);

@@ -27,6 +27,7 @@ namespace GameServer
 		{
 			state = new State(resourcesDir ?? findResources());
 			new AccountActions(state, handlers);
+			new ClanActions(state, handlers);
 		}
 
 		static string findResources()

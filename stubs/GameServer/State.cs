@@ -40,6 +40,11 @@ namespace GameServer
 		{
 			return heroes.Find(h => h.heroId == heroId);
 		}
+		// pushes (419, 417, 410) waiting for the account's next clan request; the support hero lent to it by lender, and when it last asked for one
+		public List<melrano.Action> pushes = new List<melrano.Action>();
+		public int supportHeroId;
+		public string supportLender = "";
+		public DateTime supportAsked;
 	}
 
 	// A hero the account owns; slot is its place in the battle team (0-8), -1 when it is not in the team.
@@ -152,5 +157,7 @@ namespace GameServer
 			acc.session = session;
 			return session;
 		}
+
+		public List<Clan> clans = new List<Clan>();
 	}
 }

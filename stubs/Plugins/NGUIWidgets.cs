@@ -68,7 +68,14 @@ public class UIPanel : UIRect
 
 public class UIInput : MonoBehaviour
 {
-	public string value { get; set; } = "";
+	// the label that shows the text (scripts that read the typed text from it)
+	public UILabel label;
+	string mValue = "";
+	public string value
+	{
+		get { return mValue; }
+		set { mValue = value; if (label != null) label.text = value; }
+	}
 }
 
 public abstract class UIWidgetContainer : MonoBehaviour
