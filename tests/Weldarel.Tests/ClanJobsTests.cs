@@ -52,4 +52,90 @@ public class ClanJobsTests
 			Assert.Contains("name [UILabel \"thienlong\"]", info);
 		}
 	}
+
+	[Fact]
+	public void J63_create_a_clan()
+	{
+		using (Host host = new Host()) {
+			player(host, "lapbang");
+			host.enter("lapbang", "matkhau1");
+			host.run(CLAN, "call Script Clan_Scene.onCreateButtonClick", "type clanname Bạch Hổ", "call clan_crtPanel(Clone) Clan_CreatePanel.onCreateClanButtonClick");
+			Assert.True(host.until(() => host.print("show infoPanel").Contains("clanname [UILabel \"Bạch Hổ\"]")));
+			Assert.Contains("member [UILabel \"Thành Viên : 1/30\"]", host.print("show infoPanel"));
+			Assert.Equal(50, UserModel.getInstance().gold);
+			Clan c = Assert.Single(host.server.state.clans);
+			Assert.Equal("lapbang", c.owner.username);
+		}
+	}
+
+	[Fact]
+	public void J64_join_at_once_or_by_request()
+	{
+		using (Host host = new Host()) {
+			Clan open = clan(host, "Thiên Long", "thienlong");
+			Clan closed = clan(host, "Bạch Hổ", "bachho");
+			closed.joinRule = 1;
+			Account acc = player(host, "vaobang");
+			host.enter("vaobang", "matkhau1");
+			host.run(CLAN, "call Script Clan_Scene.onTopButtonClick", "call topGrid/item_1 Clan_ItemInfo.onItemClick", "call clan_infoPanel(Clone) Clan_InfoPanel.onJoinClick");
+			Assert.Contains("Gửi Thành Công", host.print("show Camera"));
+			Assert.Contains(acc, closed.requests);
+			host.run("call clan_infoPanel(Clone) Clan_InfoPanel.onClose", "call topGrid/item_0 Clan_ItemInfo.onItemClick", "call clan_infoPanel(Clone) Clan_InfoPanel.onJoinClick");
+			Assert.Contains("Gia nhập thành công", host.print("show Camera"));
+			Assert.Contains(acc, open.members);
+		}
+	}
+
+	[Fact]
+	public void J65_own_clan_notice_and_disband()
+	{
+		using (Host host = new Host()) {
+			Clan c = clan(host, "Thiên Long", "thienlong");
+			c.notice = "Chào huynh đệ";
+			host.enter("thienlong", "matkhau1");
+			host.run(CLAN);
+			Assert.True(host.until(() => host.print("show infoPanel").Contains("notify [UILabel \"Chào huynh đệ\"]")));
+			Assert.Contains("quitBttnLabel [UILabel \"Hủy Bang\"]", host.print("show infoPanel"));
+			host.run("call infoPanel Clan_ClanInfoPanel.onEditNotifyClick", "type kd_lastMsg(Clone)/input Tối nay quốc chiến", "call kd_lastMsg(Clone) kd_lastmsg.onConfirmClick");
+			Assert.Contains("notify [UILabel \"Tối nay quốc chiến\"]", host.print("show infoPanel"));
+			Assert.Equal("Tối nay quốc chiến", c.notice);
+			host.run("call infoPanel Clan_ClanInfoPanel.onQuitClanClick", "call PopupConfirm(Clone) Clan_PopupConfirm.onConfirmClick");
+			Assert.Empty(host.server.state.clans);
+			Assert.Contains("mainMenu", host.print("show Camera"));
+		}
+	}
+
+	[Fact]
+	public void J66_accept_a_request_and_kick_a_member()
+	{
+		using (Host host = new Host()) {
+			Clan c = clan(host, "Thiên Long", "thienlong");
+			Account asker = player(host, "xinvao"), member = player(host, "thanhvien");
+			c.requests.Add(asker);
+			c.members.Add(member);
+			host.enter("thienlong", "matkhau1");
+			host.run(CLAN, "call Script Clan_Scene.onMemberButtonClick", "call requests/tab Clan_MemberTabItem.onClick");
+			Assert.Contains("name [UILabel \"xinvao\"]", host.print("show clan_mbPanel(Clone)"));
+			host.run("call item_0 Clan_MemberItem.onConfirmRequestClick");
+			Assert.Contains(asker, c.members);
+			host.run("call manage/tab Clan_MemberTabItem.onClick");
+			Assert.Contains("name [UILabel \"thanhvien\"]", host.print("show clan_mbPanel(Clone)"));
+			host.run("call item_0 Clan_MemberItem.onKickMemberClick");
+			Assert.DoesNotContain(member, c.members);
+			Assert.DoesNotContain("thanhvien", host.print("show clan_mbPanel(Clone)"));
+		}
+	}
+
+	[Fact]
+	public void J67_join_conditions()
+	{
+		using (Host host = new Host()) {
+			Clan c = clan(host, "Thiên Long", "thienlong");
+			host.enter("thienlong", "matkhau1");
+			host.run(CLAN, "call Script Clan_Scene.onSettingClick", "call clan_optPanel(Clone) Clan_SettingPanel.onRequireConfirmClick", "call clan_optPanel(Clone) Clan_SettingPanel.onRequireTrophyClick", "type trophy 500", "call clan_optPanel(Clone) Clan_SettingPanel.onConfirmClick");
+			Assert.Equal(1, c.joinRule);
+			Assert.Equal(500, c.joinTrophy);
+			Assert.DoesNotContain("clan_optPanel", host.print("show Camera"));
+		}
+	}
 }
