@@ -43,9 +43,11 @@ public class Clan_SupportPanel : MonoBehaviour {
 
 	public void onSupportHeroSelected (int iHeroId)
 	{
-		// Sends the choice to the chat scene's script, which must exist in the scene, then closes.
-		FindObjectOfType<ChatSceneScript>().
-			onConfirmSupportClick(svItemIndex, UserId, iHeroId);
+		// Sends the choice to the chat scene's script, or to the clan chat panel it was opened from, then closes.
+		if (FindObjectOfType<ChatSceneScript>() != null)
+			FindObjectOfType<ChatSceneScript>().onConfirmSupportClick(svItemIndex, UserId, iHeroId);
+		else
+			FindObjectOfType<Clan_ChatPanel>().onConfirmSupportClick(svItemIndex, UserId, iHeroId);
 		Destroy(this.gameObject);
 	}
 }

@@ -138,4 +138,63 @@ public class ClanJobsTests
 			Assert.DoesNotContain("clan_optPanel", host.print("show Camera"));
 		}
 	}
+
+	// logs out through the settings and back in as another account
+	static void relog(Host host, string username)
+	{
+		host.run("call BottomFloatMenu BottomFloatMenuScript.onButtonSettings", "call Setting_Element(Clone) SettingElementScript.onLogOutClick");
+		Assert.True(host.scene("LoginScene"));
+		host.enter(username, "matkhau1");
+	}
+
+	[Fact]
+	public void J68_clan_chat()
+	{
+		using (Host host = new Host()) {
+			Clan c = clan(host, "Thiên Long", "thienlong");
+			c.members.Add(player(host, "noichuyen"));
+			c.chat.Add(new melrano.ChatMsg { reqTime = 1000, userId = c.owner.id, screenName = c.owner.screenname, message = "Ai đi săn boss?" });
+			host.enter("noichuyen", "matkhau1");
+			host.run(CLAN, "call Script Clan_Scene.onChatClick");
+			Assert.Contains("content [UILabel \"Ai đi săn boss?\"]", host.print("show clan_cPanel(Clone)"));
+			host.run("type chatView/message Cho đệ theo với", "call clan_cPanel(Clone) Clan_ChatPanel.onSendMessengerClick");
+			Assert.Contains("content [UILabel \"Cho đệ theo với\"]", host.print("show clan_cPanel(Clone)"));
+			Assert.Equal("Cho đệ theo với", c.chat[1].message);
+		}
+	}
+
+	[Fact]
+	public void J69_J70_ask_for_a_support_hero_and_lend_one()
+	{
+		using (Host host = new Host()) {
+			Clan c = clan(host, "Thiên Long", "thienlong");
+			Account asker = player(host, "xinhotro");
+			c.members.Add(asker);
+			host.enter("xinhotro", "matkhau1");
+			host.run("call Anchor-HeroScrollList HeroScrollListScript.onSupportClick", "type kd_lastMsg(Clone)/input Cho mượn tướng mạnh", "call kd_lastMsg(Clone) kd_lastmsg.onConfirmClick");
+			Assert.Equal(1, c.chat.Single(m => m.userId == asker.id).type);
+			relog(host, "thienlong");
+			host.run(CLAN, "call Script Clan_Scene.onChatClick", "call supportTab Clan_ChatTabItem.onClick");
+			Assert.Contains("content [UILabel \"Cho mượn tướng mạnh\"]", host.print("show clan_cPanel(Clone)"));
+			host.run("call clan_chatItem(Clone) ChatItemScript.onConfirmClick", "call Chat_SupportHero(Clone) Clan_SupportItem.onItemClick");
+			Assert.Contains("Đã gửi hỗ trợ thành công !!!", host.print("show Camera"));
+			Assert.Equal(13, asker.supportHeroId);
+			host.run("call clan_cPanel(Clone) Clan_ChatPanel.onChatClose", "back");
+			relog(host, "xinhotro");
+			host.run(CLAN);
+			Assert.True(host.until(() => UserModel.getInstance().recieveHeroId == 13));
+			Assert.Contains("Bạn đã nhận được tướng hộ trợ", host.print("show PopupInfoMsg(Clone)"));
+		}
+	}
+
+	[Fact]
+	public void clan_scene_needs_level_20()
+	{
+		using (Host host = new Host()) {
+			host.enter("tanthu", "matkhau1");
+			host.run(CLAN);
+			Assert.Contains("Bạn cần đạt cấp độ 20", host.print("show Camera"));
+			Assert.Equal("HomeScene", UnityEngine.Application.loadedLevelName);
+		}
+	}
 }
