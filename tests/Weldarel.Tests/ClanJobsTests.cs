@@ -197,4 +197,16 @@ public class ClanJobsTests
 			Assert.Equal("HomeScene", UnityEngine.Application.loadedLevelName);
 		}
 	}
+
+	[Fact]
+	public void chat_scene_clan_tab_needs_a_clan()
+	{
+		using (Host host = new Host()) {
+			host.enter("motminh", "matkhau1");
+			host.run("call BottomFloatMenu BottomFloatMenuScript.onChatClick");
+			Assert.True(host.scene("ChatScene"));
+			host.run("call tab1 Chat_tab.onClick");
+			Assert.Contains("Bản phải vào liên minh để mở tính năng này!!", host.print("show Camera"));
+		}
+	}
 }
