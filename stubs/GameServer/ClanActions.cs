@@ -186,10 +186,11 @@ namespace GameServer
 				reply.Add(new Action { actionId = 405, data = serialize(infor(c, c.members)) });
 		}
 
+		// CV aLong [own clan id] -> ClanInfor; none once the player has left it
 		void info(Account acc, byte[] data, List<Action> reply)
 		{
 			Clan c = clan(data);
-			if (c != null)
+			if (c != null && c.members.Contains(acc))
 				reply.Add(new Action { actionId = 406, data = serialize(infor(c, c.members)) });
 		}
 

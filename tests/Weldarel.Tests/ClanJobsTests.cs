@@ -123,6 +123,10 @@ public class ClanJobsTests
 			host.run("call item_0 Clan_MemberItem.onKickMemberClick");
 			Assert.DoesNotContain(member, c.members);
 			Assert.DoesNotContain("thanhvien", host.print("show clan_mbPanel(Clone)"));
+			host.run("call clan_mbPanel(Clone) Clan_MemberPanel.onCloseButtonClick", "back");
+			relog(host, "thanhvien");
+			host.run(CLAN, "call Script Clan_Scene.onTopButtonClick");
+			Assert.Contains("Bạn đã bị đuổi khỏi liên minh", host.print("show PopupInfoMsg(Clone)"));
 		}
 	}
 
