@@ -35,7 +35,7 @@ namespace GameServer
 			Dictionary<int, Handler> mine = new Dictionary<int, Handler>
 			{
 				[400] = create, [401] = condition, [402] = join, [403] = requestList, [404] = response, [405] = members, [406] = info,
-				[409] = kick, [411] = quit, [412] = find, [413] = topList, [414] = chatList, [415] = chat, [416] = sendTroop, [418] = notice, [420] = destroy
+				[409] = kick, [411] = quit, [412] = find, [413] = topList, [414] = chatList, [415] = chat, [416] = sendTroop, [418] = notice, [420] = destroy, [216] = supportInfo
 			};
 			// each clan request first hands on the pushes waiting for the account
 			foreach (KeyValuePair<int, Handler> h in mine)
@@ -306,6 +306,18 @@ namespace GameServer
 			push(asker, 417, new long[] { asker.supportHeroId }, acc.screenname);
 			push(asker, 410, new long[] { Math.Max(0, (long)(asker.supportAsked.AddSeconds(SUPPORT_SECONDS) - state.now).TotalSeconds) });
 			answer(reply, 416, 0, acc.strength, 0);
+		}
+
+		// the lender of the account's support hero as UserData: that hero first, then the lender's team
+		void supportInfo(Account acc, byte[] data, List<Action> reply)
+		{
+			Account lender = state.getAccount(acc.supportLender);
+			if (lender == null)
+				return;
+			UserData user = new UserData { name = lender.screenname, level = lender.level, trophy = lender.trophy, hornor = lender.hornor };
+			foreach (Hero h in lender.heroes.Where(h => h.slot >= 0 || h.heroId == acc.supportHeroId).OrderBy(h => h.heroId != acc.supportHeroId))
+				user.aHero.Add(state.pbHero(lender, h));
+			reply.Add(new Action { actionId = 216, data = serialize(user) });
 		}
 
 		// CV aString [notice]

@@ -188,6 +188,10 @@ public class ClanJobsTests
 			host.run(CLAN);
 			Assert.True(host.until(() => UserModel.getInstance().recieveHeroId == 13));
 			Assert.Contains("Bạn đã nhận được tướng hộ trợ", host.print("show PopupInfoMsg(Clone)"));
+			host.run("back", "call Anchor-HeroScrollList HeroScrollListScript.onSupportClick");
+			string lender = host.print("show HeroInfor(Clone)");
+			Assert.Contains("userName [UILabel \"Chủ Thiên Long\"]", lender);
+			Assert.Contains("heroName [UILabel \"" + weldarel.database.GGDataBase.getInstanse().getHero(13).heroName + "\"]", lender);
 		}
 	}
 
