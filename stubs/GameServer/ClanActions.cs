@@ -77,7 +77,7 @@ namespace GameServer
 			};
 			info.activityLog.AddRange(c.activity);
 			foreach (Account a in list)
-				info.member.Add(new ClanMember { id = a.id, name = a.username, trophy = a.trophy, level = a.level });
+				info.member.Add(new ClanMember { id = a.id, name = a.username, trophy = a.trophy, level = a.level, receiveTroop = a.receiveTroop, sendTroop = a.sendTroop });
 			return info;
 		}
 
@@ -259,7 +259,7 @@ namespace GameServer
 		}
 
 		// CV aLong [last reqTime, type 0 line | 1 support request], aString [text]; a request during the
-		// cooldown costs SUPPORT_GOLD gold (push 15) and restarts it (push 410)
+		// cooldown costs SUPPORT_GOLD gold (push 15); a request restarts the cooldown (push 410) and closes the older ones
 		void chat(Account acc, byte[] data, List<Action> reply)
 		{
 			CommonVector cv = parse<CommonVector>(data);
@@ -278,7 +278,8 @@ namespace GameServer
 				}
 				acc.supportAsked = state.now;
 				answer(reply, 410, SUPPORT_SECONDS);
-				c.chat.RemoveAll(m => m.userId == acc.id && m.type == 1);
+				foreach (ChatMsg m in c.chat.Where(m => m.userId == acc.id))
+					m.type = 0;
 			}
 			long time = new DateTimeOffset(state.now).ToUnixTimeMilliseconds();
 			if (c.chat.Count > 0)
@@ -303,6 +304,8 @@ namespace GameServer
 			asked.type = 0;
 			asker.supportHeroId = (int)cv.aLong[1];
 			asker.supportLender = acc.username;
+			asker.receiveTroop++;
+			acc.sendTroop++;
 			push(asker, 417, new long[] { asker.supportHeroId }, acc.screenname);
 			push(asker, 410, new long[] { Math.Max(0, (long)(asker.supportAsked.AddSeconds(SUPPORT_SECONDS) - state.now).TotalSeconds) });
 			answer(reply, 416, 0, acc.strength, 0);

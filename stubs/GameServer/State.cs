@@ -40,11 +40,14 @@ namespace GameServer
 		{
 			return heroes.Find(h => h.heroId == heroId);
 		}
-		// pushes (419, 417, 410) waiting for the account's next clan request; the support hero lent to it by lender, and when it last asked for one
+		// pushes (419, 417, 410) waiting for the account's next clan request; the support hero lent to it by lender, when it last asked
+		// for one, and how many heroes it has received and lent
 		public List<melrano.Action> pushes = new List<melrano.Action>();
 		public int supportHeroId;
 		public string supportLender = "";
 		public DateTime supportAsked;
+		public int receiveTroop;
+		public int sendTroop;
 	}
 
 	// A hero the account owns; slot is its place in the battle team (0-8), -1 when it is not in the team.

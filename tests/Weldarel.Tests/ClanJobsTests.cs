@@ -183,6 +183,8 @@ public class ClanJobsTests
 			host.run("call clan_chatItem(Clone) ChatItemScript.onConfirmClick", "call Chat_SupportHero(Clone) Clan_SupportItem.onItemClick");
 			Assert.Contains("Đã gửi hỗ trợ thành công !!!", host.print("show Camera"));
 			Assert.Equal(13, asker.supportHeroId);
+			host.run("call clan_chatItem(Clone) ChatItemScript.onConfirmClick", "call Chat_SupportHero(Clone) Clan_SupportItem.onItemClick");
+			Assert.Contains("Đã có người khác gửi khác hỗ trợ !!!", host.print("show Camera"));
 			host.run("call clan_cPanel(Clone) Clan_ChatPanel.onChatClose", "back");
 			relog(host, "xinhotro");
 			host.run(CLAN);
