@@ -33,6 +33,7 @@ namespace GameServer
 			new KingdomActions(state, handlers);
 			new HeroActions(state, handlers);
 			new EquipActions(state, handlers);
+			new ClanActions(state, handlers);
 		}
 
 		static string findResources()

@@ -78,6 +78,14 @@ namespace GameServer
 		public Dictionary<int, int> equipSlot = new Dictionary<int, int>();
 		public int[] huyetTeLevel = new int[3];
 		public int[] huyetTePoint = new int[3];
+		// pushes (419, 417, 410) waiting for the account's next clan request; the support hero lent to it by lender, when it last asked
+		// for one, and how many heroes it has received and lent
+		public List<melrano.Action> pushes = new List<melrano.Action>();
+		public int supportHeroId;
+		public string supportLender = "";
+		public DateTime supportAsked;
+		public int receiveTroop;
+		public int sendTroop;
 	}
 
 	// A hero the account owns; slot is its place in the battle team (0-8), -1 when it is not in the team.
@@ -242,5 +250,6 @@ namespace GameServer
 		{
 			return e.GetProperty(field).GetDouble();
 		}
+		public List<Clan> clans = new List<Clan>();
 	}
 }

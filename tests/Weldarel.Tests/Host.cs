@@ -29,6 +29,7 @@ public class Host : IDisposable
 		Engine.Init(resources(), prefs);
 		GGMethod.instance = null;
 		UserModel.recreateModel();
+		CooldownModel.recreateModel();
 		GGMethod.getInstance().SERVER_LOGIN = server.url;
 		commands = new Commands(output);
 		Engine.LoadScene("LoginScene");
