@@ -27,6 +27,7 @@ namespace GameServer
 		{
 			state = new State(resourcesDir ?? findResources());
 			new AccountActions(state, handlers);
+			new ShopActions(state, handlers);
 		}
 
 		static string findResources()

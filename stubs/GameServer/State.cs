@@ -35,6 +35,8 @@ namespace GameServer
 		public Dictionary<int, int> souls = new Dictionary<int, int>();
 		public Dictionary<int, int> kungfuSouls = new Dictionary<int, int>();
 		public Dictionary<int, int> itemUse = new Dictionary<int, int>();
+		// when the daily gift box was last taken (stand-in clock)
+		public DateTime lastGift;
 
 		public Hero hero(int heroId)
 		{
@@ -152,5 +154,8 @@ namespace GameServer
 			acc.session = session;
 			return session;
 		}
+
+		// the feedback players sent (action 11), "username: text"
+		public List<string> feedback = new List<string>();
 	}
 }

@@ -68,7 +68,15 @@ public class UIPanel : UIRect
 
 public class UIInput : MonoBehaviour
 {
-	public string value { get; set; } = "";
+	public UILabel label;
+	string mValue = "";
+
+	// the label shows what is typed, as NGUI's input does
+	public string value
+	{
+		get { return mValue; }
+		set { mValue = value; if (label != null) label.text = value; }
+	}
 }
 
 public abstract class UIWidgetContainer : MonoBehaviour

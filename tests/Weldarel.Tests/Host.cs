@@ -37,6 +37,19 @@ public class Host : IDisposable
 	}
 
 	/// <summary>
+	/// The game started again on LoginScene with the same PlayerPrefs folder and server.
+	/// </summary>
+	public void restart()
+	{
+		Engine.Init(resources(), prefs);
+		GGMethod.instance = null;
+		UserModel.recreateModel();
+		GGMethod.getInstance().SERVER_LOGIN = server.url;
+		Engine.LoadScene("LoginScene");
+		until(() => idle());
+	}
+
+	/// <summary>
 	/// An account on the server that has passed the story with hero 13.
 	/// </summary>
 	public GameServer.Account account(string username, string password, string screenname)
