@@ -80,6 +80,8 @@ public class LoginScene : ADownload {
 	public override void downloadComplete(string actionId, string data) {
 		base.downloadComplete(actionId, data);
 		if (actionId == GGMethod.HTTP_CONFIG || actionId == GGMethod.HTTP_SUBMITTING) {
+			// the config says whether the store-review switch is on (in-app purchase in place of cards and SMS)
+			if (actionId == GGMethod.HTTP_CONFIG) GGMethod.SubmitApple = JSON.Parse(data)["submitApple"].AsInt == 1;
 			return;
 		}
 		// Every login answer carries the account name, the session and the server list; the saved

@@ -33,6 +33,7 @@ namespace GameServer
 			switch (endpoint)
 			{
 				case "config":
+					return JsonSerializer.Serialize(new { status = 0, submitApple = state.submitApple ? 1 : 0 });
 				case "submitting":
 					return ok();
 				case "login":

@@ -157,5 +157,7 @@ namespace GameServer
 
 		// the feedback players sent (action 11), "username: text"
 		public List<string> feedback = new List<string>();
+		// the login config's store-review switch (GGMethod.SubmitApple): in-app purchase in place of cards and SMS
+		public bool submitApple;
 	}
 }

@@ -92,6 +92,23 @@ public class ShopJobsTests
 	}
 
 	[Fact]
+	public void J74_store_switch_opens_in_app_purchase_and_credits_nothing()
+	{
+		using (Host host = new Host()) {
+			host.server.state.submitApple = true;
+			host.restart();
+			Account acc = host.account("cuahang", "matkhau1", "Cửa Hàng");
+			acc.gold = 5;
+			enterShop(host, acc);
+			host.run("call Script ShopScene.tabThuongClicked", BUY, CONFIRM);
+			Assert.Contains("Bạn không vàng để mua vật phẩm này.", host.print("show Camera"));
+			host.run(CLOSE, "call Script ShopScene.tabNapTienClicked");
+			Assert.Contains("PopupIAP(Clone)", host.print("show Camera"));
+			Assert.Equal(5, acc.gold);
+		}
+	}
+
+	[Fact]
 	public void J75_vip_popup_and_shop_label()
 	{
 		using (Host host = new Host()) {
