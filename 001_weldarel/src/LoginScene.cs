@@ -81,7 +81,9 @@ public class LoginScene : ADownload {
 		base.downloadComplete(actionId, data);
 		if (actionId == GGMethod.HTTP_CONFIG || actionId == GGMethod.HTTP_SUBMITTING) {
 			// the config says whether the store-review switch is on (in-app purchase in place of cards and SMS)
-			if (actionId == GGMethod.HTTP_CONFIG) GGMethod.SubmitApple = JSON.Parse(data)["submitApple"].AsInt == 1;
+			if (actionId == GGMethod.HTTP_CONFIG) {
+				GGMethod.SubmitApple = JSON.Parse(data)["submitApple"].AsInt == 1;
+			}
 			return;
 		}
 		// Every login answer carries the account name, the session and the server list; the saved
