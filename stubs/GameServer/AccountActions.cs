@@ -59,6 +59,7 @@ namespace GameServer
 			login.user.shieldCountdown = (int)Math.Max(0, (acc.shieldEnd - state.now).TotalSeconds);
 			foreach (Hero hero in acc.heroes)
 				login.aHeroId.Add(hero.heroId);
+			login.user.bonusNumber = ShopActions.giftsLeft(state, acc);
 			login.aMsg.AddRange(state.listMsgSystem);
 			reply.Add(new Action { actionId = 100, data = serialize(login) });
 		}

@@ -34,6 +34,7 @@ namespace GameServer
 			new HeroActions(state, handlers);
 			new EquipActions(state, handlers);
 			new ClanActions(state, handlers);
+			new ShopActions(state, handlers);
 		}
 
 		static string findResources()

@@ -35,6 +35,8 @@ namespace GameServer
 		public Dictionary<int, int> souls = new Dictionary<int, int>();
 		public Dictionary<int, int> kungfuSouls = new Dictionary<int, int>();
 		public Dictionary<int, int> itemUse = new Dictionary<int, int>();
+		// when the daily gift box was last taken (stand-in clock)
+		public DateTime lastGift;
 
 		// the stage the account fights next (db_map's stage id), and its sweep: db_map's stage index, fights, start
 		public int currentMission = 1;
@@ -251,5 +253,10 @@ namespace GameServer
 			return e.GetProperty(field).GetDouble();
 		}
 		public List<Clan> clans = new List<Clan>();
+
+		// the feedback players sent (action 11), "username: text"
+		public List<string> feedback = new List<string>();
+		// the login config's store-review switch (GGMethod.SubmitApple): in-app purchase in place of cards and SMS
+		public bool submitApple;
 	}
 }

@@ -30,10 +30,25 @@ public class Host : IDisposable
 		GGMethod.instance = null;
 		UserModel.recreateModel();
 		CooldownModel.recreateModel();
+		// a fresh start: the next StoryScene is the story's first visit
+		typeof(StoryScene).GetField("firstTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
 		GGMethod.getInstance().SERVER_LOGIN = server.url;
 		commands = new Commands(output);
 		Engine.LoadScene("LoginScene");
 		commands.frame();
+		until(() => idle());
+	}
+
+	/// <summary>
+	/// The game started again on LoginScene with the same PlayerPrefs folder and server.
+	/// </summary>
+	public void restart()
+	{
+		Engine.Init(resources(), prefs);
+		GGMethod.instance = null;
+		UserModel.recreateModel();
+		GGMethod.getInstance().SERVER_LOGIN = server.url;
+		Engine.LoadScene("LoginScene");
 		until(() => idle());
 	}
 
