@@ -98,7 +98,7 @@ namespace GameServer
 		}
 
 		// The account's battle heroes, in slot order.
-		public List<PbHero> battleTeam(Account acc)
+		public static List<PbHero> battleTeam(State state, Account acc)
 		{
 			List<PbHero> team = new List<PbHero>();
 			foreach (Hero hero in acc.heroes)
@@ -126,7 +126,7 @@ namespace GameServer
 			List<PbHero> enemies = new List<PbHero>();
 			foreach (int heroId in stageHeroes[index])
 				enemies.Add(state.pbHero(new Account(), new Hero { heroId = heroId, slot = enemies.Count }));
-			BattleResult result = fight(state, acc.id, battleTeam(acc), enemies);
+			BattleResult result = fight(state, acc.id, battleTeam(state, acc), enemies);
 			acc.strength--;
 			CommonVector won = new CommonVector();
 			if (result.star > 0)
