@@ -98,11 +98,24 @@ public class Commands
 
 	GameObject find(string path)
 	{
-		GameObject go = GameObject.Find(path);
+		GameObject go = child(path);
 		if (go == null) {
 			output.WriteLine("error: no object " + path);
 		}
 		return go;
+	}
+
+	/// <summary>
+	/// GameObject.Find, or for PATH/#N the N-th child (from 0) of PATH: rows of one prefab share a name.
+	/// </summary>
+	static GameObject child(string path)
+	{
+		int n, at = path.LastIndexOf("/#");
+		if (at < 0 || !int.TryParse(path.Substring(at + 2), out n)) {
+			return GameObject.Find(path);
+		}
+		GameObject parent = GameObject.Find(path.Substring(0, at));
+		return parent != null && n >= 0 && n < parent.transform.childCount ? parent.transform.GetChild(n).gameObject : null;
 	}
 
 	/// <summary>
@@ -112,7 +125,7 @@ public class Commands
 	GameObject find(string[] words, out int next, bool method)
 	{
 		for (next = words.Length - (method ? 1 : 0); next > 1; next--) {
-			GameObject go = GameObject.Find(string.Join(" ", words, 1, next - 1));
+			GameObject go = child(string.Join(" ", words, 1, next - 1));
 			if (go != null && (!method || words[next].Contains("."))) {
 				return go;
 			}

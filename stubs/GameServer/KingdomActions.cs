@@ -53,7 +53,7 @@ namespace GameServer
 			reply.Add(new Action { actionId = id, data = serialize(cv) });
 		}
 
-		static CommonVector longs(params long[] values)
+		public static CommonVector longs(params long[] values)
 		{
 			CommonVector cv = new CommonVector();
 			cv.aLong.AddRange(values);

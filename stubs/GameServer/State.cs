@@ -88,6 +88,16 @@ namespace GameServer
 		public DateTime supportAsked;
 		public int receiveTroop;
 		public int sendTroop;
+		// battlefield (J42-J47): the arena rank (0 off the ladder) and cups; the fragment sought and the accounts listed
+		// holding it (by username); the nation war joined (its start), kingdom (1-3), points and whether beaten
+		public int arenaRank;
+		public int arenaTrophy;
+		public int seizeKungfu;
+		public List<string> seizeList = new List<string>();
+		public DateTime warJoined;
+		public int warKingdom;
+		public int warPoint;
+		public bool warDead;
 	}
 
 	// A hero the account owns; slot is its place in the battle team (0-8), -1 when it is not in the team.

@@ -32,6 +32,9 @@ public class Host : IDisposable
 		CooldownModel.recreateModel();
 		// a fresh start: the next StoryScene is the story's first visit
 		typeof(StoryScene).GetField("firstTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
+		// and the battlefield opens on its first tab, the kung-fu and nation-war panels on their first
+		typeof(ChienTruongScene).GetField("currentIndex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0);
+		VoCongPanel.currentMode = QuocChienScene.currentType = 0;
 		GGMethod.getInstance().SERVER_LOGIN = server.url;
 		commands = new Commands(output);
 		Engine.LoadScene("LoginScene");

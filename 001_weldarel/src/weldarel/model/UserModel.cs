@@ -99,7 +99,7 @@ public class UserModel {
 	public MiniQuayDo miniQuayDo;
 	public MiniLoiDai miniLoiDai = new MiniLoiDai();
 	public MiniThuThanh miniThuThanh;
-	public MiniTanChuong miniTanChuong;
+	public MiniTanChuong miniTanChuong = new MiniTanChuong();
 	public MiniQuocChien miniQuocChien;
 	public MiniHuyetTe miniHuyetTe;
 	public MiniUongRuou miniUongRuou;
