@@ -12,9 +12,8 @@ namespace GameServer
 
 	public class BattlefieldActions
 	{
-		// arena: free fights a day, then gold a fight; nation war: its hours each day, minutes it lasts, gold to revive, points a win gives
-		const int ARENA_FREE = 5, ARENA_FEE = 10, WAR_MINUTES = 60, REVIVE_FEE = 10, WIN_POINT = 10;
-		static readonly int[] warHours = { 12, 20 };
+		// arena: free fights a day, then gold a fight; nation war: minutes it lasts from each hour, gold to revive, points a win gives
+		const int ARENA_FREE = 5, ARENA_FEE = 10, WAR_MINUTES = 45, REVIVE_FEE = 10, WIN_POINT = 10;
 		static readonly string[] kingdoms = { "Ngụy", "Thục", "Ngô" };
 		State state;
 
@@ -40,6 +39,13 @@ namespace GameServer
 		static void add(List<Action> reply, int id, object message)
 		{
 			reply.Add(new Action { actionId = id, data = serialize(message) });
+		}
+
+		// gold spent, and the new total as push 15 (the top bar shows it)
+		static void pay(Account acc, List<Action> reply, int gold)
+		{
+			acc.gold -= gold;
+			add(reply, 15, longs(acc.gold));
 		}
 
 		// the account's place on the trophy ranking
@@ -98,7 +104,7 @@ namespace GameServer
 				acc.daily["arena"] = acc.daily.GetValueOrDefault("arena") + 1;
 			}
 			else
-				acc.gold -= ARENA_FEE;
+				pay(acc, reply, ARENA_FEE);
 			BattleResult result = BattleActions.fight(state, acc.id, BattleActions.battleTeam(state, acc), BattleActions.battleTeam(state, rival));
 			if (result.star > 0)
 			{
@@ -179,13 +185,11 @@ namespace GameServer
 			add(reply, 1902, longs(taken ? 1 : 0, acc.kungfuSouls.GetValueOrDefault(kungfuId), acc.strength, 0));
 		}
 
-		// The nation war: each day at warHours, for WAR_MINUTES. The start of the war running at t, or null.
+		// The nation war: one starts each hour on the hour and lasts WAR_MINUTES. The start of the war running at t, or null.
 		static DateTime? warAt(DateTime t)
 		{
-			foreach (int hour in warHours)
-				if (t >= t.Date.AddHours(hour) && t < t.Date.AddHours(hour).AddMinutes(WAR_MINUTES))
-					return t.Date.AddHours(hour);
-			return null;
+			DateTime hour = t.Date.AddHours(t.Hour);
+			return t < hour.AddMinutes(WAR_MINUTES) ? hour : (DateTime?)null;
 		}
 
 		// 0 no war, 1 the account's war has ended and its reward waits, 2 a war runs that it has not joined, 3 it plays, 4 it was beaten
@@ -208,17 +212,16 @@ namespace GameServer
 		long countdown()
 		{
 			DateTime? war = warAt(state.now);
-			DateTime next = war?.AddMinutes(WAR_MINUTES) ?? warHours.Select(h => state.now.Date.AddHours(h)).Concat(new[] { state.now.Date.AddDays(1).AddHours(warHours[0]) }).First(t => t > state.now);
+			DateTime next = war?.AddMinutes(WAR_MINUTES) ?? state.now.Date.AddHours(state.now.Hour + 1);
 			return (long)(next - state.now).TotalSeconds;
 		}
 
-		// J45: aLong [status, countdown, revive fee, fee a fight, kingdom (1-3, 0 none), event index, event hours...]; 1852 too when it plays.
+		// J45: aLong [status, countdown, revive fee, fee a fight, kingdom (1-3, 0 none), the running or next war (index of its hour), the hours 0-23]; 1852 too when it plays.
 		void warStatus(Account acc, byte[] data, List<Action> reply)
 		{
 			DateTime? war = warAt(state.now);
-			int eventIndex = Array.FindIndex(warHours, h => war == null ? state.now.Hour < h : war.Value.Hour == h);
-			CommonVector cv = longs(warStatus(acc), countdown(), REVIVE_FEE, 0, acc.warKingdom, Math.Max(0, eventIndex));
-			cv.aLong.AddRange(warHours.Select(h => (long)h));
+			CommonVector cv = longs(warStatus(acc), countdown(), REVIVE_FEE, 0, acc.warKingdom, war?.Hour ?? (state.now.Hour + 1) % 24);
+			cv.aLong.AddRange(Enumerable.Range(0, 24).Select(h => (long)h));
 			add(reply, 1850, cv);
 			if (warStatus(acc) >= 3)
 				add(reply, 1852, kingdom(acc));
@@ -302,7 +305,7 @@ namespace GameServer
 				toast(reply, refused);
 				return;
 			}
-			acc.gold -= REVIVE_FEE;
+			pay(acc, reply, REVIVE_FEE);
 			acc.warDead = false;
 			add(reply, 1857, longs(acc.gold));
 		}

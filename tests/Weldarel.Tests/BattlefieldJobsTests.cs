@@ -161,6 +161,7 @@ public class BattlefieldJobsTests
 			host.run("call Popup_Confirm(Clone) PopupConfirm.btnOkClick");
 			Assert.False(acc.warDead);
 			Assert.Equal(40, acc.gold);
+			Assert.Contains("gold [UILabel \"40\"]", host.print("show Menu-top"));
 		}
 	}
 
