@@ -1,4 +1,4 @@
-// Game server stand-in: the actions of the kingdom hub jobs (J48-J52, J54-J57): events, gift codes, meals, lucky wheel, city defence, liquidation, daily targets, soul summons, equipment spin.
+// Game server stand-in: the actions of the kingdom hub jobs (J48-J57): events, gift codes, meals, lucky wheel, city defence and raids, liquidation, daily targets, soul summons, equipment spin.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,6 +39,9 @@ namespace GameServer
 			handlers[2010] = defend;
 			handlers[2016] = cancelDefence;
 			handlers[2014] = defenceReward;
+			handlers[2012] = raidList;
+			handlers[2017] = raidList;
+			handlers[2013] = raid;
 			handlers[2020] = kingItemStatus;
 			handlers[2002] = saleStatus;
 			handlers[2003] = saleItem;
@@ -196,6 +199,21 @@ namespace GameServer
 			reply.Add(new Action { actionId = 2011, data = serialize(acc.tower) });
 		}
 
+		// free while the day's free ones (key's count) last, else the fee in gold; false when the gold is short
+		bool pay(Account acc, string key, int free, List<Action> reply)
+		{
+			if (today(acc, key) < free)
+				count(acc, key);
+			else if (acc.gold >= FEE)
+				acc.gold -= FEE;
+			else
+			{
+				toast(reply, "Bạn không đủ vàng");
+				return false;
+			}
+			return true;
+		}
+
 		// CV aLong [option 1-3]: free while the day's free defences last, else the fee in gold.
 		void defend(Account acc, byte[] data, List<Action> reply)
 		{
@@ -203,16 +221,8 @@ namespace GameServer
 			int option = sent.aLong.Count > 0 ? (int)sent.aLong[0] : 0;
 			if (option < 1 || option > 3 || acc.tower != null)
 				return;
-			bool free = today(acc, "defence") < DEF_FREE;
-			if (!free && acc.gold < FEE)
-			{
-				toast(reply, "Bạn không đủ vàng");
+			if (!pay(acc, "defence", DEF_FREE, reply))
 				return;
-			}
-			if (free)
-				count(acc, "defence");
-			else
-				acc.gold -= FEE;
 			acc.tower = new Tower { id = acc.id, type = option, username = acc.username, level = acc.level, silver = defSilver[option - 1] };
 			acc.towerEnd = state.now.AddMinutes(defMinutes[option - 1]);
 			acc.cheered = false;
@@ -239,6 +249,44 @@ namespace GameServer
 			state.give(acc, cv, 4, 0, (int)acc.tower.silver);
 			acc.tower = null;
 			add(reply, 2014, cv);
+		}
+
+		// J53: 2012 / 2017 (same answer): ListTower of the other accounts' running defences, in a new order each time.
+		void raidList(Account acc, byte[] data, List<Action> reply)
+		{
+			ListTower list = new ListTower();
+			list.aTowr.AddRange(state.accounts.Values.Where(a => a != acc && a.tower != null && state.now < a.towerEnd).OrderBy(a => random.Next()).Select(a => a.tower));
+			reply.Add(new Action { actionId = 2012, data = serialize(list) });
+		}
+
+		// CV aLong [towerId], aString [username]: a raid, free while the day's free raids last, else the fee in gold;
+		// the fight with the defender's team (cheered: half as much attack again); a win takes half the city's silver.
+		// The defence lists the raid. Answered with 2013 BattleResult then 2015 [gold, rewards ...].
+		void raid(Account acc, byte[] data, List<Action> reply)
+		{
+			CommonVector sent = parse<CommonVector>(data);
+			Account def = state.getAccount(sent.aString.Count > 0 ? sent.aString[0] : "");
+			if (def == null || def == acc || def.tower == null || state.now >= def.towerEnd || sent.aLong.Count == 0 || def.tower.id != sent.aLong[0])
+			{
+				toast(reply, "Thành này không còn được thủ");
+				return;
+			}
+			if (!pay(acc, "raid", ATK_FREE, reply))
+				return;
+			List<PbHero> guards = BattleActions.battleTeam(state, def);
+			if (def.cheered)
+				guards.ForEach(h => h.attack = h.attack * 3 / 2);
+			BattleResult result = BattleActions.fight(state, acc.id, BattleActions.battleTeam(state, acc), guards);
+			CommonVector cv = longs(acc.gold);
+			int robbed = result.star > 0 ? (int)def.tower.silver / 2 : 0;
+			if (robbed > 0)
+			{
+				def.tower.silver -= robbed;
+				state.give(acc, cv, 4, 0, robbed);
+			}
+			def.tower.attacker.Insert(0, new DefenseLog { screenname = acc.screenname, silver = robbed, time = new DateTimeOffset(state.now).ToUnixTimeMilliseconds() });
+			reply.Add(new Action { actionId = 2013, data = serialize(result) });
+			add(reply, 2015, cv);
 		}
 
 		// 2020 is both KINGDOM_SUPPORT_PROTECT (a cheer for the running defence, once, for the fee; gold by push 15)

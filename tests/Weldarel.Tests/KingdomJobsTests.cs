@@ -7,7 +7,7 @@ using weldarel.model;
 using Xunit;
 
 /// <summary>
-/// J48-J52, J54-J57: the kingdom hub (KingdomScene and its panels) against the server stand-in.
+/// J48-J57: the kingdom hub (KingdomScene and its panels) against the server stand-in.
 /// </summary>
 [Collection("Engine")]
 public class KingdomJobsTests
@@ -127,6 +127,35 @@ public class KingdomJobsTests
 			Assert.Contains("count [UILabel \"7000\"]", host.print("show PopupGif(Clone)"));
 			Assert.Equal(17000, acc.silver);
 			Assert.Null(acc.tower);
+		}
+	}
+
+	[Fact]
+	public void J53_raid_a_defended_city_then_the_defender_sees_it()
+	{
+		using (Host host = new Host()) {
+			Account def = host.account("giuthanh", PASS, "Giữ Thành");
+			Account acc = open(host, "cuopthanh", "barKingdom", a => a.level = 20);
+			host.run("call tabConquest kd_mainTabItem.onClick");
+			Assert.Contains("Hiện tại không có thành nào đang thủ", host.print("show Camera"));
+			def.tower = new melrano.Tower { id = def.id, type = 1, username = def.username, level = 1, silver = 3000 };
+			def.towerEnd = host.server.state.now.AddMinutes(30);
+			host.run("call kd_panel(Clone) kd_panel.onRefreshConquestListClick");
+			Assert.Contains("giuthanh", host.print("show city1"));
+			host.run("call city1 kd_cqInfoItem.onAttackClick", CONFIRM);
+			Assert.True(host.scene("BattleScene"));
+			host.run("click ButtonSpeed", "click ButtonSpeed");
+			Assert.True(host.until(() => Application.loadedLevelName == "KingdomScene", 30));
+			host.run("wait 0.5");
+			Assert.Contains("count [UILabel \"1500\"]", host.print("show PopupGif(Clone)"));
+			Assert.Equal(new long[] { 11500, 1500, 1 }, new long[] { acc.silver, def.tower.silver, acc.daily["raid"] });
+
+			UserModel.recreateModel();
+			Application.LoadLevel("LoginScene");
+			Assert.True(host.scene("LoginScene"));
+			host.enter("giuthanh", PASS);
+			kingdom(host, "barKingdom");
+			Assert.Contains("Người chơi cuopthanh [ffffff]cướp [eeba0c]1500", host.print("show kd_ptPanel(Clone)"));
 		}
 	}
 
