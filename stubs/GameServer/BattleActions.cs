@@ -126,7 +126,22 @@ namespace GameServer
 			List<PbHero> enemies = new List<PbHero>();
 			foreach (int heroId in stageHeroes[index])
 				enemies.Add(state.pbHero(new Account(), new Hero { heroId = heroId, slot = enemies.Count }));
-			BattleResult result = fight(state, acc.id, battleTeam(state, acc), enemies);
+			List<PbHero> team = battleTeam(state, acc);
+			int support = cv.aLong.Count > 2 && cv.aLong[2] == 1 ? acc.supportHeroId : 0;
+			if (support > 0)
+			{
+				// J69: the clan support hero lent to the account fights in team 1's first free slot, then is used up
+				Account lender = state.getAccount(acc.supportLender);
+				PbHero lent = state.pbHero(lender, lender.hero(support));
+				lent.position = 0;
+				while (team.Exists(h => h.position == lent.position))
+					lent.position++;
+				team.Add(lent);
+				acc.supportHeroId = 0;
+				acc.supportLender = "";
+			}
+			BattleResult result = fight(state, acc.id, team, enemies);
+			result.heroSppTeam1 = support;
 			acc.strength--;
 			CommonVector won = new CommonVector();
 			if (result.star > 0)

@@ -198,6 +198,34 @@ public class ClanJobsTests
 	}
 
 	[Fact]
+	public void J69_the_support_hero_fights_a_stage_once()
+	{
+		using (Host host = new Host()) {
+			Clan c = clan(host, "Thiên Long", "thienlong");
+			c.owner.heroes.Add(new Hero { heroId = 41 });
+			Account asker = player(host, "dungtuong");
+			c.members.Add(asker);
+			asker.supportHeroId = 41;
+			asker.supportLender = "thienlong";
+			melrano.CommonVector lent = new melrano.CommonVector();
+			lent.aLong.Add(41);
+			lent.aString.Add(c.owner.screenname);
+			asker.pushes.Add(new melrano.Action { actionId = 417, data = AccountActions.serialize(lent) });
+			host.enter("dungtuong", "matkhau1");
+			host.run(CLAN);
+			Assert.True(host.until(() => UserModel.getInstance().recieveHeroId == 41));
+			host.run("back", "call Middle MiddleSceneItem.onStage", "call Mission1 MissionItem.OnMissionClick", "click PopupMission(Clone)/toggSp", "call PopupMission(Clone) PopUpMission.onMission");
+			Assert.True(host.scene("BattleScene"));
+			Assert.Contains(BattleModel.getInstance().lstTeam1, h => h.heroId == 41);
+			Assert.Equal(0, asker.supportHeroId);
+			host.run("click ButtonSpeed", "click ButtonSpeed");
+			Assert.True(host.until(() => UnityEngine.Application.loadedLevelName == "WorldMapScene", 30));
+			host.run("wait 0.2", "call Mission1 MissionItem.OnMissionClick");
+			Assert.DoesNotContain("toggSp", host.print("show PopupMission(Clone)"));
+		}
+	}
+
+	[Fact]
 	public void clan_scene_needs_level_20()
 	{
 		using (Host host = new Host()) {
