@@ -139,6 +139,7 @@ public class LoginScene : ADownload {
 			user.strength = u.strength;
 			user.trophy = u.trophy;
 			user.uydanh = u.hornor;
+			user.rankCup = u.rank[0];
 			user.exp = u.exp;
 			user.level = u.level;
 			user.currentMap = u.currentMap;

@@ -60,6 +60,7 @@ namespace GameServer
 			foreach (Hero hero in acc.heroes)
 				login.aHeroId.Add(hero.heroId);
 			login.user.bonusNumber = ShopActions.giftsLeft(state, acc);
+			login.user.rank.Add(PvpActions.rank(state, acc));
 			login.aMsg.AddRange(state.listMsgSystem);
 			reply.Add(new Action { actionId = 100, data = serialize(login) });
 		}

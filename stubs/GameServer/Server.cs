@@ -35,6 +35,7 @@ namespace GameServer
 			new EquipActions(state, handlers);
 			new ClanActions(state, handlers);
 			new ShopActions(state, handlers);
+			new PvpActions(state, handlers);
 		}
 
 		static string findResources()

@@ -80,7 +80,7 @@ namespace GameServer
 		public Dictionary<int, int> equipSlot = new Dictionary<int, int>();
 		public int[] huyetTeLevel = new int[3];
 		public int[] huyetTePoint = new int[3];
-		// pushes (419, 417, 410) waiting for the account's next clan request; the support hero lent to it by lender, when it last asked
+		// pushes (419, 417, 410, 115) waiting for the account's next clan or PvP request; the support hero lent to it by lender, when it last asked
 		// for one, and how many heroes it has received and lent
 		public List<melrano.Action> pushes = new List<melrano.Action>();
 		public int supportHeroId;
@@ -88,6 +88,12 @@ namespace GameServer
 		public DateTime supportAsked;
 		public int receiveTroop;
 		public int sendTroop;
+		// PvP (J10, J36-J40): the username of the opponent found (or to avenge, then revengeLog is that defence log's id),
+		// the attack (type 0) and defence (type 1) logs, newest first, and when the rank silver was last collected
+		public string opponent;
+		public int revengeLog;
+		public List<ActivityLog> logs = new List<ActivityLog>();
+		public DateTime rankSilverTime;
 	}
 
 	// A hero the account owns; slot is its place in the battle team (0-8), -1 when it is not in the team.
@@ -258,5 +264,7 @@ namespace GameServer
 		public List<string> feedback = new List<string>();
 		// the login config's store-review switch (GGMethod.SubmitApple): in-app purchase in place of cards and SMS
 		public bool submitApple;
+		// the PvP fights by their logs' id, for the replay (J40)
+		public Dictionary<int, BattleResult> replays = new Dictionary<int, BattleResult>();
 	}
 }

@@ -14,7 +14,7 @@ public class BattleJobsTests
 	const string FIGHT = "call PopupMission(Clone) PopUpMission.onMission";
 
 	// In BattleScene at 4x speed until the battle has played to its end and left for backScene.
-	static void watch(Host host, string backScene)
+	public static void watch(Host host, string backScene)
 	{
 		Assert.True(host.scene("BattleScene"));
 		host.run("click ButtonSpeed", "click ButtonSpeed");
