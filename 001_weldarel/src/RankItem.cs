@@ -51,7 +51,7 @@ public class RankItem : MonoBehaviour
         }
         else if (type == RankScene.TOP_GOLD)
         {
-            point.text = "Cấp độ: " + mTop.level;
+            point.text = mTop.gold.ToString();
             icon.spriteName = string.Empty;
         }
         this.rank.text = rank.ToString();
