@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using GameServer;
 using melrano;
 using Xunit;
@@ -48,12 +49,16 @@ public class PvpJobsTests
 	}
 
 	[Fact]
-	public void J36_find_an_opponent_and_beat_it()
+	public void J36_find_an_opponent_and_beat_it_with_the_support_hero()
 	{
 		using (Host host = new Host()) {
 			Account me = player(host, "thachdau", "Thách Đấu", 13, 41, 12);
 			Account opp = player(host, "phongthu", "Phòng Thủ", 13);
+			player(host, "chomuon", "Cho Mượn", 37);
+			me.supportHeroId = 37;
+			me.supportLender = "chomuon";
 			host.enter("thachdau", "matkhau1");
+			weldarel.model.UserModel.getInstance().recieveHeroId = 37;
 			host.run("call Middle MiddleSceneItem.pvpBattle");
 			Assert.True(host.scene("PvpScene"));
 			host.run("call Script PvpScene.pvpFind");
@@ -61,8 +66,9 @@ public class PvpJobsTests
 			Assert.Contains("labelNameEnemy [UILabel \"Phòng Thủ\"]", found);
 			Assert.Contains("labelSilverAdd [UILabel \"1000\"]", found);
 			Assert.Equal(9500, me.silver);
-			host.run("call Script PvpScene.pvpChien");
+			host.run("click togSp", "call Script PvpScene.pvpChien");
 			BattleJobsTests.watch(host, "PvpScene");
+			Assert.Equal(new[] { 37, 0 }, new[] { host.server.state.replays.Values.First().heroSppTeam1, me.supportHeroId });
 			string result = host.print("show PopupPvp(Clone)");
 			Assert.Contains("silver [UILabel \"1000\"]", result);
 			Assert.Contains("cup [UILabel \"10\"]", result);
