@@ -41,7 +41,7 @@ namespace GameServer
 		}
 
 		// CV aString [username, version, os, cp]; answered with the account's stage and sweep (the 1003 answer), its VIP state (push 122 USER_VIP:
-		// gold to the next VIP level, VIP level, max strength, no bonuses) and the account as melrano.Login.
+		// gold to the next VIP level, VIP level, max strength, no bonuses) and the account as melrano.Login, rank [its place on the trophy leaderboard].
 		void loginToServer(Account acc, byte[] data, List<Action> reply)
 		{
 			handlers[1003](acc, null, reply);

@@ -98,11 +98,11 @@ namespace GameServer
 			opponent(acc, opp, 206, reply);
 		}
 
-		// CV aLong [1, logId]: the attacker of a defence log not yet avenged becomes the opponent
+		// CV aLong [logId]: the attacker of a defence log not yet avenged becomes the opponent
 		void revenge(Account acc, byte[] data, List<Action> reply)
 		{
-			CommonVector cv = parse<CommonVector>(data);
-			ActivityLog log = acc.logs.Find(l => cv.aLong.Contains(l.id) && l.revenge == 1);
+			long id = parse<CommonVector>(data).aLong.FirstOrDefault();
+			ActivityLog log = acc.logs.Find(l => l.id == id && l.revenge == 1);
 			Account opp = log == null ? null : state.accounts.Values.FirstOrDefault(a => a.id == log.oppId);
 			if (opp == null)
 			{
@@ -180,8 +180,8 @@ namespace GameServer
 		// CV aLong [logId]: the stored fight of one of the account's logs
 		void replay(Account acc, byte[] data, List<Action> reply)
 		{
-			CommonVector cv = parse<CommonVector>(data);
-			ActivityLog log = acc.logs.Find(l => cv.aLong.Contains(l.id));
+			long id = parse<CommonVector>(data).aLong.FirstOrDefault();
+			ActivityLog log = acc.logs.Find(l => l.id == id);
 			if (log != null)
 				reply.Add(new Action { actionId = 211, data = serialize(state.replays[log.id]) });
 		}
