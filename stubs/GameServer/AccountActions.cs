@@ -41,7 +41,7 @@ namespace GameServer
 		}
 
 		// CV aString [username, version, os, cp]; answered with the account's stage and sweep (the 1003 answer), its VIP state (push 122 USER_VIP:
-		// gold to the next VIP level, VIP level, max strength, no bonuses) and the account as melrano.Login.
+		// gold to the next VIP level, VIP level, max strength, no bonuses) and the account as melrano.Login, rank [its place on the trophy leaderboard].
 		void loginToServer(Account acc, byte[] data, List<Action> reply)
 		{
 			handlers[1003](acc, null, reply);
@@ -60,6 +60,7 @@ namespace GameServer
 			foreach (Hero hero in acc.heroes)
 				login.aHeroId.Add(hero.heroId);
 			login.user.bonusNumber = ShopActions.giftsLeft(state, acc);
+			login.user.rank.Add(PvpActions.rank(state, acc));
 			login.aMsg.AddRange(state.listMsgSystem);
 			reply.Add(new Action { actionId = 100, data = serialize(login) });
 		}

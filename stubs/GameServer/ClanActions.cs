@@ -37,14 +37,8 @@ namespace GameServer
 				[400] = create, [401] = condition, [402] = join, [403] = requestList, [404] = response, [405] = members, [406] = info,
 				[409] = kick, [411] = quit, [412] = find, [413] = topList, [414] = chatList, [415] = chat, [416] = sendTroop, [418] = notice, [420] = destroy, [216] = supportInfo
 			};
-			// each clan request first hands on the pushes waiting for the account
 			foreach (KeyValuePair<int, Handler> h in mine)
-				handlers[h.Key] = (acc, data, reply) =>
-				{
-					reply.AddRange(acc.pushes);
-					acc.pushes.Clear();
-					h.Value(acc, data, reply);
-				};
+				handlers[h.Key] = h.Value;
 		}
 
 		public static Clan clanOf(State state, Account acc)
