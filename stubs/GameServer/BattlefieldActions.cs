@@ -20,20 +20,19 @@ namespace GameServer
 		public BattlefieldActions(State state, Dictionary<int, Handler> handlers)
 		{
 			this.state = state;
-			Dictionary<int, Handler> mine = new Dictionary<int, Handler>
-			{
-				[1800] = arenaStatus, [1804] = arenaBattle, [317] = kungfuSouls, [318] = kungfuMerge, [1900] = seizeList, [1901] = seize,
-				[1850] = warStatus, [1851] = warJoin, [1852] = (acc, data, reply) => add(reply, 1852, kingdom(acc)), [1853] = warFind,
-				[1854] = warBattle, [1856] = warReward, [1857] = warRevive
-			};
-			// each request first hands on the pushes waiting for the account (1903: a fragment seized from it)
-			foreach (KeyValuePair<int, Handler> h in mine)
-				handlers[h.Key] = (acc, data, reply) =>
-				{
-					reply.AddRange(acc.pushes);
-					acc.pushes.Clear();
-					h.Value(acc, data, reply);
-				};
+			handlers[1800] = arenaStatus;
+			handlers[1804] = arenaBattle;
+			handlers[317] = kungfuSouls;
+			handlers[318] = kungfuMerge;
+			handlers[1900] = seizeList;
+			handlers[1901] = seize;
+			handlers[1850] = warStatus;
+			handlers[1851] = warJoin;
+			handlers[1852] = (acc, data, reply) => add(reply, 1852, kingdom(acc));
+			handlers[1853] = warFind;
+			handlers[1854] = warBattle;
+			handlers[1856] = warReward;
+			handlers[1857] = warRevive;
 		}
 
 		static void add(List<Action> reply, int id, object message)
@@ -46,12 +45,6 @@ namespace GameServer
 		{
 			acc.gold -= gold;
 			add(reply, 15, longs(acc.gold));
-		}
-
-		// the account's place on the trophy ranking
-		int rankTrophy(Account acc)
-		{
-			return 1 + state.accounts.Values.Count(a => a.trophy > acc.trophy);
 		}
 
 		// J42: the account takes the bottom of the ladder on its first look; aLong [rank, free fights, fee], then the ladder (1801).
@@ -153,7 +146,7 @@ namespace GameServer
 			foreach (Account a in acc.seizeList.Select(state.getAccount))
 			{
 				cv.aString.Add(a.screenname);
-				cv.aLong.AddRange(new long[] { a.firstHeroId, a.level, rankTrophy(a) });
+				cv.aLong.AddRange(new long[] { a.firstHeroId, a.level, PvpActions.rank(state, a) });
 			}
 			add(reply, 1900, cv);
 		}
@@ -245,7 +238,7 @@ namespace GameServer
 
 		KingdomMember member(Account a, int rankGame)
 		{
-			return new KingdomMember { userId = a.id, username = a.username, screenname = a.screenname, rankTrophy = rankTrophy(a), heroId = a.firstHeroId, point = a.warPoint, stealPoint = WIN_POINT, rankGame = rankGame, level = a.level, kingdom = kingdoms[a.warKingdom - 1] };
+			return new KingdomMember { userId = a.id, username = a.username, screenname = a.screenname, rankTrophy = PvpActions.rank(state, a), heroId = a.firstHeroId, point = a.warPoint, stealPoint = WIN_POINT, rankGame = rankGame, level = a.level, kingdom = kingdoms[a.warKingdom - 1] };
 		}
 
 		// the three kingdoms' points, ranks (by points) and members (by points, rankGame their place in the kingdom)

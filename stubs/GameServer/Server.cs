@@ -35,6 +35,7 @@ namespace GameServer
 			new EquipActions(state, handlers);
 			new ClanActions(state, handlers);
 			new ShopActions(state, handlers);
+			new PvpActions(state, handlers);
 			new BattlefieldActions(state, handlers);
 		}
 
@@ -131,6 +132,12 @@ namespace GameServer
 				List<Action> actions = new List<Action>(request.newAction);
 				if (request.action != null)
 					actions.Insert(0, request.action);
+				// the pushes waiting for the account come first with its next request after the login
+				if (!actions.Exists(a => a.actionId == 100))
+				{
+					response.aAction.AddRange(acc.pushes);
+					acc.pushes.Clear();
+				}
 				foreach (Action action in actions)
 				{
 					Handler handler;

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -117,9 +116,7 @@ public class BattlefieldJobsTests
 			Assert.Contains("Cướp thành công tàn chương", host.print("show Popup_Close(Clone)"));
 			Assert.Equal(new[] { 2, 1, 99 }, new[] { acc.kungfuSouls[3], rival.kungfuSouls[3], acc.strength });
 			Assert.Contains("labelNumber [UILabel \"[ffffff]2/8\"]", host.print("show soul0"));
-			List<melrano.Action> reply = new List<melrano.Action>();
-			host.server.handlers[317](rival, null, reply);
-			Assert.Equal(1903, reply[0].actionId);
+			Assert.Equal(1903, rival.pushes[0].actionId);
 		}
 	}
 
