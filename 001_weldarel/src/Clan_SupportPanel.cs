@@ -7,7 +7,7 @@ public class Clan_SupportPanel : MonoBehaviour {
 
 	public UIGrid iGrid;
 	/// <summary>
-	/// Supplied by the opener and passed back unchanged to ChatSceneScript with UserId.
+	/// Supplied by the opener and passed back unchanged to it (ChatSceneScript or Clan_ChatPanel) with UserId.
 	/// </summary>
 	public int svItemIndex;
 	public int UserId {get; set;}
@@ -44,8 +44,9 @@ public class Clan_SupportPanel : MonoBehaviour {
 	public void onSupportHeroSelected (int iHeroId)
 	{
 		// Sends the choice to the chat scene's script, or to the clan chat panel it was opened from, then closes.
-		if (FindObjectOfType<ChatSceneScript>() != null)
-			FindObjectOfType<ChatSceneScript>().onConfirmSupportClick(svItemIndex, UserId, iHeroId);
+		ChatSceneScript chat = FindObjectOfType<ChatSceneScript>();
+		if (chat != null)
+			chat.onConfirmSupportClick(svItemIndex, UserId, iHeroId);
 		else
 			FindObjectOfType<Clan_ChatPanel>().onConfirmSupportClick(svItemIndex, UserId, iHeroId);
 		Destroy(this.gameObject);

@@ -33,11 +33,37 @@ namespace GameServer
 			return output.ToArray();
 		}
 
-		public static void toast(List<Action> reply, string message)
+		// A message as a toast (1), or as another push that shows a text (2 popup, 12 top-up)
+		public static void toast(List<Action> reply, string message, int actionId = 1)
 		{
 			CommonVector cv = new CommonVector();
 			cv.aString.Add(message);
-			reply.Add(new Action { actionId = 1, data = serialize(cv) });
+			add(reply, actionId, cv);
+		}
+
+		public static void add(List<Action> reply, int actionId, object message)
+		{
+			reply.Add(new Action { actionId = actionId, data = serialize(message) });
+		}
+
+		public static CommonVector longs(params long[] values)
+		{
+			CommonVector cv = new CommonVector();
+			cv.aLong.AddRange(values);
+			return cv;
+		}
+
+		// gold spent, and the new total as push 15 (the top bar shows it)
+		public static void pay(Account acc, List<Action> reply, int gold)
+		{
+			acc.gold -= gold;
+			answer(reply, 15, acc.gold);
+		}
+
+		// a CV of these longs as the answer to actionId
+		public static void answer(List<Action> reply, int actionId, params long[] values)
+		{
+			add(reply, actionId, longs(values));
 		}
 
 		// CV aString [username, version, os, cp]; answered with the account's stage and sweep (the 1003 answer), its VIP state (push 122 USER_VIP:

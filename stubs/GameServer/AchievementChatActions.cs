@@ -56,7 +56,7 @@ namespace GameServer
 				int id = a.GetProperty("id").GetInt32(), level = reached(acc, a);
 				cv.aLong.AddRange(new long[] { level >= 0 ? -(level + 1) : acc.achieveTaken.GetValueOrDefault(id), progress(acc, id) });
 			}
-			reply.Add(new Action { actionId = 116, data = AccountActions.serialize(cv) });
+			AccountActions.add(reply, 116, cv);
 		}
 
 		// CV aLong [achievementId]: the award of the reached level (records [type, ...] as GXMLParser reads
@@ -78,7 +78,7 @@ namespace GameServer
 					else
 						state.give(acc, cv, award[k], 0, award[k + 1]);
 				acc.achieveTaken[(int)id] = level + 1;
-				reply.Add(new Action { actionId = 118, data = AccountActions.serialize(cv) });
+				AccountActions.add(reply, 118, cv);
 				missionComplete(state, acc, reply);
 			}
 		}
@@ -89,7 +89,7 @@ namespace GameServer
 			ListMsg list = new ListMsg();
 			foreach (string message in state.listMsgSystem.Concat(acc.inbox))
 				list.aMsg.Add(new MsgLog { id = list.aMsg.Count + 1, message = message });
-			reply.Add(new Action { actionId = 110, data = AccountActions.serialize(list) });
+			AccountActions.add(reply, 110, list);
 		}
 
 		// CV aLong [lastReqTime]: the messages of the list newer than it.
@@ -98,7 +98,7 @@ namespace GameServer
 			long since = AccountActions.parse<CommonVector>(data).aLong.FirstOrDefault();
 			ChatHistory history = new ChatHistory();
 			history.aChat.AddRange(messages.Where(m => m.reqTime > since));
-			reply.Add(new Action { actionId = actionId, data = AccountActions.serialize(history) });
+			AccountActions.add(reply, actionId, history);
 		}
 
 		// CV aString [message] added to the list; reqTime is the clock in milliseconds, after the last one.

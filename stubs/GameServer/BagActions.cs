@@ -9,6 +9,8 @@ namespace GameServer
 	using melrano;
 	using Action = melrano.Action;
 
+	using static AccountActions;
+
 	public class BagActions
 	{
 		State state;
@@ -48,14 +50,6 @@ namespace GameServer
 			acc.itemUse[id]--;
 			return true;
 		}
-
-		static void answer(List<Action> reply, int actionId, params long[] values)
-		{
-			CommonVector cv = new CommonVector();
-			cv.aLong.AddRange(values);
-			reply.Add(new Action { actionId = actionId, data = AccountActions.serialize(cv) });
-		}
-
 		int draw(List<int> ids)
 		{
 			return ids[random.Next(ids.Count)];
@@ -97,7 +91,7 @@ namespace GameServer
 			state.give(acc, cv, 3, draw(dbItem.Keys.ToList()), 1);
 			state.give(acc, cv, 2, draw(gemIds), 1);
 			state.give(acc, cv, 4, 0, 1000);
-			reply.Add(new Action { actionId = 311, data = AccountActions.serialize(cv) });
+			add(reply, 311, cv);
 		}
 
 		// CV aLong [bag id 13-20]: a gift bag (13-17) gives 10 gold and 5 souls of a hero drawn from db_hero,
@@ -118,7 +112,7 @@ namespace GameServer
 				state.give(acc, cv, 5, 0, 10);
 				state.give(acc, cv, 6, draw(state.listHeroId), 5);
 			}
-			reply.Add(new Action { actionId = 315, data = AccountActions.serialize(cv) });
+			add(reply, 315, cv);
 		}
 
 		// The hero card (12) draws a hero from db_hero: a new one joins the account ([1, heroId]); one already

@@ -1,6 +1,7 @@
 // Game server stand-in: the actions of the battles group (J34-J35): 1000 fight a world-map stage, 1002 start a sweep, 1003 the sweep's state, 1004 stop or collect it.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json;
 
 namespace GameServer
@@ -16,7 +17,7 @@ namespace GameServer
 		// db_map's stages in order: [mapId, stageId, exp, silver], and each one's items and heroes
 		List<int[]> stages = new List<int[]>();
 		List<List<int>> stageItems = new List<List<int>>(), stageHeroes = new List<List<int>>();
-		List<int> userExp = new List<int>();
+		List<int> userExp;
 
 		public BattleActions(State state, Dictionary<int, Handler> handlers)
 		{
@@ -35,7 +36,7 @@ namespace GameServer
 			handlers[1004] = autoReceive;
 		}
 
-		static List<int> ids(JsonElement array)
+		public static List<int> ids(JsonElement array)
 		{
 			List<int> list = new List<int>();
 			foreach (JsonElement e in array.EnumerateArray())
@@ -108,6 +109,22 @@ namespace GameServer
 			return team;
 		}
 
+		// J69: the clan support hero lent to the account joins the team in the first free slot and is used up;
+		// its heroId, 0 when there is none.
+		public static int addSupport(State state, Account acc, List<PbHero> team)
+		{
+			Account lender = state.getAccount(acc.supportLender);
+			Hero support = lender?.hero(acc.supportHeroId);
+			if (support == null)
+				return 0;
+			PbHero lent = state.pbHero(lender, support);
+			lent.position = Enumerable.Range(0, 9).First(p => !team.Exists(h => h.position == p));
+			team.Add(lent);
+			acc.supportHeroId = 0;
+			acc.supportLender = "";
+			return support.heroId;
+		}
+
 		// CV aLong [mapId, stageId, useSupport]: the fight (BattleResult) then the 1001 result, in one reply.
 		void doStage(Account acc, byte[] data, List<Action> reply)
 		{
@@ -127,19 +144,7 @@ namespace GameServer
 			foreach (int heroId in stageHeroes[index])
 				enemies.Add(state.pbHero(new Account(), new Hero { heroId = heroId, slot = enemies.Count }));
 			List<PbHero> team = battleTeam(state, acc);
-			int support = cv.aLong.Count > 2 && cv.aLong[2] == 1 ? acc.supportHeroId : 0;
-			if (support > 0)
-			{
-				// J69: the clan support hero lent to the account fights in team 1's first free slot, then is used up
-				Account lender = state.getAccount(acc.supportLender);
-				PbHero lent = state.pbHero(lender, lender.hero(support));
-				lent.position = 0;
-				while (team.Exists(h => h.position == lent.position))
-					lent.position++;
-				team.Add(lent);
-				acc.supportHeroId = 0;
-				acc.supportLender = "";
-			}
+			int support = cv.aLong.Count > 2 && cv.aLong[2] == 1 ? addSupport(state, acc, team) : 0;
 			BattleResult result = fight(state, acc.id, team, enemies);
 			result.heroSppTeam1 = support;
 			acc.strength--;
@@ -161,8 +166,8 @@ namespace GameServer
 					AchievementChatActions.missionComplete(state, acc, reply);
 				}
 			}
-			reply.Add(new Action { actionId = 1000, data = AccountActions.serialize(result) });
-			reply.Add(new Action { actionId = 1001, data = AccountActions.serialize(stageResult(acc, result.silver, result.exp, won)) });
+			AccountActions.add(reply, 1000, result);
+			AccountActions.add(reply, 1001, stageResult(acc, result.silver, result.exp, won));
 		}
 
 		// BattleResultModel's layout: aLong [silver, strength, cdStrength, level, exp, currentMission, +silver, +exp,
@@ -199,7 +204,7 @@ namespace GameServer
 			acc.strength -= count;
 			CommonVector answer = new CommonVector();
 			answer.aLong.AddRange(new long[] { countdown(acc), acc.strength, 0, goldFinish(acc) });
-			reply.Add(new Action { actionId = 1002, data = AccountActions.serialize(answer) });
+			AccountActions.add(reply, 1002, answer);
 		}
 
 		long countdown(Account acc)
@@ -235,16 +240,11 @@ namespace GameServer
 				AccountActions.toast(reply, refused);
 				return;
 			}
-			acc.gold -= (int)gold;
 			if (gold > 0)
-			{
-				CommonVector total = new CommonVector();
-				total.aLong.Add(acc.gold);
-				reply.Add(new Action { actionId = 15, data = AccountActions.serialize(total) });
-			}
+				AccountActions.pay(acc, reply, (int)gold);
 			int count = acc.autoCount;
 			acc.autoCount = 0;
-			reply.Add(new Action { actionId = 1004, data = AccountActions.serialize(stageResult(acc, count * stages[acc.autoIndex][3], count * stages[acc.autoIndex][2], new CommonVector())) });
+			AccountActions.add(reply, 1004, stageResult(acc, count * stages[acc.autoIndex][3], count * stages[acc.autoIndex][2], new CommonVector()));
 		}
 	}
 }

@@ -34,19 +34,6 @@ namespace GameServer
 			handlers[1856] = warReward;
 			handlers[1857] = warRevive;
 		}
-
-		static void add(List<Action> reply, int id, object message)
-		{
-			reply.Add(new Action { actionId = id, data = serialize(message) });
-		}
-
-		// gold spent, and the new total as push 15 (the top bar shows it)
-		static void pay(Account acc, List<Action> reply, int gold)
-		{
-			acc.gold -= gold;
-			add(reply, 15, longs(acc.gold));
-		}
-
 		// J42: the account takes the bottom of the ladder on its first look; aLong [rank, free fights, fee], then the ladder (1801).
 		void arenaStatus(Account acc, byte[] data, List<Action> reply)
 		{

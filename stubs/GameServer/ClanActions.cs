@@ -32,13 +32,23 @@ namespace GameServer
 		public ClanActions(State state, Dictionary<int, Handler> handlers)
 		{
 			this.state = state;
-			Dictionary<int, Handler> mine = new Dictionary<int, Handler>
-			{
-				[400] = create, [401] = condition, [402] = join, [403] = requestList, [404] = response, [405] = members, [406] = info,
-				[409] = kick, [411] = quit, [412] = find, [413] = topList, [414] = chatList, [415] = chat, [416] = sendTroop, [418] = notice, [420] = destroy, [216] = supportInfo
-			};
-			foreach (KeyValuePair<int, Handler> h in mine)
-				handlers[h.Key] = h.Value;
+			handlers[400] = create;
+			handlers[401] = condition;
+			handlers[402] = join;
+			handlers[403] = requestList;
+			handlers[404] = response;
+			handlers[405] = members;
+			handlers[406] = info;
+			handlers[409] = kick;
+			handlers[411] = quit;
+			handlers[412] = find;
+			handlers[413] = topList;
+			handlers[414] = chatList;
+			handlers[415] = chat;
+			handlers[416] = sendTroop;
+			handlers[418] = notice;
+			handlers[420] = destroy;
+			handlers[216] = supportInfo;
 		}
 
 		public static Clan clanOf(State state, Account acc)
@@ -53,14 +63,6 @@ namespace GameServer
 			cv.aString.AddRange(strings);
 			acc.pushes.Add(new Action { actionId = actionId, data = serialize(cv) });
 		}
-
-		static void answer(List<Action> reply, int actionId, params long[] longs)
-		{
-			CommonVector cv = new CommonVector();
-			cv.aLong.AddRange(longs);
-			reply.Add(new Action { actionId = actionId, data = serialize(cv) });
-		}
-
 		// owner is the owner's user name, as Clan_ClanInfoPanel compares it; a member's name too, as Clan_MemberItem compares it with owner.
 		static ClanInfor infor(Clan c, List<Account> list)
 		{
@@ -151,7 +153,7 @@ namespace GameServer
 		{
 			Clan c = clanOf(state, acc);
 			if (c != null && c.owner == acc)
-				reply.Add(new Action { actionId = 403, data = serialize(infor(c, c.requests)) });
+				add(reply, 403, infor(c, c.requests));
 		}
 
 		// CV aLong [user id, 1 accept | 2 refuse]; the player accepted gets push 419 [1, clan id] [clan name]
@@ -177,7 +179,7 @@ namespace GameServer
 		{
 			Clan c = clan(data);
 			if (c != null)
-				reply.Add(new Action { actionId = 405, data = serialize(infor(c, c.members)) });
+				add(reply, 405, infor(c, c.members));
 		}
 
 		// CV aLong [own clan id] -> ClanInfor; none once the player has left it
@@ -185,7 +187,7 @@ namespace GameServer
 		{
 			Clan c = clan(data);
 			if (c != null && c.members.Contains(acc))
-				reply.Add(new Action { actionId = 406, data = serialize(infor(c, c.members)) });
+				add(reply, 406, infor(c, c.members));
 		}
 
 		// CV aLong [member id]; the member gets push 419 [0]
@@ -225,7 +227,7 @@ namespace GameServer
 			ClanList list = new ClanList();
 			foreach (Clan c in state.clans.Where(c => c.name.Contains(name, StringComparison.OrdinalIgnoreCase)))
 				list.clan.Add(infor(c, new List<Account>()));
-			reply.Add(new Action { actionId = 412, data = serialize(list) });
+			add(reply, 412, list);
 		}
 
 		// ClanList by trophies, most first
@@ -234,7 +236,7 @@ namespace GameServer
 			ClanList list = new ClanList();
 			foreach (Clan c in state.clans.OrderByDescending(c => c.members.Sum(a => a.trophy)))
 				list.clan.Add(infor(c, new List<Account>()));
-			reply.Add(new Action { actionId = 413, data = serialize(list) });
+			add(reply, 413, list);
 		}
 
 		// CV aLong [last reqTime] -> ChatHistory of the clan's lines after it
@@ -249,7 +251,7 @@ namespace GameServer
 			ChatHistory history = new ChatHistory();
 			if (c != null)
 				history.aChat.AddRange(c.chat.Where(m => m.reqTime > since));
-			reply.Add(new Action { actionId = actionId, data = serialize(history) });
+			add(reply, actionId, history);
 		}
 
 		// CV aLong [last reqTime, type 0 line | 1 support request], aString [text]; a request during the
@@ -267,8 +269,7 @@ namespace GameServer
 				{
 					if (acc.gold < SUPPORT_GOLD)
 						return;
-					acc.gold -= SUPPORT_GOLD;
-					answer(reply, 15, acc.gold);
+					pay(acc, reply, SUPPORT_GOLD);
 				}
 				acc.supportAsked = state.now;
 				answer(reply, 410, SUPPORT_SECONDS);
@@ -314,7 +315,7 @@ namespace GameServer
 			UserData user = new UserData { name = lender.screenname, level = lender.level, trophy = lender.trophy, hornor = lender.hornor };
 			foreach (Hero h in lender.heroes.Where(h => h.slot >= 0 || h.heroId == acc.supportHeroId).OrderBy(h => h.heroId != acc.supportHeroId))
 				user.aHero.Add(state.pbHero(lender, h));
-			reply.Add(new Action { actionId = 216, data = serialize(user) });
+			add(reply, 216, user);
 		}
 
 		// CV aString [notice]

@@ -9,6 +9,8 @@ namespace GameServer
 	using melrano;
 	using Action = melrano.Action;
 
+	using static AccountActions;
+
 	public class EquipActions
 	{
 		// huyết tế as PopupHuyetTe reckons it: points per level (attack, defence, hp), points a fragment of a hero
@@ -53,7 +55,7 @@ namespace GameServer
 		{
 			UserData userData = new UserData();
 			fill(userData);
-			reply.Add(new Action { actionId = actionId, data = AccountActions.serialize(userData) });
+			add(reply, actionId, userData);
 		}
 
 		// CV aLong [heroId, user id of the piece, slot]: the piece leaves the hero it was on, the one in that slot
@@ -73,16 +75,8 @@ namespace GameServer
 			wear(piece, hero.heroId);
 			acc.equipSlot[id(piece)] = (int)cv.aLong[2];
 			PbHero pb = state.pbHero(acc, hero);
-			reply.Add(vector(actionId, pb.hp, pb.attack, pb.defense, pb.anger));
+			answer(reply, actionId, pb.hp, pb.attack, pb.defense, pb.anger);
 		}
-
-		static Action vector(int actionId, params long[] values)
-		{
-			CommonVector cv = new CommonVector();
-			cv.aLong.AddRange(values);
-			return new Action { actionId = actionId, data = AccountActions.serialize(cv) };
-		}
-
 		// CV aLong [userItemId]: takes db_level's silver for the next level (by the item's point_type and quality) and
 		// raises the level by one, up to the player's level + 10; answered with [silver, level].
 		void upgradeItem(Account acc, byte[] data, List<Action> reply)
@@ -101,7 +95,7 @@ namespace GameServer
 			{
 				acc.silver -= cost;
 				item.level++;
-				reply.Add(vector(303, acc.silver, item.level));
+				answer(reply, 303, acc.silver, item.level);
 			}
 		}
 
@@ -118,7 +112,7 @@ namespace GameServer
 			pieces.RemoveAll(materials.Contains);
 			if (random.NextDouble() * 100 < Math.Min(100, materials.Sum(m => rate(target, m))))
 				levelUp(target);
-			reply.Add(vector(actionId, acc.silver, level(target)));
+			answer(reply, actionId, acc.silver, level(target));
 		}
 
 		// no data: [feeHero, feeSoul, then (level, points, points towards the next level, points it needs) for each type].
@@ -127,7 +121,7 @@ namespace GameServer
 			List<long> values = new List<long> { FEE_HERO, FEE_SOUL };
 			for (int i = 0; i < 3; i++)
 				values.AddRange(new long[] { acc.huyetTeLevel[i], POINT_PER_LEVEL[i] * acc.huyetTeLevel[i], acc.huyetTePoint[i], 10 + 5 * acc.huyetTeLevel[i] });
-			reply.Add(vector(121, values.ToArray()));
+			answer(reply, 121, values.ToArray());
 		}
 
 		// CV aLong [type 1-3, heroIds..., -1, (heroId, soul count)...]: the heroes (out of the team, what they wear comes
@@ -162,7 +156,7 @@ namespace GameServer
 				acc.souls[s.Key] -= s.Value;
 			while (acc.huyetTePoint[t] >= 10 + 5 * acc.huyetTeLevel[t])
 				acc.huyetTePoint[t] -= 10 + 5 * acc.huyetTeLevel[t]++;
-			reply.Add(vector(120, acc.huyetTeLevel[t], POINT_PER_LEVEL[t] * acc.huyetTeLevel[t], acc.huyetTePoint[t], 10 + 5 * acc.huyetTeLevel[t], acc.hornor));
+			answer(reply, 120, acc.huyetTeLevel[t], POINT_PER_LEVEL[t] * acc.huyetTeLevel[t], acc.huyetTePoint[t], 10 + 5 * acc.huyetTeLevel[t], acc.hornor);
 		}
 	}
 }

@@ -7,6 +7,8 @@ namespace GameServer
 	using melrano;
 	using Action = melrano.Action;
 
+	using static AccountActions;
+
 	public class HeroActions
 	{
 		State state;
@@ -22,14 +24,6 @@ namespace GameServer
 			handlers[214] = upgradeHero;
 			handlers[215] = soulCallHero;
 		}
-
-		static void answer(List<Action> reply, int actionId, params long[] aLong)
-		{
-			CommonVector cv = new CommonVector();
-			cv.aLong.AddRange(aLong);
-			reply.Add(new Action { actionId = actionId, data = AccountActions.serialize(cv) });
-		}
-
 		// pairs [heroId, slot], slot -1 when the hero is not in the team
 		void heroList(Account acc, byte[] data, List<Action> reply)
 		{
@@ -57,7 +51,7 @@ namespace GameServer
 			if (old != null)
 				old.slot = -1;
 			hero.slot = slot;
-			reply.Add(new Action { actionId = 202, data = AccountActions.serialize(state.pbHero(acc, hero)) });
+			add(reply, 202, state.pbHero(acc, hero));
 		}
 
 		// pairs [heroId, slot] of the team in its new order
@@ -80,7 +74,7 @@ namespace GameServer
 			foreach (long id in AccountActions.parse<CommonVector>(data).aLong)
 				if (acc.hero((int)id) != null)
 					user.aHero.Add(state.pbHero(acc, acc.hero((int)id)));
-			reply.Add(new Action { actionId = 204, data = AccountActions.serialize(user) });
+			add(reply, 204, user);
 		}
 
 		// aLong [heroId, (friend heroId, 1 hero / 2 ten souls) for each of db_hero's friends]; answered [heroId, star].

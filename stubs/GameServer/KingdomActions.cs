@@ -50,26 +50,6 @@ namespace GameServer
 			handlers[2006] = soulStatus;
 			handlers[2007] = soulReceive;
 		}
-
-		static void add(List<Action> reply, int id, CommonVector cv)
-		{
-			reply.Add(new Action { actionId = id, data = serialize(cv) });
-		}
-
-		public static CommonVector longs(params long[] values)
-		{
-			CommonVector cv = new CommonVector();
-			cv.aLong.AddRange(values);
-			return cv;
-		}
-
-		static void popup(List<Action> reply, string message)
-		{
-			CommonVector cv = new CommonVector();
-			cv.aString.Add(message);
-			add(reply, 2, cv);
-		}
-
 		// how many times the account did what key names today (State.now's date): "wheel" spins, "defence"s, "raid"s
 		int today(Account acc, string key)
 		{
@@ -107,12 +87,12 @@ namespace GameServer
 			int[] rewards;
 			if (!state.giftCodes.TryGetValue(code, out rewards))
 			{
-				popup(reply, "Mã quà tặng không tồn tại");
+				toast(reply, "Mã quà tặng không tồn tại", 2);
 				return;
 			}
 			if (acc.usedCodes.Contains(code))
 			{
-				popup(reply, "Bạn đã sử dụng mã quà tặng này rồi");
+				toast(reply, "Bạn đã sử dụng mã quà tặng này rồi", 2);
 				return;
 			}
 			acc.usedCodes.Add(code);
@@ -196,7 +176,7 @@ namespace GameServer
 			if (acc.tower == null)
 				return;
 			acc.tower.countdown = (int)seconds(acc.towerEnd, state.now);
-			reply.Add(new Action { actionId = 2011, data = serialize(acc.tower) });
+			add(reply, 2011, acc.tower);
 		}
 
 		// free while the day's free ones (key's count) last, else the fee in gold; false when the gold is short
@@ -256,7 +236,7 @@ namespace GameServer
 		{
 			ListTower list = new ListTower();
 			list.aTowr.AddRange(state.accounts.Values.Where(a => a != acc && a.tower != null && state.now < a.towerEnd).OrderBy(a => random.Next()).Select(a => a.tower));
-			reply.Add(new Action { actionId = 2012, data = serialize(list) });
+			add(reply, 2012, list);
 		}
 
 		// CV aLong [towerId], aString [username]: a raid, free while the day's free raids last, else the fee in gold;
@@ -285,7 +265,7 @@ namespace GameServer
 				state.give(acc, cv, 4, 0, robbed);
 			}
 			def.tower.attacker.Insert(0, new DefenseLog { screenname = acc.screenname, silver = robbed, time = new DateTimeOffset(state.now).ToUnixTimeMilliseconds() });
-			reply.Add(new Action { actionId = 2013, data = serialize(result) });
+			add(reply, 2013, result);
 			add(reply, 2015, cv);
 		}
 
@@ -296,8 +276,7 @@ namespace GameServer
 			if (acc.tower != null && !acc.cheered && state.now < acc.towerEnd && acc.gold >= FEE)
 			{
 				acc.cheered = true;
-				acc.gold -= FEE;
-				add(reply, 15, longs(acc.gold));
+				AccountActions.pay(acc, reply, FEE);
 			}
 			CommonVector cv = new CommonVector();
 			for (int i = 0; i < 3; i++)
@@ -323,7 +302,7 @@ namespace GameServer
 			JsonElement db = dbItem.Find(i => i.GetProperty("id").GetInt32() == itemId);
 			if (owned == null || db.ValueKind == JsonValueKind.Undefined)
 			{
-				popup(reply, "Bạn không sở hữu vật phẩm hoặc vật phẩm đang được sử dụng.");
+				toast(reply, "Bạn không sở hữu vật phẩm hoặc vật phẩm đang được sử dụng.", 2);
 				return;
 			}
 			int price = db.GetProperty("point").GetInt32() / 2;

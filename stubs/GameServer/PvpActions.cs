@@ -14,30 +14,23 @@ namespace GameServer
 		// trophies a fight moves; the attacker's win takes a tenth of the defender's silver
 		const int TROPHY = 10, SILVER_PART = 10;
 		State state;
-		List<int> findCost = new List<int>();
+		List<int> findCost;
 
 		public PvpActions(State state, Dictionary<int, Handler> handlers)
 		{
 			this.state = state;
-			foreach (System.Text.Json.JsonElement e in State.readData(state.resourcesDir, "db_level").GetProperty("find_opp").EnumerateArray())
-				findCost.Add(e.GetInt32());
-			Dictionary<int, Handler> mine = new Dictionary<int, Handler>
-			{
-				[206] = find, [207] = battle, [210] = revenge, [211] = replay, [111] = (acc, data, reply) => reply.Add(new Action { actionId = 111, data = serialize(logs(acc.logs)) }),
-				[119] = logUser, [10] = (acc, data, reply) => userData(reply, 10, state.getAccount(parse<CommonVector>(data).aString.FirstOrDefault() ?? "")),
-				[9] = top, [20] = (acc, data, reply) => answer(reply, 20, rankSilver(acc)), [19] = receiveSilver
-			};
-			foreach (KeyValuePair<int, Handler> h in mine)
-				handlers[h.Key] = h.Value;
+			findCost = BattleActions.ids(State.readData(state.resourcesDir, "db_level").GetProperty("find_opp"));
+			handlers[206] = find;
+			handlers[207] = battle;
+			handlers[210] = revenge;
+			handlers[211] = replay;
+			handlers[111] = (acc, data, reply) => add(reply, 111, logs(acc.logs));
+			handlers[119] = logUser;
+			handlers[10] = (acc, data, reply) => userData(reply, 10, state.getAccount(parse<CommonVector>(data).aString.FirstOrDefault() ?? ""));
+			handlers[9] = top;
+			handlers[20] = (acc, data, reply) => answer(reply, 20, rankSilver(acc));
+			handlers[19] = receiveSilver;
 		}
-
-		static void answer(List<Action> reply, int actionId, params long[] longs)
-		{
-			CommonVector cv = new CommonVector();
-			cv.aLong.AddRange(longs);
-			reply.Add(new Action { actionId = actionId, data = serialize(cv) });
-		}
-
 		static ListActivity logs(IEnumerable<ActivityLog> list)
 		{
 			ListActivity la = new ListActivity();
@@ -70,7 +63,7 @@ namespace GameServer
 			cv.aLong.AddRange(new long[] { rank(state, opp), TROPHY, opp.silver / SILVER_PART, Math.Min(TROPHY, acc.trophy) });
 			cv.aLong.AddRange(heroIds(state, opp).Select(id => (long)id));
 			cv.aString.AddRange(new[] { opp.username, opp.screenname, ClanActions.clanOf(state, opp)?.name ?? "" });
-			reply.Add(new Action { actionId = actionId, data = serialize(cv) });
+			add(reply, actionId, cv);
 		}
 
 		// the next player of level 5 or more with a team and no shield, after the one found last; costs find_opp silver
@@ -129,18 +122,9 @@ namespace GameServer
 				return;
 			}
 			List<PbHero> team1 = BattleActions.battleTeam(state, acc), team2 = BattleActions.battleTeam(state, opp);
-			Account lender = state.getAccount(acc.supportLender);
-			Hero support = cv.aLong.Count > 1 && cv.aLong[1] == 1 ? lender?.hero(acc.supportHeroId) : null;
-			if (support != null)
-			{
-				PbHero sp = state.pbHero(lender, support);
-				sp.position = Enumerable.Range(0, 9).First(p => !team1.Any(h => h.position == p));
-				team1.Add(sp);
-				acc.supportHeroId = 0;
-				acc.supportLender = "";
-			}
+			int support = cv.aLong.Count > 1 && cv.aLong[1] == 1 ? BattleActions.addSupport(state, acc, team1) : 0;
 			BattleResult result = BattleActions.fight(state, acc.id, team1, team2);
-			result.heroSppTeam1 = support?.heroId ?? 0;
+			result.heroSppTeam1 = support;
 			foreach (var (team, value) in new[] { (team1, result.team1Value), (team2, result.team2Value) })
 				value.AddRange(new[] { team.Sum(h => h.attack), team.Sum(h => h.defense), team.Sum(h => h.hp), team.Sum(h => h.anger) });
 			bool win = result.star > 0;
@@ -162,7 +146,7 @@ namespace GameServer
 			acc.revengeLog = 0;
 			acc.strength--;
 			acc.shieldEnd = default;
-			reply.Add(new Action { actionId = 207, data = serialize(result) });
+			add(reply, 207, result);
 			if (win)
 			{
 				acc.pvpWins++;
@@ -177,7 +161,7 @@ namespace GameServer
 			long id = parse<CommonVector>(data).aLong.FirstOrDefault();
 			ActivityLog log = acc.logs.Find(l => l.id == id);
 			if (log != null)
-				reply.Add(new Action { actionId = 211, data = serialize(state.replays[log.id]) });
+				add(reply, 211, state.replays[log.id]);
 		}
 
 		// CV aLong [logId]: the opponent of that log, 0 the one found last
@@ -196,7 +180,7 @@ namespace GameServer
 			UserData user = new UserData { name = a.screenname, level = a.level, trophy = a.trophy, hornor = a.hornor, silver = a.silver, gold = a.gold, rankTrophy = rank(state, a) };
 			user.aHero.AddRange(BattleActions.battleTeam(state, a));
 			user.teamUpgrade.AddRange(a.huyetTeLevel);
-			reply.Add(new Action { actionId = actionId, data = serialize(user) });
+			add(reply, actionId, user);
 		}
 
 		// CV aLong [1 trophy | 2 level | 3 gold | 4 silver]: one list of every player, most first
@@ -209,7 +193,7 @@ namespace GameServer
 				list.aUser.Add(new User { id = a.id, username = a.username, screenname = a.screenname, firstHeroId = a.firstHeroId, trophy = a.trophy, hornor = a.hornor, silver = a.silver, level = a.level, gold = a.gold });
 			ListTopUser answer = new ListTopUser();
 			answer.aTop.Add(list);
-			reply.Add(new Action { actionId = 9, data = serialize(answer) });
+			add(reply, 9, answer);
 		}
 
 		// [silver an hour: 1001 less the trophy rank, silver gathered since the last collection, a day's worth at most]

@@ -47,25 +47,12 @@ namespace GameServer
 		{
 			shop.Add(new long[] { shopType, classId, itemId, shop.Count + 1, PRICE, priceType });
 		}
-
-		static void push(List<Action> reply, int actionId, CommonVector cv)
-		{
-			reply.Add(new Action { actionId = actionId, data = AccountActions.serialize(cv) });
-		}
-
-		static void push(List<Action> reply, int actionId, string message)
-		{
-			CommonVector cv = new CommonVector();
-			cv.aString.Add(message);
-			push(reply, actionId, cv);
-		}
-
 		void getShop(Account acc, byte[] data, List<Action> reply)
 		{
 			CommonVector cv = new CommonVector();
 			foreach (long[] entry in shop)
 				cv.aLong.AddRange(entry);
-			push(reply, 8, cv);
+			AccountActions.add(reply, 8, cv);
 		}
 
 		// CV aLong [shopId, count]: the price times count is taken in gold or stars (hornor) and the goods are given;
@@ -86,7 +73,7 @@ namespace GameServer
 				if (stars)
 					AccountActions.toast(reply, "Bạn không đủ sao để mua vật phẩm này.");
 				else
-					push(reply, 12, "Bạn không đủ vàng, hãy nạp thêm vàng");
+					AccountActions.toast(reply, "Bạn không đủ vàng, hãy nạp thêm vàng", 12);
 				return;
 			}
 			if (stars)
@@ -98,7 +85,7 @@ namespace GameServer
 			CommonVector answer = new CommonVector();
 			answer.aLong.AddRange(new long[] { acc.gold, acc.silver, acc.hornor });
 			answer.aLong.AddRange(goods.aLong);
-			push(reply, 309, answer);
+			AccountActions.add(reply, 309, answer);
 		}
 
 		// Reply to 6: the three card networks on, the card values in VND with their names, then one SMS entry "desc@syntax@number".
@@ -113,19 +100,19 @@ namespace GameServer
 			}
 			cv.aLong.Add(15000);
 			cv.aString.Add("Tin nhắn 15000 VNĐ@NAP " + acc.username + "@0000");
-			push(reply, 6, cv);
+			AccountActions.add(reply, 6, cv);
 		}
 
 		// CV aString [network, serial, code]: the card service is not here, so every card is refused and gold stays.
 		void scratchCard(Account acc, byte[] data, List<Action> reply)
 		{
-			push(reply, 2, "Nạp thẻ không thành công: không có dịch vụ thẻ cào, tài khoản không được cộng vàng.");
+			AccountActions.toast(reply, "Nạp thẻ không thành công: không có dịch vụ thẻ cào, tài khoản không được cộng vàng.", 2);
 		}
 
 		// CV aString [os, productKey]: the app store answers unpaid, so nothing is credited.
 		void buyIAP(Account acc, byte[] data, List<Action> reply)
 		{
-			push(reply, 2, "Giao dịch chưa được thanh toán, tài khoản không được cộng vàng.");
+			AccountActions.toast(reply, "Giao dịch chưa được thanh toán, tài khoản không được cộng vàng.", 2);
 		}
 
 		// CV aString [text]: kept with the account's name.
@@ -146,7 +133,7 @@ namespace GameServer
 		{
 			CommonVector cv = new CommonVector();
 			cv.aLong.Add(giftsLeft(state, acc));
-			push(reply, 21, cv);
+			AccountActions.add(reply, 21, cv);
 		}
 
 		// The day's gift: 1000 silver and a copper chest (consumable 3), titled for PopupGif.
@@ -162,7 +149,7 @@ namespace GameServer
 			cv.aString.Add("Quà hằng ngày");
 			state.give(acc, cv, 4, 0, 1000);
 			state.give(acc, cv, 1, 3, 1);
-			push(reply, 113, cv);
+			AccountActions.add(reply, 113, cv);
 		}
 	}
 }

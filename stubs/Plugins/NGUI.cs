@@ -27,19 +27,6 @@ public class EventDelegate
 		if (list != null)
 			foreach (EventDelegate d in list.ToArray()) d.Execute();
 	}
-
-	public static EventDelegate Add(List<EventDelegate> list, Callback callback)
-	{
-		EventDelegate d = new EventDelegate(callback);
-		list.Add(d);
-		return d;
-	}
-
-	public static void Set(List<EventDelegate> list, Callback callback)
-	{
-		list.Clear();
-		list.Add(new EventDelegate(callback));
-	}
 }
 
 public static class NGUIText
@@ -71,10 +58,6 @@ public static class NGUITools
 		return go;
 	}
 
-	public static void SetActive(GameObject go, bool state)
-	{
-		if (go != null) go.SetActive(state);
-	}
 
 	public static void Destroy(Object obj)
 	{

@@ -41,9 +41,6 @@ public class UILabel : UIWidget
 {
 	public enum Overflow
 	{
-		ShrinkContent,
-		ClampContent,
-		ResizeFreely,
 		ResizeHeight,
 	}
 
@@ -81,70 +78,26 @@ public abstract class UIWidgetContainer : MonoBehaviour
 
 public class UIButton : UIWidgetContainer
 {
-	public List<EventDelegate> onClick = new List<EventDelegate>();
-
-	public bool isEnabled
-	{
-		get { return enabled; }
-		set { enabled = value; }
-	}
-
-	protected virtual void OnClick()
-	{
-		if (isEnabled) EventDelegate.Execute(onClick);
-	}
 }
 
 public class UIToggle : UIWidgetContainer
 {
-	public int group;
-	public List<EventDelegate> onChange = new List<EventDelegate>();
-	bool mValue;
-
-	public bool value
-	{
-		get { return mValue; }
-		set
-		{
-			if (mValue == value) return;
-			mValue = value;
-			if (value && group != 0)
-			{
-				Transform root = transform;
-				while (root.parent != null) root = root.parent;
-				foreach (UIToggle t in root.gameObject.GetComponentsInChildren<UIToggle>(true))
-					if (t != this && t.group == group) t.value = false;
-			}
-			EventDelegate.Execute(onChange);
-		}
-	}
+	public bool value { get; set; }
 
 	protected virtual void OnClick()
 	{
-		if (enabled) value = group != 0 || !value;
+		if (enabled) value = !value;
 	}
 }
 
 public class UIPopupList : UIWidgetContainer
 {
 	public List<string> items = new List<string>();
-	public List<EventDelegate> onChange = new List<EventDelegate>();
-	string mSelectedItem;
-
-	public string value
-	{
-		get { return mSelectedItem; }
-		set
-		{
-			if (mSelectedItem == value) return;
-			mSelectedItem = value;
-			EventDelegate.Execute(onChange);
-		}
-	}
+	public string value { get; set; }
 
 	void Start()
 	{
-		if (string.IsNullOrEmpty(mSelectedItem) && items.Count > 0) value = items[0];
+		if (string.IsNullOrEmpty(value) && items.Count > 0) value = items[0];
 	}
 }
 

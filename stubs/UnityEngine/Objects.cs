@@ -252,7 +252,6 @@ namespace UnityEngine
 	public sealed class BoxCollider2D : Collider2D { }
 	public class Renderer : Component
 	{
-		public bool enabled { get; set; } = true;
 		public string sortingLayerName { get; set; }
 		public int sortingOrder { get; set; }
 	}
@@ -277,7 +276,6 @@ namespace UnityEngine
 	{
 		internal byte[] data = new byte[0];
 		public string text { get { return System.Text.Encoding.UTF8.GetString(data); } }
-		public byte[] bytes { get { return data; } }
 	}
 	public sealed class AudioClip : Object { }
 

@@ -13,22 +13,13 @@ public class BattleJobsTests
 {
 	const string FIGHT = "call PopupMission(Clone) PopUpMission.onMission";
 
-	// In BattleScene at 4x speed until the battle has played to its end and left for backScene.
-	public static void watch(Host host, string backScene)
-	{
-		Assert.True(host.scene("BattleScene"));
-		host.run("click ButtonSpeed", "click ButtonSpeed");
-		Assert.True(host.until(() => Application.loadedLevelName == backScene, 30));
-		host.run("wait 0.2");
-	}
-
 	[Fact]
 	public void story_battle_plays_by_itself_then_the_hero_choice()
 	{
 		using (Host host = new Host()) {
 			host.run("type username tanthu", "type password matkhau1", "call Script LoginScene.onRegisterClick", "call Script LoginScene.onEnterClick");
 			Assert.True(host.scene("StoryScene"));
-			watch(host, "StoryScene");
+			host.watch("StoryScene");
 			Assert.True(host.scene("BasicHeroSelect"));
 		}
 	}
@@ -44,7 +35,7 @@ public class BattleJobsTests
 			host.run("call Mission2 MissionItem.OnMissionClick");
 			Assert.Contains("Ải này chưa được mở", host.print("show Camera"));
 			host.run("call Mission1 MissionItem.OnMissionClick", FIGHT);
-			watch(host, "WorldMapScene");
+			host.watch("WorldMapScene");
 			string result = host.print("show PopupResult(Clone)");
 			Assert.Contains("labelExp [UILabel \"10\"]", result);
 			Assert.Contains("labelSilver [UILabel \"100\"]", result);
@@ -57,7 +48,7 @@ public class BattleJobsTests
 			Assert.True(host.scene("LoginScene"));
 			host.enter("vuotai", "matkhau1");
 			host.run("call Middle MiddleSceneItem.onStage", "call Mission2 MissionItem.OnMissionClick", FIGHT);
-			watch(host, "WorldMapScene");
+			host.watch("WorldMapScene");
 			Assert.Equal(98, acc.strength);
 		}
 	}
@@ -95,7 +86,7 @@ public class BattleJobsTests
 		using (Host host = new Host()) {
 			host.enter("xemlai", "matkhau1");
 			host.run("call Middle MiddleSceneItem.onStage", "call Mission1 MissionItem.OnMissionClick", FIGHT);
-			watch(host, "WorldMapScene");
+			host.watch("WorldMapScene");
 			host.run("call PopupResult(Clone) PopupResult.replay");
 			Assert.True(host.scene("BattleScene"));
 			Assert.Contains("ButtonRetry", host.print("show"));

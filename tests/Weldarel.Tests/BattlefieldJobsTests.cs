@@ -10,15 +10,6 @@ using Xunit;
 [Collection("Engine")]
 public class BattlefieldJobsTests
 {
-	// In BattleScene at 4x speed until the battle has played to its end and left for backScene.
-	static void watch(Host host, string backScene)
-	{
-		Assert.True(host.scene("BattleScene"));
-		host.run("click ButtonSpeed", "click ButtonSpeed");
-		Assert.True(host.until(() => Application.loadedLevelName == backScene, 30));
-		host.run("wait 0.2");
-	}
-
 	// A strong account (level 30) that logs in and opens a battlefield tab; its rival, at level 1, is made with it.
 	static Account open(Host host, string username, int tab, Action<Account, Account> setup)
 	{
@@ -62,7 +53,7 @@ public class BattlefieldJobsTests
 			Account acc = open(host, "loidai", 2, (me, r) => (rival = r).arenaRank = 1);
 			Assert.Equal(2, acc.arenaRank);
 			host.run("call ItemRank(Clone) LoiDaiItem.btnChien", "call Popup_LoiDai(Clone) PopupLoiDai.btnChien");
-			watch(host, "ChienTruongScene");
+			host.watch("ChienTruongScene");
 			Assert.Equal(new[] { 1, 2, 1 }, new[] { acc.arenaRank, rival.arenaRank, acc.arenaTrophy });
 			Assert.Contains("cup [UILabel \"1\"]", host.print("show PopupPvp(Clone)"));
 			Assert.Contains("number [UILabel \"1\"]", host.print("show ItemRankMe(Clone)"));
@@ -112,7 +103,7 @@ public class BattlefieldJobsTests
 			host.run("call soul0 KungFuSoul.buttonClick");
 			Assert.Contains("labelName [UILabel \"Đối thủ doattan\"]", host.print("show seize0"));
 			host.run("call seize0 SeizeItem.seizeClick");
-			watch(host, "ChienTruongScene");
+			host.watch("ChienTruongScene");
 			Assert.Contains("Cướp thành công tàn chương", host.print("show Popup_Close(Clone)"));
 			Assert.Equal(new[] { 2, 1, 99 }, new[] { acc.kungfuSouls[3], rival.kungfuSouls[3], acc.strength });
 			Assert.Contains("labelNumber [UILabel \"[ffffff]2/8\"]", host.print("show soul0"));
@@ -152,7 +143,7 @@ public class BattlefieldJobsTests
 			host.run("call PanelListMember(Clone) PanelListMember.btnChien");
 			Assert.Contains("labelName [UILabel \"Đối thủ hoisinh\"]", host.print("show mem0"));
 			host.run("call mem0 BattleMem.chienClick");
-			watch(host, "QuocChienScene");
+			host.watch("QuocChienScene");
 			Assert.True(acc.warDead);
 			Assert.Contains("Bạn đã bị hạ gục", host.print("show Popup_Confirm(Clone)"));
 			host.run("call Popup_Confirm(Clone) PopupConfirm.btnOkClick");

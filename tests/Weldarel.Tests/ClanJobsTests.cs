@@ -218,9 +218,8 @@ public class ClanJobsTests
 			Assert.True(host.scene("BattleScene"));
 			Assert.Contains(BattleModel.getInstance().lstTeam1, h => h.heroId == 41);
 			Assert.Equal(0, asker.supportHeroId);
-			host.run("click ButtonSpeed", "click ButtonSpeed");
-			Assert.True(host.until(() => UnityEngine.Application.loadedLevelName == "WorldMapScene", 30));
-			host.run("wait 0.2", "call Mission1 MissionItem.OnMissionClick");
+			host.watch("WorldMapScene");
+			host.run("call Mission1 MissionItem.OnMissionClick");
 			Assert.DoesNotContain("toggSp", host.print("show PopupMission(Clone)"));
 		}
 	}

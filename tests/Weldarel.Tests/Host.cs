@@ -26,20 +26,8 @@ public class Host : IDisposable
 	{
 		server = new GameServer.Server(resources());
 		server.Start(0);
-		Engine.Init(resources(), prefs);
-		GGMethod.instance = null;
-		UserModel.recreateModel();
-		CooldownModel.recreateModel();
-		// a fresh start: the next StoryScene is the story's first visit
-		typeof(StoryScene).GetField("firstTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
-		// and the battlefield opens on its first tab, the kung-fu and nation-war panels on their first
-		typeof(ChienTruongScene).GetField("currentIndex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0);
-		VoCongPanel.currentMode = QuocChienScene.currentType = 0;
-		GGMethod.getInstance().SERVER_LOGIN = server.url;
 		commands = new Commands(output);
-		Engine.LoadScene("LoginScene");
-		commands.frame();
-		until(() => idle());
+		start();
 	}
 
 	/// <summary>
@@ -47,12 +35,36 @@ public class Host : IDisposable
 	/// </summary>
 	public void restart()
 	{
+		start();
+	}
+
+	// What a fresh start of the game does: engine, models and the statics the scripts keep, then LoginScene.
+	void start()
+	{
 		Engine.Init(resources(), prefs);
 		GGMethod.instance = null;
 		UserModel.recreateModel();
+		CooldownModel.recreateModel();
+		// the next StoryScene is the story's first visit
+		typeof(StoryScene).GetField("firstTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
+		// and the battlefield opens on its first tab, the kung-fu and nation-war panels on their first
+		typeof(ChienTruongScene).GetField("currentIndex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0);
+		VoCongPanel.currentMode = QuocChienScene.currentType = 0;
 		GGMethod.getInstance().SERVER_LOGIN = server.url;
 		Engine.LoadScene("LoginScene");
+		commands.frame();
 		until(() => idle());
+	}
+
+	/// <summary>
+	/// In BattleScene at 4x speed until the battle has played to its end and left for backScene.
+	/// </summary>
+	public void watch(string backScene)
+	{
+		Assert.True(scene("BattleScene"));
+		run("click ButtonSpeed", "click ButtonSpeed");
+		Assert.True(until(() => Application.loadedLevelName == backScene, 30));
+		run("wait 0.2");
 	}
 
 	/// <summary>

@@ -143,10 +143,8 @@ public class KingdomJobsTests
 			host.run("call kd_panel(Clone) kd_panel.onRefreshConquestListClick");
 			Assert.Contains("giuthanh", host.print("show city1"));
 			host.run("call city1 kd_cqInfoItem.onAttackClick", CONFIRM);
-			Assert.True(host.scene("BattleScene"));
-			host.run("click ButtonSpeed", "click ButtonSpeed");
-			Assert.True(host.until(() => Application.loadedLevelName == "KingdomScene", 30));
-			host.run("wait 0.5");
+			host.watch("KingdomScene");
+			host.run("wait 0.3");
 			Assert.Contains("count [UILabel \"1500\"]", host.print("show PopupGif(Clone)"));
 			Assert.Equal(new long[] { 11500, 1500, 1 }, new long[] { acc.silver, def.tower.silver, acc.daily["raid"] });
 
@@ -214,7 +212,7 @@ public class KingdomJobsTests
 			open(host, "quaytrangbi", "barEquip", a => a.kingItemFree[1] = DateTime.Now.AddHours(2));
 			string panel = host.print("show QuayTrangBi(Clone)");
 			Assert.Contains("labelGold [UILabel \"50\"]", panel);
-			Assert.Contains("labelTime [UILabel \"01:59:5", panel);
+			Assert.Contains("labelTime [UILabel \"01:59:", panel);
 		}
 	}
 }

@@ -67,7 +67,7 @@ public class PvpJobsTests
 			Assert.Contains("labelSilverAdd [UILabel \"1000\"]", found);
 			Assert.Equal(9500, me.silver);
 			host.run("click togSp", "call Script PvpScene.pvpChien");
-			BattleJobsTests.watch(host, "PvpScene");
+			host.watch("PvpScene");
 			Assert.Equal(new[] { 37, 0 }, new[] { host.server.state.replays.Values.First().heroSppTeam1, me.supportHeroId });
 			string result = host.print("show PopupPvp(Clone)");
 			Assert.Contains("silver [UILabel \"1000\"]", result);
@@ -100,7 +100,7 @@ public class PvpJobsTests
 			Assert.True(host.scene("PvpScene"));
 			Assert.Contains("labelNameEnemy [UILabel \"Thách Đấu\"]", host.print("show Script"));
 			host.run("call Script PvpScene.pvpChien");
-			BattleJobsTests.watch(host, "PvpScene");
+			host.watch("PvpScene");
 			Assert.Contains("cup [UILabel \"-10\"]", host.print("show PopupPvp(Clone)"));
 			Assert.Equal(new[] { 0, 1, 0 }, new[] { me.logs[1].revenge, opp.logs[0].type, opp.logs[0].revenge });
 		}
@@ -113,7 +113,7 @@ public class PvpJobsTests
 			host.run("call PopupChienBao(Clone) PopupChienBao.close", "call LogItem(Clone) LogItem.replay");
 			Assert.True(host.scene("BattleScene"));
 			Assert.Contains("ButtonRetry", host.print("show"));
-			BattleJobsTests.watch(host, "InboxScene");
+			host.watch("InboxScene");
 		}
 	}
 
@@ -145,7 +145,8 @@ public class PvpJobsTests
 				string rows = host.print("show scrollView");
 				Assert.Contains("point [UILabel \"" + point + "\"]", rows);
 				string second = first == "Hạng A" ? "Hạng B" : "Hạng A";
-				Assert.True(rows.IndexOf("\"" + first + "\"") < rows.IndexOf("\"" + second + "\""), tab + rows);
+				int at = rows.IndexOf("\"" + first + "\"");
+				Assert.True(at >= 0 && at < rows.IndexOf("\"" + second + "\""), tab + rows);
 			}
 			host.run("call RankItem(Clone) UserItem.showInfor");
 			Assert.Contains("userName [UILabel \"Hạng A\"]", host.print("show PopupUserListHero(Clone)"));

@@ -132,7 +132,8 @@ public class ShopJobsTests
 			host.enter("amnhac", "matkhau1");
 			host.run(SETTINGS, "call Setting_Element(Clone) SettingElementScript.onMusicClick");
 			Assert.Equal(0, PlayerPrefs.GetInt("isMusicOn", 1));
-			Assert.Equal(!UserModel.getInstance().isMusicOn, SoundManager.IsMusicMuted());
+			Assert.False(UserModel.getInstance().isMusicOn);
+			Assert.True(SoundManager.IsMusicMuted());
 			host.restart();
 			host.enter("amnhac", "matkhau1");
 			host.run(SETTINGS);
