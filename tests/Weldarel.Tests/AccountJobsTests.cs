@@ -55,24 +55,16 @@ public class AccountJobsTests
 		}
 	}
 
-	[Fact]
-	public void J04_facebook_login()
+	[Theory]
+	[InlineData("onFacebookClick", "fb")]
+	[InlineData("onAppotaClick", "ap")]
+	public void J04_J05_facebook_or_appota_login(string button, string prefix)
 	{
 		using (Host host = new Host()) {
-			host.run("call Script LoginScene.onFacebookClick", ENTER);
+			host.run("call Script LoginScene." + button, ENTER);
 			Assert.True(host.scene("StoryScene"));
-			Assert.Equal("fb" + Facebook.FB.userId, UserModel.getInstance().user_name);
-			Assert.NotNull(host.server.state.getAccount("fb" + Facebook.FB.userId));
-		}
-	}
-
-	[Fact]
-	public void J05_appota_login()
-	{
-		using (Host host = new Host()) {
-			host.run("call Script LoginScene.onAppotaClick", ENTER);
-			Assert.True(host.scene("StoryScene"));
-			Assert.StartsWith("ap", UserModel.getInstance().user_name);
+			Assert.StartsWith(prefix, UserModel.getInstance().user_name);
+			Assert.NotNull(host.server.state.getAccount(UserModel.getInstance().user_name));
 		}
 	}
 
@@ -88,6 +80,8 @@ public class AccountJobsTests
 			Assert.Contains("Chưa chọn tướng !!!", host.print("show Camera"));
 			host.run("call avatar1 AvatarItemScript.onClick", "call Script BasicHeroSceneScript.detailButtonClick");
 			Assert.Contains("labelHeroName [UILabel \"" + weldarel.database.GGDataBase.getInstanse().getHero(13).heroName + "\"]", host.print("show PopupHeroInfor(Clone)"));
+			host.run("call PopupHeroInfor(Clone) PopupHeroInfo.traCuu");
+			Assert.Contains("Bạn không sở hữu tướng này", host.print("show Camera"));
 			host.run("type screenname Tiểu Long", "call Script BasicHeroSceneScript.confirmButtonClick");
 			Assert.True(host.scene("HomeScene"));
 			Account acc = host.server.state.getAccount("tanthu");

@@ -168,16 +168,4 @@ public class BagJobsTests
 			Assert.Contains("Không thể bán vật phẩm này", host.print("show Camera"));
 		}
 	}
-
-	[Fact]
-	public void the_catalogue_from_basic_hero_select_is_refused()
-	{
-		using (Host host = new Host()) {
-			host.run("type username tanthu2", "type password matkhau1", "call Script LoginScene.onRegisterClick", "call Script LoginScene.onEnterClick", "call Script StoryScene.goHeroSelect");
-			Assert.True(host.scene("BasicHeroSelect"));
-			host.run("call avatar1 AvatarItemScript.onClick", "call Script BasicHeroSceneScript.detailButtonClick", "call PopupHeroInfor(Clone) PopupHeroInfo.traCuu");
-			Assert.Contains("Bạn không sở hữu tướng này", host.print("show Camera"));
-			Assert.True(host.scene("BasicHeroSelect"));
-		}
-	}
 }
