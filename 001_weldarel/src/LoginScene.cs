@@ -31,6 +31,13 @@ public class LoginScene : ADownload {
 		password.value = save.password;
 		ip = save.ip;
 		servername = save.server;
+		// the saved music and sound switches: what is saved off is muted
+		if (save.isMusicOn == 0 && !GGSoundManger.IsMusicMuted()) {
+			GGSoundManger.MuteMusic();
+		}
+		if (save.isSoundOn == 0 && !GGSoundManger.IsSFXMuted()) {
+			GGSoundManger.MuteSFX();
+		}
 		GGMethod.getInstance().getConfig(this);
 	}
 
@@ -123,6 +130,10 @@ public class LoginScene : ADownload {
 			CommonVector auto = GGMethod.parse<CommonVector>(data);
 			UserModel.getInstance().currentMission = (int)auto.aLong[0];
 			UserModel.getInstance().useAuto = auto.aLong[1] > 0;
+		}
+		// and the hero list with each hero's battle slot, after the account itself
+		if (actionId == GGMethod.HERO_LIST) {
+			parseAllHero(data);
 		}
 		if (actionId == GGMethod.ACT_LOGIN_TO_SERVER) {
 			Login login = GGMethod.parse<Login>(data);

@@ -67,7 +67,8 @@ namespace GameServer
 		}
 
 		// CV aString [username, version, os, cp]; answered with the account's stage and sweep (the 1003 answer), its VIP state (push 122 USER_VIP:
-		// gold to the next VIP level, VIP level, max strength, no bonuses) and the account as melrano.Login, rank [its place on the trophy leaderboard].
+		// gold to the next VIP level, VIP level, max strength, no bonuses), the account as melrano.Login, rank [its place on the trophy leaderboard],
+		// then its hero list (the 200 answer) and, while the clan support cooldown runs, the seconds left (push 410).
 		void loginToServer(Account acc, byte[] data, List<Action> reply)
 		{
 			handlers[1003](acc, null, reply);
@@ -89,6 +90,9 @@ namespace GameServer
 			login.user.rank.Add(PvpActions.rank(state, acc));
 			login.aMsg.AddRange(state.listMsgSystem);
 			reply.Add(new Action { actionId = 100, data = serialize(login) });
+			handlers[200](acc, null, reply);
+			if (ClanActions.supportLeft(state, acc) > 0)
+				answer(reply, 410, ClanActions.supportLeft(state, acc));
 		}
 
 		// CV aString [screenname], aLong [heroId].

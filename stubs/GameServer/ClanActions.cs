@@ -56,6 +56,12 @@ namespace GameServer
 			return state.clans.Find(c => c.members.Contains(acc));
 		}
 
+		// the seconds left of the account's support cooldown, 0 when it is over
+		public static long supportLeft(State state, Account acc)
+		{
+			return Math.Max(0, (long)(acc.supportAsked.AddSeconds(SUPPORT_SECONDS) - state.now).TotalSeconds);
+		}
+
 		static void push(Account acc, int actionId, long[] longs, params string[] strings)
 		{
 			CommonVector cv = new CommonVector();
@@ -302,7 +308,7 @@ namespace GameServer
 			asker.receiveTroop++;
 			acc.sendTroop++;
 			push(asker, 417, new long[] { asker.supportHeroId }, acc.screenname);
-			push(asker, 410, new long[] { Math.Max(0, (long)(asker.supportAsked.AddSeconds(SUPPORT_SECONDS) - state.now).TotalSeconds) });
+			push(asker, 410, new long[] { supportLeft(state, asker) });
 			answer(reply, 416, 0, acc.strength, 0);
 		}
 

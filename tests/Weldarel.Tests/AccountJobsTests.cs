@@ -123,7 +123,7 @@ public class AccountJobsTests
 			host.run(LOGIN, ENTER);
 			Assert.True(host.scene("HomeScene"));
 			host.server.state.sessions.Clear();
-			host.run("call BottomFloatMenu BottomFloatMenuScript.onButtonHero", "call PopRequireLogin(Clone) RequireLogin.requireLogin");
+			host.run("call BottomFloatMenu BottomFloatMenuScript.onButtonTuiDo", "call PopRequireLogin(Clone) RequireLogin.requireLogin");
 			Assert.True(host.scene("LoginScene"));
 		}
 	}

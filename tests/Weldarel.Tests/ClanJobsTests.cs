@@ -177,6 +177,12 @@ public class ClanJobsTests
 			host.enter("xinhotro", "matkhau1");
 			host.run("call Anchor-HeroScrollList HeroScrollListScript.onSupportClick", "type kd_lastMsg(Clone)/input Cho mượn tướng mạnh", "call kd_lastMsg(Clone) kd_lastmsg.onConfirmClick");
 			Assert.Equal(1, c.chat.Single(m => m.userId == asker.id).type);
+			// after logging in again the cooldown still asks before any gold is taken
+			relog(host, "xinhotro");
+			host.run("call Anchor-HeroScrollList HeroScrollListScript.onSupportClick");
+			Assert.Contains("Clan_PopupSupportRequest(Clone)", host.print("show Camera"));
+			Assert.Equal(150, asker.gold);
+			host.run("back");
 			relog(host, "thienlong");
 			host.run(CLAN, "call Script Clan_Scene.onChatClick", "call supportTab Clan_ChatTabItem.onClick");
 			Assert.Contains("content [UILabel \"Cho mượn tướng mạnh\"]", host.print("show clan_cPanel(Clone)"));

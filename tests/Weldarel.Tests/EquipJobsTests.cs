@@ -22,14 +22,13 @@ public class EquipJobsTests
 	}
 
 	// Logs in, opens EquipScene on hero 13 at a tab (0 items, 1 gems, 2 kung fu), runs the commands and shows UI Root.
-	// The hero's page as the stand-in computes it and the cached hero list stand in for 204 and 200 (J16-J17's).
+	// The hero's page as the stand-in computes it stands in for 204 (J17's).
 	static string equip(Host host, Account acc, int mode, params string[] commands)
 	{
 		host.enter(acc.username, "matkhau1");
 		HeroModel hero = UserModel.getInstance().getHero(13);
 		hero.updateData(host.server.state.pbHero(acc, acc.hero(13)));
 		hero.needUpdate = false;
-		UserModel.getInstance().getAllHero = true;
 		host.run("call slot1 CardItem.onClick");
 		Assert.True(host.scene("EquipScene"));
 		host.run("call HeroInfor(Clone) HeroInfor.changeMode " + mode);
@@ -43,8 +42,10 @@ public class EquipJobsTests
 		using (Host host = new Host()) {
 			Account acc = stocked(host, "trangbi");
 			acc.level = 5;
-			string page = equip(host, acc, 0, "call slotItem4 EquipSelect.onClick", "call slotItem0 EquipSelect.onClick", "call Item(Clone) StorageItemSelect.equipItem");
+			string page = equip(host, acc, 0, "call slotItem4 EquipSelect.onClick", "call slotItem0 EquipSelect.onClick", "call Item(Clone) StorageItemSelect.equipItem", "call slotItem1 EquipSelect.onClick");
 			Assert.Contains("Bạn phải đạt cấp độ 10", page);
+			// the picker of the next slot lists the robe alone, no empty slot's placeholder
+			Assert.Single(page.Split('\n'), l => l.Contains("Item(Clone) [StorageItemSelect]"));
 			Assert.Equal(13, acc.items[0].heroId);
 			Assert.Contains("labelAttack [UILabel \"147[00ff00]+20\"]", page);
 			Assert.Contains("border [UISprite boder_1]", page);
@@ -57,7 +58,9 @@ public class EquipJobsTests
 		using (Host host = new Host()) {
 			Account acc = stocked(host, "khamngoc");
 			// the list puts the defence gem first (by point type, highest first)
-			Assert.Contains("labelDefense [UILabel \"120[00ff00]+5\"]", equip(host, acc, 1, "call slotGem0 GemItem.gemClick", "call GemItem(Clone) EquipGem.gemClick"));
+			string page = equip(host, acc, 1, "call slotGem0 GemItem.gemClick", "call GemItem(Clone) EquipGem.gemClick", "call slotGem1 GemItem.gemClick");
+			Assert.Contains("labelDefense [UILabel \"120[00ff00]+5\"]", page);
+			Assert.Equal(2, page.Split('\n').Count(l => l.Contains("GemItem(Clone)")));
 			Assert.Equal(2, Assert.Single(acc.gems, o => o.heroId == 13).gemId);
 		}
 	}
@@ -67,7 +70,9 @@ public class EquipJobsTests
 	{
 		using (Host host = new Host()) {
 			Account acc = stocked(host, "vocong");
-			Assert.Contains("labelAttack [UILabel \"177[00ff00]+18\"]", equip(host, acc, 2, "call slotItem0 EquipSelect.onClick", "call Item(Clone) StorageItemSelect.equipItem"));
+			string page = equip(host, acc, 2, "call slotItem0 EquipSelect.onClick", "call Item(Clone) StorageItemSelect.equipItem", "call slotItem1 EquipSelect.onClick");
+			Assert.Contains("labelAttack [UILabel \"177[00ff00]+18\"]", page);
+			Assert.Single(page.Split('\n'), l => l.Contains("Item(Clone) [StorageItemSelect]"));
 			Assert.Single(acc.kungfus, o => o.heroId == 13);
 		}
 	}

@@ -97,24 +97,25 @@ public class HeroJobsTests
 	{
 		using (Host host = new Host()) {
 			Account acc = enter(host, "sapxep", a => { a.heroes.Add(new Hero { heroId = 41, slot = 0 }); a.level = 3; });
+			// the login brings the whole team, in slot order
+			Assert.Contains("border [UISprite hero_border_5]", host.print("show slot1"));
+			Assert.Contains("border [UISprite hero_border_1]", host.print("show slot2"));
 			System.Action sortScene = () => {
-				heroes(host);
-				host.run("back");
-				Assert.True(ready(host, "HomeScene"));
 				host.run("call Menu-bottom MenuBottomScript.onHeroListClick");
 				Assert.True(ready(host, "SortHeroCard"));
 			};
 			sortScene();
 			Assert.Contains("labelAtk [UILabel \"" + host.server.state.pbHero(acc, acc.hero(13)).attack + "\"]", host.print("show Scripts"));
-			host.run("call slot0/Avatar SortCard.OnDragDropRelease slot4", "call Menu-bottom MenuBottomScript.onHomeSceneClick");
+			host.run("call slot1/Avatar SortCard.OnDragDropRelease slot4", "call Menu-bottom MenuBottomScript.onHomeSceneClick");
 			Assert.True(ready(host, "HomeScene"));
-			Assert.Equal(4, acc.hero(41).slot);
+			Assert.Equal(4, acc.hero(13).slot);
+			Assert.Equal(0, acc.hero(41).slot);
 			host.run("back");
 			Assert.True(ready(host, "LoginScene"));
 			host.run("call Script LoginScene.onLoginClick", "call Script LoginScene.onEnterClick");
 			sortScene();
-			Assert.Contains("bg [UISprite card_bgr_5]", host.print("show slot4"));
-			Assert.Contains("bg [UISprite card_bgr_1]", host.print("show slot1"));
+			Assert.Contains("bg [UISprite card_bgr_1]", host.print("show slot4"));
+			Assert.Contains("bg [UISprite card_bgr_5]", host.print("show slot0"));
 		}
 	}
 
@@ -127,6 +128,7 @@ public class HeroJobsTests
 				a.gems.Add(new PbGem { id = host.server.state.nextId(), gemId = 1, heroId = 13, level = 2 });
 				a.kungfus.Add(new PbKungfu { id = host.server.state.nextId(), kungfuId = 1, heroId = 13, level = 4 });
 				a.equipSlot[a.items[0].id] = a.equipSlot[a.gems[0].id] = a.equipSlot[a.kungfus[0].id] = 0;
+				a.huyetTeLevel = new[] { 1, 2, 3 };
 			});
 			host.run("call slot1 CardItem.onClick");
 			Assert.True(ready(host, "EquipScene"));
@@ -135,6 +137,8 @@ public class HeroJobsTests
 			Assert.Contains("level [UILabel \"2\"]", host.print("show slotGem0"));
 			host.run("call HeroInfor(Clone) HeroInfor.changeMode 2");
 			Assert.Contains("level [UILabel \"4\"]", host.print("show slotItem0"));
+			host.run("call HeroInfor(Clone) HeroInfor.changeMode 3");
+			Assert.Contains("labelHp [UILabel \"" + EquipActions.POINT_PER_LEVEL[2] * 3 + "\"]", host.print("show Panel_HuyetTe(Clone)"));
 		}
 	}
 

@@ -50,6 +50,10 @@ public class Host : IDisposable
 		// and the battlefield opens on its first tab, the kung-fu and nation-war panels on their first
 		typeof(ChienTruongScene).GetField("currentIndex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0);
 		VoCongPanel.currentMode = QuocChienScene.currentType = 0;
+		// and the audio device starts with nothing muted
+		foreach (string muted in new[] { "musicMuted", "sfxMuted" }) {
+			typeof(SoundManager).GetField(muted, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+		}
 		GGMethod.getInstance().SERVER_LOGIN = server.url;
 		Engine.LoadScene("LoginScene");
 		commands.frame();

@@ -140,6 +140,10 @@ public class ShopJobsTests
 			string panel = host.print("show Setting_Element(Clone)");
 			Assert.Contains("music [UISprite Off]", panel);
 			Assert.Contains("sound [UISprite on]", panel);
+			Assert.True(SoundManager.IsMusicMuted());
+			host.run("call Setting_Element(Clone) SettingElementScript.onMusicClick");
+			Assert.False(SoundManager.IsMusicMuted());
+			Assert.Equal(1, PlayerPrefs.GetInt("isMusicOn", 0));
 		}
 	}
 

@@ -191,7 +191,7 @@ public class UserModel {
 	public void addHeroNew(int heroId, int slot){
 		HeroModel hero = addHeroNew(heroId);
 		hero.isBattle = slot >= 0;
-		hero.slotNumber = slot;
+		hero.slotNumber = hero.number = slot;
 	}
 
 	public HeroModel getHero(int heroId){
@@ -275,9 +275,13 @@ public class UserModel {
 		return new KungFuModel();
 	}
 
-	// Equipment, gems and kung fu, by the player's own ids: an entry with the same id is replaced.
+	// Equipment, gems and kung fu, by the player's own ids: an entry with the same id is replaced;
+	// an empty slot's placeholder (no id, -1) is kept out.
 
 	public void addItem(ItemModel item){
+		if(item.id < 0){
+			return;
+		}
 		listItems.RemoveAll(o => o.id == item.id);
 		listItems.Add(item);
 	}
@@ -310,6 +314,9 @@ public class UserModel {
 	}
 
 	public void addGem(GemModel g){
+		if(g.userId < 0){
+			return;
+		}
 		listGems.RemoveAll(o => o.userId == g.userId);
 		listGems.Add(g);
 	}
@@ -332,6 +339,9 @@ public class UserModel {
 	}
 
 	public void addKungfu(KungFuModel kunfu){
+		if(kunfu.id < 0){
+			return;
+		}
 		listKungfu.RemoveAll(o => o.id == kunfu.id);
 		listKungfu.Add(kunfu);
 	}
