@@ -25,4 +25,12 @@ public class PanelQuayDo : MonoBehaviour {
 		else
 			labelTime.text = string.Empty;
 	}
+
+	/// <summary>
+	/// The slot's click spins it; the answer comes back to the screen's QuayTrangBi.
+	/// </summary>
+	void OnClick()
+	{
+		GGMethod.getInstance().kingItemReceive(index, NGUITools.FindInParents<QuayTrangBi>(gameObject));
+	}
 }

@@ -17,8 +17,8 @@ namespace GameServer
 		const int WHEEL_FREE = 3, WHEEL_FEE = 5, MEAL = 20, DEF_FREE = 5, ATK_FREE = 5, FEE = 20, TARGETS = 5;
 		// defence options 1-3: minutes, silver reward, gold to finish at once
 		static readonly int[] defMinutes = { 30, 60, 120 }, defSilver = { 3000, 7000, 16000 }, defFinish = { 10, 20, 40 };
-		// soul summons x1 and x3: cooldown hours and gold; equipment spin: gold of its three kinds
-		static readonly int[] soulHours = { 4, 24 }, soulGold = { 10, 25 }, kingItemGold = { 10, 50, 100 };
+		// soul summons x1 and x3: cooldown hours and gold; equipment spin: hours and gold of its three kinds
+		static readonly int[] soulHours = { 4, 24 }, soulGold = { 10, 25 }, kingItemHours = { 4, 12, 24 }, kingItemGold = { 10, 50, 100 };
 
 		State state;
 		Random random = new Random();
@@ -43,6 +43,7 @@ namespace GameServer
 			handlers[2017] = raidList;
 			handlers[2013] = raid;
 			handlers[2020] = kingItemStatus;
+			handlers[2021] = kingItemReceive;
 			handlers[2002] = saleStatus;
 			handlers[2003] = saleItem;
 			handlers[2050] = targetStatus;
@@ -270,7 +271,7 @@ namespace GameServer
 		}
 
 		// 2020 is both KINGDOM_SUPPORT_PROTECT (a cheer for the running defence, once, for the fee; gold by push 15)
-		// and KING_ITEM_STATUS (J57): [(seconds to the free spin, gold) x3], which the cheer's caller ignores.
+		// and KING_ITEM_STATUS (J57), which the cheer's caller ignores.
 		void kingItemStatus(Account acc, byte[] data, List<Action> reply)
 		{
 			if (acc.tower != null && !acc.cheered && state.now < acc.towerEnd && acc.gold >= FEE)
@@ -278,10 +279,37 @@ namespace GameServer
 				acc.cheered = true;
 				AccountActions.pay(acc, reply, FEE);
 			}
+			kingItems(acc, reply);
+		}
+
+		// J57: 2020 [(seconds to the free spin, gold) x3]
+		void kingItems(Account acc, List<Action> reply)
+		{
 			CommonVector cv = new CommonVector();
 			for (int i = 0; i < 3; i++)
 				cv.aLong.AddRange(new long[] { seconds(acc.kingItemFree[i], state.now), kingItemGold[i] });
 			add(reply, 2020, cv);
+		}
+
+		// CV aLong [kind 0-2]: one item of db_item, free when the kind's wait is over (then it waits again), else for its
+		// gold (push 15); short of gold, push 12 NEED_NAP. The item is named by a toast, then the new status (2020).
+		void kingItemReceive(Account acc, byte[] data, List<Action> reply)
+		{
+			CommonVector sent = parse<CommonVector>(data);
+			int k = sent.aLong.Count > 0 ? (int)sent.aLong[0] : 0;
+			if (state.now >= acc.kingItemFree[k])
+				acc.kingItemFree[k] = state.now.AddHours(kingItemHours[k]);
+			else if (acc.gold >= kingItemGold[k])
+				AccountActions.pay(acc, reply, kingItemGold[k]);
+			else
+			{
+				toast(reply, "Bạn không đủ vàng, hãy nạp thêm vàng", 12);
+				return;
+			}
+			JsonElement item = dbItem[random.Next(dbItem.Count)];
+			state.give(acc, new CommonVector(), 3, item.GetProperty("id").GetInt32(), 1);
+			toast(reply, "Bạn nhận được " + item.GetProperty("name").GetString());
+			kingItems(acc, reply);
 		}
 
 		// J54: [count, (itemId, price) ...]: every item of db_item, for half its point in gold.

@@ -206,13 +206,23 @@ public class KingdomJobsTests
 	}
 
 	[Fact]
-	public void J57_equipment_spin_status()
+	public void J57_equipment_spin_free_then_gold_then_refused()
 	{
 		using (Host host = new Host()) {
-			open(host, "quaytrangbi", "barEquip", a => a.kingItemFree[1] = DateTime.Now.AddHours(2));
+			Account acc = open(host, "quaytrangbi", "barEquip", a => a.kingItemFree[1] = DateTime.Now.AddHours(2));
 			string panel = host.print("show QuayTrangBi(Clone)");
 			Assert.Contains("labelGold [UILabel \"50\"]", panel);
 			Assert.Contains("labelTime [UILabel \"01:59:", panel);
+			host.run("click spin1");
+			Assert.Single(acc.items);
+			Assert.Contains("Bạn nhận được " + GGDataBase.getInstanse().getItem(acc.items[0].itemId).name, host.print("show Camera"));
+			Assert.Contains("labelTime [UILabel \"03:59:", host.print("show spin1"));
+			host.run("click spin1");
+			Assert.Equal(new long[] { 2, 40, 40 }, new long[] { acc.items.Count, acc.gold, UserModel.getInstance().gold });
+			acc.gold = 0;
+			host.run("click spin1");
+			Assert.Contains("Bạn không đủ vàng, hãy nạp thêm vàng", host.print("show PopNapGold(Clone)"));
+			Assert.Equal(2, acc.items.Count);
 		}
 	}
 }
