@@ -181,15 +181,17 @@ namespace GameServer
 			return JsonDocument.Parse(File.ReadAllText(Path.Combine(resourcesDir, "Image/1ResPack/Database", name + ".json"))).RootElement;
 		}
 
-		// the accounts of a state file: {"accounts": [ {Account's fields}, ... ]}; ids go on after the largest one
+		// the accounts of a state file: {"accounts": [ {Account's fields}, ... ], "submitApple": true (may be left out)}; ids go on after the largest one
 		public void load(string file)
 		{
 			JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true, PreferredObjectCreationHandling = JsonObjectCreationHandling.Populate };
-			foreach (Account acc in JsonSerializer.Deserialize<Dictionary<string, List<Account>>>(File.ReadAllText(file), options)["accounts"])
+			JsonElement root = JsonDocument.Parse(File.ReadAllText(file)).RootElement, apple;
+			foreach (Account acc in root.GetProperty("accounts").Deserialize<List<Account>>(options))
 			{
 				accounts[acc.username] = acc;
 				lastId = Math.Max(lastId, acc.id);
 			}
+			submitApple = root.TryGetProperty("submitApple", out apple) && apple.GetBoolean();
 		}
 
 		// Adds a reward to the account and lists it in cv as PopupGif.fillData reads it with isMe (JOBS.md 0.4):

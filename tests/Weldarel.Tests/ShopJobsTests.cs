@@ -103,7 +103,10 @@ public class ShopJobsTests
 			host.run("call Script ShopScene.tabThuongClicked", BUY, CONFIRM);
 			Assert.Contains("Bạn không vàng để mua vật phẩm này.", host.print("show Camera"));
 			host.run(CLOSE, "call Script ShopScene.tabNapTienClicked");
-			Assert.Contains("PopupIAP(Clone)", host.print("show Camera"));
+			string popup = host.print("show PopupIAP(Clone)");
+			Assert.Equal(3, GameObject.Find("PopupIAP(Clone)").GetComponentsInChildren<IAPItem>().Length);
+			Assert.Contains("labelTitle [UILabel \"100 vàng\"]", popup);
+			Assert.Contains("labelPrice [UILabel \"22.000 đ\"]", popup);
 			Assert.Equal(5, acc.gold);
 		}
 	}
