@@ -53,7 +53,8 @@ namespace GameServer
 		// hits the first standing enemy for max(1, 2 * attack - defense). A hero whose anger has reached 100 uses its
 		// skill instead, which does twice as much: a buff heals every standing hero of its own team, a row or area attack
 		// (HorAttack, Aoe) hits every standing enemy. Anger then starts again from 0; a plain hit adds 25. It ends when a
-		// team has no hero standing, or after 30 rounds, which team 1 loses. star > 0 is team 1's win.
+		// team has no hero standing, or after 30 rounds, which team 1 loses. star > 0 is team 1's win; team1Value and
+		// team2Value are the teams' summed attack, defense, hp and anger (PopupPvp shows them).
 		public static BattleResult fight(State state, int attackerId, List<PbHero> team1, List<PbHero> team2)
 		{
 			BattleResult result = new BattleResult { attackerId = attackerId };
@@ -66,6 +67,8 @@ namespace GameServer
 					hp[h] = h.hp;
 					anger[h] = h.anger;
 				}
+			foreach (var (team, value) in new[] { (team1, result.team1Value), (team2, result.team2Value) })
+				value.AddRange(new[] { team.Sum(h => h.attack), team.Sum(h => h.defense), team.Sum(h => h.hp), team.Sum(h => h.anger) });
 			for (int round = 0; round < 30 && standing(teams[0], hp) != null && standing(teams[1], hp) != null; round++)
 				for (int t = 0; t < 2; t++)
 					foreach (PbHero hero in teams[t])

@@ -125,8 +125,6 @@ namespace GameServer
 			int support = cv.aLong.Count > 1 && cv.aLong[1] == 1 ? BattleActions.addSupport(state, acc, team1) : 0;
 			BattleResult result = BattleActions.fight(state, acc.id, team1, team2);
 			result.heroSppTeam1 = support;
-			foreach (var (team, value) in new[] { (team1, result.team1Value), (team2, result.team2Value) })
-				value.AddRange(new[] { team.Sum(h => h.attack), team.Sum(h => h.defense), team.Sum(h => h.hp), team.Sum(h => h.anger) });
 			bool win = result.star > 0;
 			int cup = win ? TROPHY : -Math.Min(TROPHY, acc.trophy), oppCup = win ? -Math.Min(TROPHY, opp.trophy) : -cup;
 			long silver = win ? opp.silver / SILVER_PART : 0;

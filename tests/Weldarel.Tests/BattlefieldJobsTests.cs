@@ -55,7 +55,11 @@ public class BattlefieldJobsTests
 			host.run("call ItemRank(Clone) LoiDaiItem.btnChien", "call Popup_LoiDai(Clone) PopupLoiDai.btnChien");
 			host.watch("ChienTruongScene");
 			Assert.Equal(new[] { 1, 2, 1 }, new[] { acc.arenaRank, rival.arenaRank, acc.arenaTrophy });
-			Assert.Contains("cup [UILabel \"1\"]", host.print("show PopupPvp(Clone)"));
+			string popup = host.print("show PopupPvp(Clone)");
+			Assert.Contains("cup [UILabel \"1\"]", popup);
+			// both sides' summed stats: the level-30 account's hero 13 and the level-1 rival's
+			foreach (Account a in new[] { acc, rival })
+				Assert.Contains("atk [UILabel \"" + host.server.state.pbHero(a, a.heroes[0]).attack + "\"]", popup);
 			Assert.Contains("number [UILabel \"1\"]", host.print("show ItemRankMe(Clone)"));
 			Assert.Contains("labelFree [UILabel \"4\"]", host.print("show LoiDaiPanel(Clone)"));
 		}
