@@ -176,7 +176,7 @@ namespace GameServer
 		int warStatus(Account acc)
 		{
 			DateTime? war = warAt(state.now);
-			if (acc.warJoined != default(DateTime) && acc.warJoined != war)
+			if (acc.warJoined != default(DateTime) && acc.warJoined != war && acc.warRewarded != acc.warJoined)
 				return 1;
 			return war == null ? 0 : acc.warJoined != war ? 2 : acc.warDead ? 4 : 3;
 		}
@@ -290,8 +290,8 @@ namespace GameServer
 			add(reply, 1857, longs(acc.gold));
 		}
 
-		// J47: once the account's war has ended: silver by its kingdom's rank (1000 for the third, 3000 for the first)
-		// and uy danh as its points, as the PopupGif reward list.
+		// J47: once the account's war has ended: silver by its kingdom's rank at the war's end (1000 for the third, 3000
+		// for the first) and uy danh as its points, as the PopupGif reward list; the reward is then taken.
 		void warReward(Account acc, byte[] data, List<Action> reply)
 		{
 			if (warStatus(acc) != 1)
@@ -303,8 +303,7 @@ namespace GameServer
 			state.give(acc, cv, 4, 0, 1000 * (4 - kingdom(acc).rank[acc.warKingdom - 1]));
 			if (acc.warPoint > 0)
 				state.give(acc, cv, 7, 0, acc.warPoint);
-			acc.warJoined = default(DateTime);
-			acc.warKingdom = acc.warPoint = 0;
+			acc.warRewarded = acc.warJoined;
 			add(reply, 1856, cv);
 		}
 	}

@@ -95,7 +95,8 @@ namespace GameServer
 		public List<ActivityLog> logs = new List<ActivityLog>();
 		public DateTime rankSilverTime;
 		// battlefield (J42-J47): the arena rank (0 off the ladder) and cups; the fragment sought and the accounts listed
-		// holding it (by username); the nation war joined (its start), kingdom (1-3), points and whether beaten
+		// holding it (by username); the nation war joined (its start), kingdom (1-3), points and whether beaten, and the war
+		// whose reward was taken
 		public int arenaRank;
 		public int arenaTrophy;
 		public int seizeKungfu;
@@ -104,6 +105,7 @@ namespace GameServer
 		public int warKingdom;
 		public int warPoint;
 		public bool warDead;
+		public DateTime warRewarded;
 	}
 
 	// A hero the account owns; slot is its place in the battle team (0-8), -1 when it is not in the team.

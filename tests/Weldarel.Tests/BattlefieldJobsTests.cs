@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -158,17 +159,23 @@ public class BattlefieldJobsTests
 	}
 
 	[Fact]
-	public void J47_reward_once_the_war_has_ended()
+	public void J47_rewards_by_the_kingdoms_ranks_at_the_war_end()
 	{
 		using (Host host = new Host()) {
+			Account first = null, second = host.account("nhanthuong3", "matkhau1", "Người chơi ba");
 			Account acc = open(host, "nhanthuong", 3, (me, r) => {
-				me.warJoined = DateTime.Today.AddDays(-1).AddHours(20);
-				me.warKingdom = 3;
-				me.warPoint = 20;
+				foreach (var (a, kingdom, point) in new[] { (me, 3, 10), (first = r, 1, 30), (second, 2, 20) }) {
+					a.warJoined = DateTime.Today.AddDays(-1).AddHours(20);
+					a.warKingdom = kingdom;
+					a.warPoint = point;
+				}
 			});
+			// the first and second kingdoms' members claim first, as other Players would, the first one twice
+			foreach (Account a in new[] { first, second, first })
+				host.server.handlers[1856](a, new byte[0], new List<melrano.Action>());
 			Assert.Contains("label [UILabel \"Nhận thưởng\"]", host.print("show PanelQuocChien(Clone)"));
 			host.run("call PanelQuocChien(Clone) PanelQuocChien.buttonClick");
-			Assert.Equal(new[] { 13000L, 20, 0 }, new[] { acc.silver, acc.hornor, acc.warKingdom });
+			Assert.Equal(new[] { 13000L, 12000L, 11000L, 10 }, new[] { first.silver, second.silver, acc.silver, acc.hornor });
 			Assert.Contains("PopupGif(Clone)", host.print("show"));
 		}
 	}
