@@ -314,7 +314,13 @@ namespace GameServer
 		// J55: one target a day: targets+1 while today's is to do, -targets once it is done today, -5 when all are done.
 		void targetStatus(Account acc, byte[] data, List<Action> reply)
 		{
-			add(reply, 2050, longs(acc.targets >= TARGETS || acc.targetTime.Date == state.now.Date ? -acc.targets : acc.targets + 1));
+			add(reply, 2050, longs(toDo(state, acc) ? acc.targets + 1 : -acc.targets));
+		}
+
+		// today's target is still to do; every target is a PvP match, which a PvP battle (207) counts
+		public static bool toDo(State state, Account acc)
+		{
+			return acc.targets < TARGETS && acc.targetTime.Date != state.now.Date;
 		}
 
 		// the gift of five targets: a gem of db_gem; the targets start again

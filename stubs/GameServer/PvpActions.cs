@@ -110,7 +110,7 @@ namespace GameServer
 
 		// CV aLong [1, useSupport]: the fight with the opponent found (the lent support hero joins team 1 and is used up),
 		// then 208 aLong [silver, trophy, hornor, strength, cdStrength, level, exp, +silver, +trophy, +hornor, +exp];
-		// both sides get a log (attack 0, defence 1), the defender push 115 on its next request
+		// both sides get a log (attack 0, defence 1), the defender push 115 on its next request; it counts today's daily target (J55)
 		void battle(Account acc, byte[] data, List<Action> reply)
 		{
 			CommonVector cv = parse<CommonVector>(data);
@@ -144,6 +144,11 @@ namespace GameServer
 			acc.revengeLog = 0;
 			acc.strength--;
 			acc.shieldEnd = default;
+			if (KingdomActions.toDo(state, acc))
+			{
+				acc.targets++;
+				acc.targetTime = state.now;
+			}
 			add(reply, 207, result);
 			if (win)
 			{

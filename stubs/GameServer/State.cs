@@ -63,8 +63,8 @@ namespace GameServer
 		public List<ChatMsg> chatGM = new List<ChatMsg>();
 		// kingdom hub (J48-J57): the gift codes used; the day the daily counts (wheel spins, defences, raids) are for;
 		// when the last meal was taken; the defended city (null when none), when its time is up and whether it was
-		// cheered; daily targets done and when the last one was; when soul summons x1 and x3 are free again; when
-		// the equipment spin's three kinds are free again
+		// cheered; daily targets done (by PvP battles) and when the last one was; when soul summons x1 and x3 are free
+		// again; when the equipment spin's three kinds are free again
 		public List<string> usedCodes = new List<string>();
 		public DateTime day;
 		public Dictionary<string, int> daily = new Dictionary<string, int>();

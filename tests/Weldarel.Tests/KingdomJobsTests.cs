@@ -178,7 +178,10 @@ public class KingdomJobsTests
 	public void J55_daily_targets_all_done_then_the_gift()
 	{
 		using (Host host = new Host()) {
-			Account acc = open(host, "muctieu", "barTarget", a => a.targets = 5);
+			Account acc = open(host, "muctieu", "barTarget", a => {
+				a.targets = 5;
+				a.level = 10;
+			});
 			Assert.Contains("button [UISprite button_xanh]", host.print("show eg_panel(Clone)"));
 			host.run("call target3 eg_gemSlot.onSlotClick");
 			Assert.Contains("Bạn đã hoàn thành mục tiêu này", host.print("show PopupInfoMsg(Clone)"));
@@ -186,6 +189,22 @@ public class KingdomJobsTests
 			Assert.Single(acc.gems);
 			Assert.Contains("ItemGif(Clone)", host.print("show PopupGif(Clone)"));
 			Assert.Equal(0, acc.targets);
+
+			// a new round: the first target leads to PvpScene, where a win marks it done
+			host.account("doithu", PASS, "Đối Thủ").level = 5;
+			// (the panel keeps the targets' status 5 s)
+			UserModel.getInstance().miniTramTuong = null;
+			host.run("back");
+			kingdom(host, "barTarget");
+			host.run("call target1 eg_gemSlot.onSlotClick", CONFIRM);
+			Assert.True(host.scene("PvpScene"));
+			host.run("call Script PvpScene.pvpFind", "call Script PvpScene.pvpChien");
+			host.watch("PvpScene");
+			UserModel.getInstance().miniTramTuong = null;
+			host.run("back");
+			kingdom(host, "barTarget");
+			Assert.Contains("icon [UISprite pvp_matchdone]", host.print("show target1"));
+			Assert.Equal(1, acc.targets);
 		}
 	}
 
