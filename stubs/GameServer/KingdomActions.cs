@@ -194,7 +194,7 @@ namespace GameServer
 			return true;
 		}
 
-		// CV aLong [option 1-3]: free while the day's free defences last, else the fee in gold.
+		// CV aLong [option 1-3]: free while the day's free defences last, else the fee in gold; the city's type (icon 0-2) is option - 1.
 		void defend(Account acc, byte[] data, List<Action> reply)
 		{
 			CommonVector sent = parse<CommonVector>(data);
@@ -203,7 +203,7 @@ namespace GameServer
 				return;
 			if (!pay(acc, "defence", DEF_FREE, reply))
 				return;
-			acc.tower = new Tower { id = acc.id, type = option, username = acc.username, level = acc.level, silver = defSilver[option - 1] };
+			acc.tower = new Tower { id = acc.id, type = option - 1, username = acc.username, level = acc.level, silver = defSilver[option - 1] };
 			acc.towerEnd = state.now.AddMinutes(defMinutes[option - 1]);
 			acc.cheered = false;
 			add(reply, 2010, longs(acc.gold));

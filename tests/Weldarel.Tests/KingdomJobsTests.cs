@@ -138,8 +138,14 @@ public class KingdomJobsTests
 			Account acc = open(host, "cuopthanh", "barKingdom", a => a.level = 20);
 			host.run("call tabConquest kd_mainTabItem.onClick");
 			Assert.Contains("Hiện tại không có thành nào đang thủ", host.print("show Camera"));
-			def.tower = new melrano.Tower { id = def.id, type = 1, username = def.username, level = 1, silver = 3000 };
-			def.towerEnd = host.server.state.now.AddMinutes(30);
+			// three accounts defend, as other Players would, with options 1-3: each city shows its option's icon
+			foreach (var (a, option) in new[] { (def, 1), (host.account("thitran", PASS, "Thị Trấn"), 2), (host.account("thanhtru", PASS, "Thành Trì"), 3) })
+				host.server.handlers[2010](a, AccountActions.serialize(AccountActions.longs(option)), new System.Collections.Generic.List<melrano.Action>());
+			host.run("call kd_panel(Clone) kd_panel.onRefreshConquestListClick");
+			string cities = host.print("show attackPanel");
+			foreach (string icon in new[] { "icon_langmac", "icon_thitran", "icon_thanhtru" })
+				Assert.Contains("icon [UISprite " + icon + "]", cities);
+			host.server.state.getAccount("thitran").tower = host.server.state.getAccount("thanhtru").tower = null;
 			host.run("call kd_panel(Clone) kd_panel.onRefreshConquestListClick");
 			Assert.Contains("giuthanh", host.print("show city1"));
 			host.run("call city1 kd_cqInfoItem.onAttackClick", CONFIRM);
