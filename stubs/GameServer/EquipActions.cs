@@ -145,6 +145,7 @@ namespace GameServer
 			Func<int, int> worth = heroId => Math.Max(1, state.dbHero[heroId].GetProperty(STAT[t]).GetInt32() / DIVISOR[t]);
 			acc.hornor -= fee;
 			acc.huyetTePoint[t] += heroes.Sum(h => worth(h.heroId) * 10) + souls.Sum(s => worth(s.Key) * s.Value);
+			acc.heroesSeen.AddRange(heroes.Select(h => h.heroId));
 			acc.heroes.RemoveAll(heroes.Contains);
 			foreach (Hero h in heroes)
 			{

@@ -97,6 +97,7 @@ namespace GameServer
 				AccountActions.toast(reply, "Bạn chưa đủ thành phần nâng cấp");
 				return;
 			}
+			acc.heroesSeen.AddRange(sent.Where(id => acc.hero(id) != null));
 			for (int i = 1; i + 1 < a.Count; i += 2)
 			{
 				if (a[i + 1] == 1)

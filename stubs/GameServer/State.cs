@@ -49,7 +49,7 @@ namespace GameServer
 			return heroes.Find(h => h.heroId == heroId);
 		}
 
-		// the end of the shield (J32); the heroIds and itemIds the catalogue shows unlocked (J33)
+		// the end of the shield (J32); the heroIds and itemIds the catalogue shows unlocked, kept as they leave (J33)
 		public DateTime shieldEnd;
 		public List<int> heroesSeen = new List<int>();
 		public List<int> itemsSeen = new List<int>();
