@@ -195,7 +195,7 @@ namespace GameServer
 			return true;
 		}
 
-		// CV aLong [option 1-3]: free while the day's free defences last, else the fee in gold.
+		// CV aLong [option 1-3]: free while the day's free defences last, else the fee in gold; the city's type (icon 0-2) is option - 1.
 		void defend(Account acc, byte[] data, List<Action> reply)
 		{
 			CommonVector sent = parse<CommonVector>(data);
@@ -204,7 +204,7 @@ namespace GameServer
 				return;
 			if (!pay(acc, "defence", DEF_FREE, reply))
 				return;
-			acc.tower = new Tower { id = acc.id, type = option, username = acc.username, level = acc.level, silver = defSilver[option - 1] };
+			acc.tower = new Tower { id = acc.id, type = option - 1, username = acc.username, level = acc.level, silver = defSilver[option - 1] };
 			acc.towerEnd = state.now.AddMinutes(defMinutes[option - 1]);
 			acc.cheered = false;
 			add(reply, 2010, longs(acc.gold));
@@ -342,7 +342,13 @@ namespace GameServer
 		// J55: one target a day: targets+1 while today's is to do, -targets once it is done today, -5 when all are done.
 		void targetStatus(Account acc, byte[] data, List<Action> reply)
 		{
-			add(reply, 2050, longs(acc.targets >= TARGETS || acc.targetTime.Date == state.now.Date ? -acc.targets : acc.targets + 1));
+			add(reply, 2050, longs(toDo(state, acc) ? acc.targets + 1 : -acc.targets));
+		}
+
+		// today's target is still to do; every target is a PvP match, which a PvP battle (207) counts
+		public static bool toDo(State state, Account acc)
+		{
+			return acc.targets < TARGETS && acc.targetTime.Date != state.now.Date;
 		}
 
 		// the gift of five targets: a gem of db_gem; the targets start again

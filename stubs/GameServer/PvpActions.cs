@@ -110,7 +110,7 @@ namespace GameServer
 
 		// CV aLong [1, useSupport]: the fight with the opponent found (the lent support hero joins team 1 and is used up),
 		// then 208 aLong [silver, trophy, hornor, strength, cdStrength, level, exp, +silver, +trophy, +hornor, +exp];
-		// both sides get a log (attack 0, defence 1), the defender push 115 on its next request
+		// both sides get a log (attack 0, defence 1), the defender push 115 on its next request; it counts today's daily target (J55)
 		void battle(Account acc, byte[] data, List<Action> reply)
 		{
 			CommonVector cv = parse<CommonVector>(data);
@@ -125,8 +125,6 @@ namespace GameServer
 			int support = cv.aLong.Count > 1 && cv.aLong[1] == 1 ? BattleActions.addSupport(state, acc, team1) : 0;
 			BattleResult result = BattleActions.fight(state, acc.id, team1, team2);
 			result.heroSppTeam1 = support;
-			foreach (var (team, value) in new[] { (team1, result.team1Value), (team2, result.team2Value) })
-				value.AddRange(new[] { team.Sum(h => h.attack), team.Sum(h => h.defense), team.Sum(h => h.hp), team.Sum(h => h.anger) });
 			bool win = result.star > 0;
 			int cup = win ? TROPHY : -Math.Min(TROPHY, acc.trophy), oppCup = win ? -Math.Min(TROPHY, opp.trophy) : -cup;
 			long silver = win ? opp.silver / SILVER_PART : 0;
@@ -146,6 +144,11 @@ namespace GameServer
 			acc.revengeLog = 0;
 			acc.strength--;
 			acc.shieldEnd = default;
+			if (KingdomActions.toDo(state, acc))
+			{
+				acc.targets++;
+				acc.targetTime = state.now;
+			}
 			add(reply, 207, result);
 			if (win)
 			{

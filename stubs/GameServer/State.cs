@@ -49,7 +49,7 @@ namespace GameServer
 			return heroes.Find(h => h.heroId == heroId);
 		}
 
-		// the end of the shield (J32); the heroIds and itemIds the catalogue shows unlocked (J33)
+		// the end of the shield (J32); the heroIds and itemIds the catalogue shows unlocked, kept as they leave (J33)
 		public DateTime shieldEnd;
 		public List<int> heroesSeen = new List<int>();
 		public List<int> itemsSeen = new List<int>();
@@ -63,8 +63,8 @@ namespace GameServer
 		public List<ChatMsg> chatGM = new List<ChatMsg>();
 		// kingdom hub (J48-J57): the gift codes used; the day the daily counts (wheel spins, defences, raids) are for;
 		// when the last meal was taken; the defended city (null when none), when its time is up and whether it was
-		// cheered; daily targets done and when the last one was; when soul summons x1 and x3 are free again; when
-		// the equipment spin's three kinds are free again
+		// cheered; daily targets done (by PvP battles) and when the last one was; when soul summons x1 and x3 are free
+		// again; when the equipment spin's three kinds are free again
 		public List<string> usedCodes = new List<string>();
 		public DateTime day;
 		public Dictionary<string, int> daily = new Dictionary<string, int>();
@@ -95,7 +95,8 @@ namespace GameServer
 		public List<ActivityLog> logs = new List<ActivityLog>();
 		public DateTime rankSilverTime;
 		// battlefield (J42-J47): the arena rank (0 off the ladder) and cups; the fragment sought and the accounts listed
-		// holding it (by username); the nation war joined (its start), kingdom (1-3), points and whether beaten
+		// holding it (by username); the nation war joined (its start), kingdom (1-3), points and whether beaten, and the war
+		// whose reward was taken
 		public int arenaRank;
 		public int arenaTrophy;
 		public int seizeKungfu;
@@ -104,6 +105,7 @@ namespace GameServer
 		public int warKingdom;
 		public int warPoint;
 		public bool warDead;
+		public DateTime warRewarded;
 	}
 
 	// A hero the account owns; slot is its place in the battle team (0-8), -1 when it is not in the team.

@@ -138,8 +138,14 @@ public class KingdomJobsTests
 			Account acc = open(host, "cuopthanh", "barKingdom", a => a.level = 20);
 			host.run("call tabConquest kd_mainTabItem.onClick");
 			Assert.Contains("Hiện tại không có thành nào đang thủ", host.print("show Camera"));
-			def.tower = new melrano.Tower { id = def.id, type = 1, username = def.username, level = 1, silver = 3000 };
-			def.towerEnd = host.server.state.now.AddMinutes(30);
+			// three accounts defend, as other Players would, with options 1-3: each city shows its option's icon
+			foreach (var (a, option) in new[] { (def, 1), (host.account("thitran", PASS, "Thị Trấn"), 2), (host.account("thanhtru", PASS, "Thành Trì"), 3) })
+				host.server.handlers[2010](a, AccountActions.serialize(AccountActions.longs(option)), new System.Collections.Generic.List<melrano.Action>());
+			host.run("call kd_panel(Clone) kd_panel.onRefreshConquestListClick");
+			string cities = host.print("show attackPanel");
+			foreach (string icon in new[] { "icon_langmac", "icon_thitran", "icon_thanhtru" })
+				Assert.Contains("icon [UISprite " + icon + "]", cities);
+			host.server.state.getAccount("thitran").tower = host.server.state.getAccount("thanhtru").tower = null;
 			host.run("call kd_panel(Clone) kd_panel.onRefreshConquestListClick");
 			Assert.Contains("giuthanh", host.print("show city1"));
 			host.run("call city1 kd_cqInfoItem.onAttackClick", CONFIRM);
@@ -178,7 +184,10 @@ public class KingdomJobsTests
 	public void J55_daily_targets_all_done_then_the_gift()
 	{
 		using (Host host = new Host()) {
-			Account acc = open(host, "muctieu", "barTarget", a => a.targets = 5);
+			Account acc = open(host, "muctieu", "barTarget", a => {
+				a.targets = 5;
+				a.level = 10;
+			});
 			Assert.Contains("button [UISprite button_xanh]", host.print("show eg_panel(Clone)"));
 			host.run("call target3 eg_gemSlot.onSlotClick");
 			Assert.Contains("Bạn đã hoàn thành mục tiêu này", host.print("show PopupInfoMsg(Clone)"));
@@ -186,6 +195,22 @@ public class KingdomJobsTests
 			Assert.Single(acc.gems);
 			Assert.Contains("ItemGif(Clone)", host.print("show PopupGif(Clone)"));
 			Assert.Equal(0, acc.targets);
+
+			// a new round: the first target leads to PvpScene, where a win marks it done
+			host.account("doithu", PASS, "Đối Thủ").level = 5;
+			// (the panel keeps the targets' status 5 s)
+			UserModel.getInstance().miniTramTuong = null;
+			host.run("back");
+			kingdom(host, "barTarget");
+			host.run("call target1 eg_gemSlot.onSlotClick", CONFIRM);
+			Assert.True(host.scene("PvpScene"));
+			host.run("call Script PvpScene.pvpFind", "call Script PvpScene.pvpChien");
+			host.watch("PvpScene");
+			UserModel.getInstance().miniTramTuong = null;
+			host.run("back");
+			kingdom(host, "barTarget");
+			Assert.Contains("icon [UISprite pvp_matchdone]", host.print("show target1"));
+			Assert.Equal(1, acc.targets);
 		}
 	}
 
