@@ -271,7 +271,7 @@ namespace GameServer
 			int type = (int)cv.aLong[1];
 			if (type == 1)
 			{
-				if (state.now < acc.supportAsked.AddSeconds(SUPPORT_SECONDS))
+				if (supportLeft(state, acc) > 0)
 				{
 					if (acc.gold < SUPPORT_GOLD)
 						return;
