@@ -291,7 +291,8 @@ namespace GameServer
 		}
 
 		// J47: once the account's war has ended: silver by its kingdom's rank at the war's end (1000 for the third, 3000
-		// for the first) and uy danh as its points, as the PopupGif reward list; the reward is then taken.
+		// for the first, kept at the war's first claim while every member is still in it) and uy danh as its points, as the
+		// PopupGif reward list; the reward is then taken.
 		void warReward(Account acc, byte[] data, List<Action> reply)
 		{
 			if (warStatus(acc) != 1)
@@ -300,7 +301,9 @@ namespace GameServer
 				return;
 			}
 			CommonVector cv = new CommonVector();
-			state.give(acc, cv, 4, 0, 1000 * (4 - kingdom(acc).rank[acc.warKingdom - 1]));
+			if (!state.warRanks.ContainsKey(acc.warJoined))
+				state.warRanks[acc.warJoined] = kingdom(acc).rank;
+			state.give(acc, cv, 4, 0, 1000 * (4 - state.warRanks[acc.warJoined][acc.warKingdom - 1]));
 			if (acc.warPoint > 0)
 				state.give(acc, cv, 7, 0, acc.warPoint);
 			acc.warRewarded = acc.warJoined;

@@ -334,6 +334,7 @@ namespace GameServer
 				return;
 			}
 			int price = db.GetProperty("point").GetInt32() / 2;
+			acc.itemsSeen.Add(owned.itemId);
 			acc.items.Remove(owned);
 			acc.gold += price;
 			add(reply, 2003, longs(acc.gold, price, owned.id));

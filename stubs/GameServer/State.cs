@@ -278,6 +278,8 @@ namespace GameServer
 		public List<string> feedback = new List<string>();
 		// the login config's store-review switch (GGMethod.SubmitApple): in-app purchase in place of cards and SMS
 		public bool submitApple;
+		// the nation wars' kingdom ranks (J47) by the war's start, kept at its first claim
+		public Dictionary<DateTime, List<int>> warRanks = new Dictionary<DateTime, List<int>>();
 		// the PvP fights by their logs' id, for the replay (J40)
 		public Dictionary<int, BattleResult> replays = new Dictionary<int, BattleResult>();
 	}

@@ -150,6 +150,9 @@ public class BagJobsTests
 			Account acc = host.server.state.getAccount("tracuu");
 			acc.heroes.Add(new Hero { heroId = 3 });
 			host.server.state.give(acc, new melrano.CommonVector(), 3, 1, 1);
+			host.server.state.give(acc, new melrano.CommonVector(), 3, 2, 1);
+			// the Bố Y sold in the liquidation sale stays open
+			host.server.handlers[2003](acc, AccountActions.serialize(AccountActions.longs(2)), new List<melrano.Action>());
 			// hero 3 given in huyết tế (attack) stays open
 			acc.hornor = 2;
 			host.server.handlers[120](acc, AccountActions.serialize(AccountActions.longs(1, 3, -1)), new List<melrano.Action>());
@@ -157,7 +160,7 @@ public class BagJobsTests
 			itemStore(host, acc);
 			host.run("call ItemStore(Clone) ItemStore.itemInfor", "call PopupItemInfor(Clone) PopupItemInfor.traCuu");
 			Assert.True(host.scene("CatalogueScene"));
-			Assert.Equal(new[] { 3, 13, -1, 1 }, UserModel.getInstance().listHeroActive.Concat(UserModel.getInstance().listItemActive));
+			Assert.Equal(new[] { 3, 13, -1, 2, 1 }, UserModel.getInstance().listHeroActive.Concat(UserModel.getInstance().listItemActive));
 			host.run("call Catalogue_Item(Clone) Catalogue_item.onClick");
 			Assert.Contains("labelHeroName [UILabel \"" + heroName(3) + "\"]", host.print("show PopupHeroInfor(Clone)"));
 		}

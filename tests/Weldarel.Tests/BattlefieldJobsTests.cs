@@ -170,9 +170,11 @@ public class BattlefieldJobsTests
 					a.warPoint = point;
 				}
 			});
-			// the first and second kingdoms' members claim first, as other Players would, the first one twice
-			foreach (Account a in new[] { first, second, first })
-				host.server.handlers[1856](a, new byte[0], new List<melrano.Action>());
+			// the first and second kingdoms' members claim first, as other Players would, the first one twice, and it
+			// then joins the running war before the others claim
+			war(host);
+			foreach (var (a, action) in new[] { (first, 1856), (first, 1856), (first, 1851), (second, 1856) })
+				host.server.handlers[action](a, new byte[0], new List<melrano.Action>());
 			Assert.Contains("label [UILabel \"Nhận thưởng\"]", host.print("show PanelQuocChien(Clone)"));
 			host.run("call PanelQuocChien(Clone) PanelQuocChien.buttonClick");
 			Assert.Equal(new[] { 13000L, 12000L, 11000L, 10 }, new[] { first.silver, second.silver, acc.silver, acc.hornor });
