@@ -263,7 +263,7 @@ public class PopupGif : MonoBehaviour
 					long silver;
 					if (!isMe)
 					{
-						silver = common.aLong[i++];
+						silver = common.aLong[i];
 					}
 					else
 					{
@@ -283,7 +283,7 @@ public class PopupGif : MonoBehaviour
 					long gold;
 					if (!isMe)
 					{
-						gold = common.aLong[i++];
+						gold = common.aLong[i];
 					}
 					else
 					{
@@ -317,7 +317,7 @@ public class PopupGif : MonoBehaviour
 					int star;
 					if (!isMe)
 					{
-						star = (int)common.aLong[i++];
+						star = (int)common.aLong[i];
 					}
 					else
 					{
@@ -375,7 +375,7 @@ public class PopupGif : MonoBehaviour
 					int cup;
 					if (!isMe)
 					{
-						cup = (int)common.aLong[i++];
+						cup = (int)common.aLong[i];
 					}
 					else
 					{
