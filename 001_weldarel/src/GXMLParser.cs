@@ -47,7 +47,7 @@ public class GXMLParser : MonoBehaviour
             heroModel.accurate = x["accurate"].AsInt;
             heroModel.block = x["block"].AsInt;
             heroModel.heroType = x["type"].AsInt;
-            heroModel.desc = x["desc"].ToString();
+            heroModel.desc = x["desc"].Value;
             heroModel.askill = x["askill"].Value;
             heroModel.askilldesc = x["askilldesc"].Value;
             heroModel.skillfile = x["skillfile"].Value;
