@@ -75,9 +75,10 @@ public class EquipGem : weldarel.ADownload
 			if(gem.heroId > 0 && gem.heroId != heroId){
 				UserModel.getInstance().getHero(gem.heroId).needUpdate = true;
 			}
-			gem.heroId = heroId;
-			// The gem previously in the slot is marked unequipped before the new one replaces it.
+			// The gem previously in the slot is marked unequipped before the new one replaces it,
+			// and before the new one is marked equipped, so the gem already in the slot stays on.
 			UserModel.getInstance().getGem(mHero.listGems[slotGem].userId).heroId = 0;
+			gem.heroId = heroId;
 			mHero.listGems[slotGem] = gem;
 			
 			GameObject.Find("Script").GetComponent<EquipScene>().onUpdateCard();

@@ -101,21 +101,22 @@ public class StorageItemSelect : ADownload {
                 if (model.heroId > 0 && model.heroId != heroId) {
                     UserModel.getInstance().getHero(model.heroId).needUpdate = true;
                 }
-                //update current hero
-                model.heroId = heroId;
                 // The piece that used to sit in this slot is marked unworn before the slot is
                 // overwritten. Doing it in the other order would leave no way to find that old
-                // piece. This assumes the slot already held an item.
+                // piece. This assumes the slot already held an item. It comes before the new piece
+                // is marked worn, so the piece already in this slot, picked again, stays worn.
                 UserModel.getInstance().getKungFu(data1.listKungfu[slotItem].id).heroId = 0;
+                //update current hero
+                model.heroId = heroId;
                 data1.listKungfu[slotItem] = model;
             } else {
                 ItemModel model = UserModel.getInstance().getItem(id);
                 if (model.heroId > 0 && model.heroId != heroId) {
                     UserModel.getInstance().getHero(model.heroId).needUpdate = true;
                 }
+                UserModel.getInstance().getItem(data1.listItems[slotItem].id).heroId = 0;
                 //update current hero
                 model.heroId = heroId;
-                UserModel.getInstance().getItem(data1.listItems[slotItem].id).heroId = 0;
                 data1.listItems[slotItem] = model;
             }
             // Assumes the EquipScene is loaded, since this path is only reached from an equip
