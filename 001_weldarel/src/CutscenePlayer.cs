@@ -36,9 +36,9 @@ public class GemItem : ADownload
 			lst.Add(GGMethod.getInstance().genActionNoData(GGMethod.GEM_LIST_ME));
 		if (lst.Count == 0)
 		{
-			// A non-negative id opens the equipped gem's details; a negative id opens the list to
-			// pick one.
-			if (id >= 0)
+			// A positive id opens the equipped gem's details; zero or a negative id, an empty slot
+			// as reloadData draws it, opens the list to pick one.
+			if (id > 0)
 			{
 				showItemInfor();
 			}
@@ -65,7 +65,7 @@ public class GemItem : ADownload
 			isComplete = false;
 		if (isComplete)
 		{
-			if (id >= 0)
+			if (id > 0)
 			{
 				showItemInfor();
 			}
