@@ -148,7 +148,8 @@ public class SortHeroScene : ADownload {
 		print ("============");
 		for (int i = 0; i < cardSlots.Count; i++) {
 			 SortCard sortCard = cardSlots[i].GetComponentInChildren<SortCard>();
-			Debug.Log ("slot "+ i + " hero "+sortCard.mHero.position);
+			if (sortCard.mHero != null)
+				Debug.Log ("slot "+ i + " hero "+sortCard.mHero.position);
 		}
 	}
 	
