@@ -37,6 +37,8 @@ public class CardInfoScene: weldarel.ADownload
     {
         objHero.SetActive(false);
         objSoul.SetActive(true);
+        btnSoul.spriteName = "tap_popup_hover";
+        btnHero.spriteName = "tab_popup";
         if (UserModel.getInstance().getAllSoul)
         {
             if (UserModel.getInstance().listSoul.Count == 0)
@@ -48,9 +50,6 @@ public class CardInfoScene: weldarel.ADownload
                 List<HeroModel> list2 = UserModel.getInstance().listSoul;
                 poolSoul.SetListData(list2);
                 scrollSoul.ResetPosition();
-
-                btnSoul.spriteName = "tap_popup_hover";
-                btnHero.spriteName = "tab_popup";
             }
         }
         else
