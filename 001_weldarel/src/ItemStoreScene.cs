@@ -191,9 +191,11 @@ public class ItemStoreScene : ADownload {
 		} else if (currentMode == MODE_SELL) {
 			groupSell.SetActive(true);
 			groupInfor.SetActive(false);
-			// Sell mode always starts unfiltered, but the dropdown label and currentFills are not
-			// reset with it.
+			// Sell mode always starts unfiltered, and the dropdown label and currentFills are reset
+			// with it.
 			currentFill = 0;
+			currentFills = "Tất cả";
+			listFill.value = currentFills;
 		}
 		resetData();
 	}
