@@ -45,8 +45,9 @@ public class EquipSelect : weldarel.ADownload
 			}
 		}
 		if (actions.Count == 0) {
-			// An id of 0 or more shows the equipped entry; a negative id opens the picker.
-			if (id >= 0) {
+			// A positive id shows the equipped entry; zero or a negative id, an empty slot as reloadData
+			// draws it, opens the picker.
+			if (id > 0) {
 				showItemInfor ();
 			} else {
 				changeItem ();
@@ -71,7 +72,7 @@ public class EquipSelect : weldarel.ADownload
 			check = false;
 		}
 		if (check) {
-			if (id >= 0) {
+			if (id > 0) {
 				showItemInfor ();
 			} else {
 				changeItem ();
