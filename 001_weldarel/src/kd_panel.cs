@@ -296,6 +296,13 @@ public class kd_panel : weldarel.ADownload
 				BattleModel.getInstance().backScene = "KingdomScene";
 				BattleModel.getInstance().attackerId = UserModel.getInstance().id;
 				BattleResultModel.getInstance().isShow = false;
+				// The raider leaves the defender a last message (or skips it) before the battle loads.
+				Object lastMsgPopup = Resources.Load("Prefabs/NGUI/KingdomScene/kd_lastMsg", typeof(Object));
+				GameObject lastMsg = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)lastMsgPopup);
+				kd_lastmsg msgPopup = lastMsg.GetComponent<kd_lastmsg>();
+				msgPopup.title.text = "Để lại lời nhắn cho chủ thành";
+				msgPopup.confirmCallback = lastMsgCallback;
+				msgPopup.cancelCallback = lastMsgCancelCallback;
 				break;
 			}
 			case GGMethod.KINGDOM_LAST_MSG:

@@ -23,6 +23,8 @@ namespace GameServer
 		State state;
 		Random random = new Random();
 		List<JsonElement> dbItem, dbGem;
+		// each account's last raid whose message (2015) is still to come: the defence's log line and the answer
+		Dictionary<Account, (DefenseLog log, CommonVector answer)> lastRaid = new Dictionary<Account, (DefenseLog, CommonVector)>();
 
 		public KingdomActions(State state, Dictionary<int, Handler> handlers)
 		{
@@ -42,6 +44,7 @@ namespace GameServer
 			handlers[2012] = raidList;
 			handlers[2017] = raidList;
 			handlers[2013] = raid;
+			handlers[2015] = lastMessage;
 			handlers[2020] = kingItemStatus;
 			handlers[2021] = kingItemReceive;
 			handlers[2002] = saleStatus;
@@ -242,7 +245,7 @@ namespace GameServer
 
 		// CV aLong [towerId], aString [username]: a raid, free while the day's free raids last, else the fee in gold;
 		// the fight with the defender's team (cheered: half as much attack again); a win takes half the city's silver.
-		// The defence lists the raid. Answered with 2013 BattleResult then 2015 [gold, rewards ...].
+		// The defence lists the raid. Answered with 2013 BattleResult; the raider's last message (2015) gets [gold, rewards ...].
 		void raid(Account acc, byte[] data, List<Action> reply)
 		{
 			CommonVector sent = parse<CommonVector>(data);
@@ -265,9 +268,21 @@ namespace GameServer
 				def.tower.silver -= robbed;
 				state.give(acc, cv, 4, 0, robbed);
 			}
-			def.tower.attacker.Insert(0, new DefenseLog { screenname = acc.screenname, silver = robbed, time = new DateTimeOffset(state.now).ToUnixTimeMilliseconds() });
+			DefenseLog log = new DefenseLog { screenname = acc.screenname, silver = robbed, time = new DateTimeOffset(state.now).ToUnixTimeMilliseconds() };
+			def.tower.attacker.Insert(0, log);
+			lastRaid[acc] = (log, cv);
 			add(reply, 2013, result);
-			add(reply, 2015, cv);
+		}
+
+		// CV aLong [towerId], aString [message]: the message on the last raid's log line; 2015 [gold, rewards ...].
+		void lastMessage(Account acc, byte[] data, List<Action> reply)
+		{
+			CommonVector sent = parse<CommonVector>(data);
+			(DefenseLog log, CommonVector answer) last;
+			if (!lastRaid.Remove(acc, out last))
+				return;
+			last.log.message = sent.aString.Count > 0 ? sent.aString[0] : "";
+			add(reply, 2015, last.answer);
 		}
 
 		// 2020 is both KINGDOM_SUPPORT_PROTECT (a cheer for the running defence, once, for the fee; gold by push 15)

@@ -149,10 +149,13 @@ public class KingdomJobsTests
 			host.run("call kd_panel(Clone) kd_panel.onRefreshConquestListClick");
 			Assert.Contains("giuthanh", host.print("show city1"));
 			host.run("call city1 kd_cqInfoItem.onAttackClick", CONFIRM);
+			// the raider leaves the defender a last message, then watches the battle
+			host.run("type kd_lastMsg(Clone)/input Thành này của ta", "call kd_lastMsg(Clone) kd_lastmsg.onConfirmClick");
 			host.watch("KingdomScene");
 			host.run("wait 0.3");
 			Assert.Contains("count [UILabel \"1500\"]", host.print("show PopupGif(Clone)"));
 			Assert.Equal(new long[] { 11500, 1500, 1 }, new long[] { acc.silver, def.tower.silver, acc.daily["raid"] });
+			Assert.Equal("Thành này của ta", def.tower.attacker[0].message);
 
 			UserModel.recreateModel();
 			Application.LoadLevel("LoginScene");
