@@ -81,11 +81,14 @@ public class kd_panel : weldarel.ADownload
 				{
 					Destroy(ptPanel);
 				}
-				// The attack labels below read miniThuThanh directly, so this tab expects the
-				// config to have been loaded already.
+				// The attack labels read miniThuThanh; before the config has come they are set when
+				// it comes.
 				GGMethod.getInstance().getDefendList(this);
-				cqTimes.text = UserModel.getInstance().miniThuThanh.countAtkFree.ToString();
-				cqFee.text = UserModel.getInstance().miniThuThanh.feeAtk.ToString();
+				if(UserModel.getInstance().miniThuThanh != null)
+				{
+					cqTimes.text = UserModel.getInstance().miniThuThanh.countAtkFree.ToString();
+					cqFee.text = UserModel.getInstance().miniThuThanh.feeAtk.ToString();
+				}
 				break;
 			case 1:
 				
@@ -226,6 +229,8 @@ public class kd_panel : weldarel.ADownload
 					UserModel.getInstance().miniThuThanh.silverDef[j] = (int)list.aLong[t + 1];
 					UserModel.getInstance().miniThuThanh.finishGoldDef[j] = (int)list.aLong[t + 2];
 				}
+				cqTimes.text = UserModel.getInstance().miniThuThanh.countAtkFree.ToString();
+				cqFee.text = UserModel.getInstance().miniThuThanh.feeAtk.ToString();
 				defendPanel.SetActive(true);
 				break;
 			}

@@ -135,7 +135,13 @@ public class KingdomJobsTests
 	{
 		using (Host host = new Host()) {
 			Account def = host.account("giuthanh", PASS, "Giữ Thành");
-			Account acc = open(host, "cuopthanh", "barKingdom", a => a.level = 20);
+			Account acc = open(host, "cuopthanh", "barEvent", a => a.level = 20);
+			// the raid tab picked before the defence config has come shows its free raids and fee once it comes
+			host.commands.run("call barKingdom EventBarItem.onClick");
+			host.run("call tabConquest kd_mainTabItem.onClick");
+			string panel = host.print("show kd_panel(Clone)");
+			Assert.Contains("cqTimes [UILabel \"5\"]", panel);
+			Assert.Contains("cqFee [UILabel \"20\"]", panel);
 			host.run("call tabConquest kd_mainTabItem.onClick");
 			Assert.Contains("Hiện tại không có thành nào đang thủ", host.print("show Camera"));
 			// three accounts defend, as other Players would, with options 1-3: each city shows its option's icon
