@@ -139,7 +139,11 @@ public class kd_panel : weldarel.ADownload
 	{
 		Object ptPanelPrefabs = Resources.Load("Prefabs/NGUI/KingdomScene/kd_ptPanel", typeof(Object));
 		// The protect panel is parented beside the attack panel and tracked in ptPanel, so
-		// switching to tab 0 can destroy it.
+		// switching to tab 0 or building it again can destroy it.
+		if(this.ptPanel != null)
+		{
+			Destroy(this.ptPanel);
+		}
 		GameObject ptPanel = NGUITools.AddChild(attackPanel.transform.parent.gameObject, (GameObject)ptPanelPrefabs);
 		this.ptPanel = ptPanel;
 		kd_ptPanel ptp = ptPanel.GetComponent<kd_ptPanel>();

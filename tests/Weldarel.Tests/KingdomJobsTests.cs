@@ -112,6 +112,9 @@ public class KingdomJobsTests
 			string pt = host.print("show kd_ptPanel(Clone)");
 			Assert.Contains("ĐANG THỦ THÀNH", pt);
 			Assert.Contains("reward [UILabel \"3000\"]", pt);
+			// the defence tab picked again shows the one protect panel
+			host.run("call tabDefend kd_mainTabItem.onClick");
+			Assert.Single(GameObject.Find("kd_panel(Clone)").GetComponentsInChildren<kd_ptPanel>());
 			host.run("call kd_ptPanel(Clone) kd_ptPanel.onSupportRequest", CONFIRM);
 			Assert.Equal(30, acc.gold);
 			Assert.Equal(30, UserModel.getInstance().gold);
