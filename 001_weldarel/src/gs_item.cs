@@ -52,8 +52,10 @@ public class gs_item : ADownload {
 	/// </summary>
 	public void onGetRewardClick()
 	{
-		if(UserModel.getInstance().getAllItem){
+		if(!UserModel.getInstance().getAllItem){
 			GGMethod.getInstance().GetItemList(this);
+		}else{
+			getReward();
 		}
 	}
 

@@ -181,9 +181,12 @@ public class KingdomJobsTests
 		using (Host host = new Host()) {
 			Account acc = open(host, "thanhly", "barSale", a => a.items.Add(new melrano.PbItem { id = 500, itemId = 1, heroId = 13, level = 1 }));
 			Assert.Contains("rewardValue [UILabel \"10\"]", host.print("show gs_item(Clone)"));
+			// a tap before the item list has come fetches it, then checks the item
+			UserModel.getInstance().getAllItem = false;
 			host.run("call gs_item(Clone) gs_item.onGetRewardClick");
 			Assert.Contains("Bạn không sở hữu vật phẩm hoặc vật phẩm đang được sử dụng.", host.print("show PopupInfoMsg(Clone)"));
-			acc.items[0].heroId = 0;
+			// the item taken off its hero (as EquipScene does), a tap checks the list it has
+			acc.items[0].heroId = UserModel.getInstance().getItem(500).heroId = 0;
 			host.run("call gs_item(Clone) gs_item.onGetRewardClick");
 			Assert.Contains("reward [UILabel \"x 10\"]", host.print("show gs_rewardAnn(Clone)"));
 			Assert.Empty(acc.items);
