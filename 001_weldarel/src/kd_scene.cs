@@ -77,8 +77,8 @@ public class kd_scene : weldarel.ADownload
 		string result = string.Empty;
 		// Read before the type check, so a type value too close to the end fails here.
 		int itemId = (int)iData[iIndex + 1];
-		// Entry sizes are: type 1 is three values, types 2 and 3 are four, types 4 and 5 are
-		// three.
+		// Entry sizes are: type 1 is three values, types 2 and 3 are four, types 4 and 5 and any
+		// other type are three.
 		switch(iData[iIndex])
 		{
 			case 1:
@@ -122,8 +122,11 @@ public class kd_scene : weldarel.ADownload
 					iIndex += 3;
 					break;
 				}
+			default:
+				iIndex += 3;
+				break;
 		}
-		// An unknown type doesn't move iIndex, so the same position is parsed again on each call.
+		// An unknown type is skipped as three values, with an empty line.
 		string iStr = result + "\n" + parseRewardItem(iData, iIndex);
 		return iStr;
 	}
