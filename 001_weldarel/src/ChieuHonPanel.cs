@@ -74,16 +74,12 @@ public class ChieuHonPanel : ADownload
 		// While a cooldown is running, the gold button replaces the free button for that slot.
 		if (UserModel.getInstance().miniChieuHon.time1 > 0f)
 		{
-			// timeNow is reset to now, so the elapsed-time step below subtracts almost nothing on
-			// first display.
-			UserModel.getInstance().miniChieuHon.timeNow1 = System.DateTime.Now;
 			this.btnSoulGold1.SetActive(true);
 			this.btnSoul1.SetActive(false);
 		}
 		this.labelGold3.text = string.Empty + UserModel.getInstance().miniChieuHon.gold3;
 		if (UserModel.getInstance().miniChieuHon.time3 > 0f)
 		{
-			UserModel.getInstance().miniChieuHon.timeNow3 = System.DateTime.Now;
 			this.btnSoulGold3.SetActive(true);
 			this.btnSoul3.SetActive(false);
 		}
@@ -91,7 +87,7 @@ public class ChieuHonPanel : ADownload
 		{
 			int passed1 = Util.calculatingTimePass(UserModel.getInstance().miniChieuHon.timeNow1);
 			UserModel.getInstance().miniChieuHon.time1 -= (float)passed1;
-			UserModel.getInstance().miniChieuHon.timeNow1 = System.DateTime.Now;
+			UserModel.getInstance().miniChieuHon.timeNow1 = UserModel.getInstance().miniChieuHon.timeNow1.AddSeconds(passed1);
 			this.labelTime1.text = Util.calculatingTimeDisplay((int)UserModel.getInstance().miniChieuHon.time1, "hh/mm/ss");
 			if (UserModel.getInstance().miniChieuHon.time1 <= 0f)
 			{
@@ -104,7 +100,7 @@ public class ChieuHonPanel : ADownload
 		{
 			int passed3 = Util.calculatingTimePass(UserModel.getInstance().miniChieuHon.timeNow3);
 			UserModel.getInstance().miniChieuHon.time3 -= (float)passed3;
-			UserModel.getInstance().miniChieuHon.timeNow3 = System.DateTime.Now;
+			UserModel.getInstance().miniChieuHon.timeNow3 = UserModel.getInstance().miniChieuHon.timeNow3.AddSeconds(passed3);
 			this.labelTime3.text = Util.calculatingTimeDisplay((int)UserModel.getInstance().miniChieuHon.time3, "hh/mm/ss");
 			if (UserModel.getInstance().miniChieuHon.time3 <= 0f)
 			{
@@ -121,11 +117,14 @@ public class ChieuHonPanel : ADownload
 		if (actionId == GGMethod.KINGDOM_SOUL_STATUS)
 		{
 			CommonVector commonVector = GGMethod.parse<CommonVector>(data);
-			// Status layout: time1, gold1, time3, gold3, in that order.
+			// Status layout: time1, gold1, time3, gold3, in that order. The cooldowns count from now,
+			// also when a cached status is shown again later.
 			UserModel.getInstance().miniChieuHon.time1 = commonVector.aLong[0];
 			UserModel.getInstance().miniChieuHon.gold1 = commonVector.aLong[1];
 			UserModel.getInstance().miniChieuHon.time3 = commonVector.aLong[2];
 			UserModel.getInstance().miniChieuHon.gold3 = commonVector.aLong[3];
+			UserModel.getInstance().miniChieuHon.timeNow1 = System.DateTime.Now;
+			UserModel.getInstance().miniChieuHon.timeNow3 = System.DateTime.Now;
 			this.initData();
 		}
 		else if (actionId == GGMethod.KINGDOM_SOUL_RECEIVE)
@@ -171,8 +170,8 @@ public class ChieuHonPanel : ADownload
 
 	/// <summary>
 	/// Called every frame. Time is only subtracted once at least one whole second has passed,
-	/// because passed time is an int. Resetting timeNow after each subtraction keeps that whole
-	/// second from being counted again.
+	/// because passed time is an int. Moving timeNow on by the seconds subtracted keeps them from
+	/// being counted again and keeps the fraction for the next tick.
 	/// </summary>
 	public void updateTime()
 	{
@@ -180,7 +179,7 @@ public class ChieuHonPanel : ADownload
 		{
 			int passed1 = Util.calculatingTimePass(UserModel.getInstance().miniChieuHon.timeNow1);
 			UserModel.getInstance().miniChieuHon.time1 -= (float)passed1;
-			UserModel.getInstance().miniChieuHon.timeNow1 = System.DateTime.Now;
+			UserModel.getInstance().miniChieuHon.timeNow1 = UserModel.getInstance().miniChieuHon.timeNow1.AddSeconds(passed1);
 			this.labelTime1.text = Util.calculatingTimeDisplay((int)UserModel.getInstance().miniChieuHon.time1, "hh/mm/ss");
 			if (UserModel.getInstance().miniChieuHon.time1 <= 0f)
 			{
@@ -193,7 +192,7 @@ public class ChieuHonPanel : ADownload
 		{
 			int passed3 = Util.calculatingTimePass(UserModel.getInstance().miniChieuHon.timeNow3);
 			UserModel.getInstance().miniChieuHon.time3 -= (float)passed3;
-			UserModel.getInstance().miniChieuHon.timeNow3 = System.DateTime.Now;
+			UserModel.getInstance().miniChieuHon.timeNow3 = UserModel.getInstance().miniChieuHon.timeNow3.AddSeconds(passed3);
 			this.labelTime3.text = Util.calculatingTimeDisplay((int)UserModel.getInstance().miniChieuHon.time3, "hh/mm/ss");
 			if (UserModel.getInstance().miniChieuHon.time3 <= 0f)
 			{
