@@ -101,13 +101,13 @@ public class kd_ptPanel : weldarel.ADownload
 	
 	public void setTimeDef()
 	{
-		// Counts down by the time elapsed since lastTimeDef and then resets lastTimeDef, so every
-		// second is subtracted exactly once.
+		// Counts down by the whole seconds elapsed since lastTimeDef and then moves lastTimeDef on by
+		// them, so every second is subtracted exactly once.
 		if(UserModel.getInstance().miniThuThanh.conquestList.countdown > 0 && Util.calculatingTimePass(UserModel.getInstance().miniThuThanh.lastTimeDef) > 0)
 		{
 			int countTime = Util.calculatingTimePass(UserModel.getInstance().miniThuThanh.lastTimeDef);
 			UserModel.getInstance().miniThuThanh.conquestList.countdown -= countTime;
-			UserModel.getInstance().miniThuThanh.lastTimeDef = System.DateTime.Now;
+			UserModel.getInstance().miniThuThanh.lastTimeDef = UserModel.getInstance().miniThuThanh.lastTimeDef.AddSeconds(countTime);
 			timeRemain.text = string.Format("Còn : [eebc0f]{0} [ffffff]để nhận thưởng", Util.calculatingTimeDisplay(UserModel.getInstance().miniThuThanh.conquestList.countdown, "hh/mm/ss"));
 			// On reaching zero the panel switches to the reward-ready state.
 			if(UserModel.getInstance().miniThuThanh.conquestList.countdown <= 0)
