@@ -42,7 +42,8 @@ public class ec_panel : ADownload {
             }
             else
             {
-                refeshData(UserModel.getInstance().miniUongRuou.index);
+                lIndex = UserModel.getInstance().miniUongRuou.index;
+                refeshData(lIndex);
             }
         }
     }
@@ -154,9 +155,8 @@ public class ec_panel : ADownload {
                         UserModel.getInstance().strength = (int)apackage.aLong[2];
                         UserModel.getInstance().countDownStrength = apackage.aLong[3];
 
-                        // If the index was never loaded in this instance, for example when the
-                        // cached path set nothing, neither branch matches and the slots are not
-                        // updated.
+                        // The index is the one loaded by this instance, from the server or the
+                        // cache.
                         if (lIndex == -1 || lIndex == 1)
                         {
                             onUpdateStatus(-1, Side.LEFT);
