@@ -96,10 +96,11 @@ public class eg_panel : ADownload {
 			PopupGif popup = PopupGif.GetComponent<PopupGif>();
 			popup.fillData(apackage, this);
 
-			// The button is turned off right away so that the same reward cannot be requested
-			// twice.
+			// The button is turned off right away and the cached status dropped, so that the same
+			// reward cannot be requested twice.
 			button.GetComponent<BoxCollider>().enabled = false;
 			button.GetComponent<UISprite>().spriteName = "button_disable";
+			UserModel.getInstance().miniTramTuong = null;
 		}
 	}
 }
