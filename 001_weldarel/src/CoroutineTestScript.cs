@@ -40,6 +40,9 @@ public class CoroutineTestScript : MonoBehaviour
 	
 	public void test ()
 	{
+		// A finished run leaves these set; a new run starts without them.
+		isDone = false;
+		isDecrSpeed = false;
 		StartCoroutine(WaitAndPrint());
 	}
 	
