@@ -81,11 +81,14 @@ public class kd_panel : weldarel.ADownload
 				{
 					Destroy(ptPanel);
 				}
-				// The attack labels below read miniThuThanh directly, so this tab expects the
-				// config to have been loaded already.
+				// The attack labels read miniThuThanh; before the config has come they are set when
+				// it comes.
 				GGMethod.getInstance().getDefendList(this);
-				cqTimes.text = UserModel.getInstance().miniThuThanh.countAtkFree.ToString();
-				cqFee.text = UserModel.getInstance().miniThuThanh.feeAtk.ToString();
+				if(UserModel.getInstance().miniThuThanh != null)
+				{
+					cqTimes.text = UserModel.getInstance().miniThuThanh.countAtkFree.ToString();
+					cqFee.text = UserModel.getInstance().miniThuThanh.feeAtk.ToString();
+				}
 				break;
 			case 1:
 				
@@ -136,7 +139,11 @@ public class kd_panel : weldarel.ADownload
 	{
 		Object ptPanelPrefabs = Resources.Load("Prefabs/NGUI/KingdomScene/kd_ptPanel", typeof(Object));
 		// The protect panel is parented beside the attack panel and tracked in ptPanel, so
-		// switching to tab 0 can destroy it.
+		// switching to tab 0 or building it again can destroy it.
+		if(this.ptPanel != null)
+		{
+			Destroy(this.ptPanel);
+		}
 		GameObject ptPanel = NGUITools.AddChild(attackPanel.transform.parent.gameObject, (GameObject)ptPanelPrefabs);
 		this.ptPanel = ptPanel;
 		kd_ptPanel ptp = ptPanel.GetComponent<kd_ptPanel>();
@@ -226,6 +233,8 @@ public class kd_panel : weldarel.ADownload
 					UserModel.getInstance().miniThuThanh.silverDef[j] = (int)list.aLong[t + 1];
 					UserModel.getInstance().miniThuThanh.finishGoldDef[j] = (int)list.aLong[t + 2];
 				}
+				cqTimes.text = UserModel.getInstance().miniThuThanh.countAtkFree.ToString();
+				cqFee.text = UserModel.getInstance().miniThuThanh.feeAtk.ToString();
 				defendPanel.SetActive(true);
 				break;
 			}
@@ -296,6 +305,13 @@ public class kd_panel : weldarel.ADownload
 				BattleModel.getInstance().backScene = "KingdomScene";
 				BattleModel.getInstance().attackerId = UserModel.getInstance().id;
 				BattleResultModel.getInstance().isShow = false;
+				// The raider leaves the defender a last message (or skips it) before the battle loads.
+				Object lastMsgPopup = Resources.Load("Prefabs/NGUI/KingdomScene/kd_lastMsg", typeof(Object));
+				GameObject lastMsg = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)lastMsgPopup);
+				kd_lastmsg msgPopup = lastMsg.GetComponent<kd_lastmsg>();
+				msgPopup.title.text = "Để lại lời nhắn cho chủ thành";
+				msgPopup.confirmCallback = lastMsgCallback;
+				msgPopup.cancelCallback = lastMsgCancelCallback;
 				break;
 			}
 			case GGMethod.KINGDOM_LAST_MSG:

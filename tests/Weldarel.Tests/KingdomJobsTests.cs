@@ -112,6 +112,9 @@ public class KingdomJobsTests
 			string pt = host.print("show kd_ptPanel(Clone)");
 			Assert.Contains("ĐANG THỦ THÀNH", pt);
 			Assert.Contains("reward [UILabel \"3000\"]", pt);
+			// the defence tab picked again shows the one protect panel
+			host.run("call tabDefend kd_mainTabItem.onClick");
+			Assert.Single(GameObject.Find("kd_panel(Clone)").GetComponentsInChildren<kd_ptPanel>());
 			host.run("call kd_ptPanel(Clone) kd_ptPanel.onSupportRequest", CONFIRM);
 			Assert.Equal(30, acc.gold);
 			Assert.Equal(30, UserModel.getInstance().gold);
@@ -135,7 +138,13 @@ public class KingdomJobsTests
 	{
 		using (Host host = new Host()) {
 			Account def = host.account("giuthanh", PASS, "Giữ Thành");
-			Account acc = open(host, "cuopthanh", "barKingdom", a => a.level = 20);
+			Account acc = open(host, "cuopthanh", "barEvent", a => a.level = 20);
+			// the raid tab picked before the defence config has come shows its free raids and fee once it comes
+			host.commands.run("call barKingdom EventBarItem.onClick");
+			host.run("call tabConquest kd_mainTabItem.onClick");
+			string panel = host.print("show kd_panel(Clone)");
+			Assert.Contains("cqTimes [UILabel \"5\"]", panel);
+			Assert.Contains("cqFee [UILabel \"20\"]", panel);
 			host.run("call tabConquest kd_mainTabItem.onClick");
 			Assert.Contains("Hiện tại không có thành nào đang thủ", host.print("show Camera"));
 			// three accounts defend, as other Players would, with options 1-3: each city shows its option's icon
@@ -149,10 +158,13 @@ public class KingdomJobsTests
 			host.run("call kd_panel(Clone) kd_panel.onRefreshConquestListClick");
 			Assert.Contains("giuthanh", host.print("show city1"));
 			host.run("call city1 kd_cqInfoItem.onAttackClick", CONFIRM);
+			// the raider leaves the defender a last message, then watches the battle
+			host.run("type kd_lastMsg(Clone)/input Thành này của ta", "call kd_lastMsg(Clone) kd_lastmsg.onConfirmClick");
 			host.watch("KingdomScene");
 			host.run("wait 0.3");
 			Assert.Contains("count [UILabel \"1500\"]", host.print("show PopupGif(Clone)"));
 			Assert.Equal(new long[] { 11500, 1500, 1 }, new long[] { acc.silver, def.tower.silver, acc.daily["raid"] });
+			Assert.Equal("Thành này của ta", def.tower.attacker[0].message);
 
 			UserModel.recreateModel();
 			Application.LoadLevel("LoginScene");
@@ -169,9 +181,12 @@ public class KingdomJobsTests
 		using (Host host = new Host()) {
 			Account acc = open(host, "thanhly", "barSale", a => a.items.Add(new melrano.PbItem { id = 500, itemId = 1, heroId = 13, level = 1 }));
 			Assert.Contains("rewardValue [UILabel \"10\"]", host.print("show gs_item(Clone)"));
+			// a tap before the item list has come fetches it, then checks the item
+			UserModel.getInstance().getAllItem = false;
 			host.run("call gs_item(Clone) gs_item.onGetRewardClick");
 			Assert.Contains("Bạn không sở hữu vật phẩm hoặc vật phẩm đang được sử dụng.", host.print("show PopupInfoMsg(Clone)"));
-			acc.items[0].heroId = 0;
+			// the item taken off its hero (as EquipScene does), a tap checks the list it has
+			acc.items[0].heroId = UserModel.getInstance().getItem(500).heroId = 0;
 			host.run("call gs_item(Clone) gs_item.onGetRewardClick");
 			Assert.Contains("reward [UILabel \"x 10\"]", host.print("show gs_rewardAnn(Clone)"));
 			Assert.Empty(acc.items);
