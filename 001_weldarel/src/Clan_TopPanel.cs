@@ -155,15 +155,13 @@ public class Clan_TopPanel : ADownload {
 				findClan.Add(new ClanModel(aInfor));
 			}
 
-			// With no hits the search grid is not refilled and still shows the last results.
+			// With no hits the search grid is refilled empty, so no row of the last results is left
+			// to open.
 			if (result.clan.Count==0)
 			{
 				ToastMsg("Không tìm thấy liên minh");
 			}
-			else
-			{
-				this.onCreateClanItem(false, findPanelGrid, findClan);
-			}
+			this.onCreateClanItem(false, findPanelGrid, findClan);
 		}
 
 		else if (actionId == GGMethod.CLAN_GET_TOPLIST)

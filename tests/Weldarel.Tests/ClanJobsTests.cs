@@ -50,6 +50,13 @@ public class ClanJobsTests
 			string info = host.print("show clan_infoPanel(Clone)");
 			Assert.Contains("member [UILabel \"1/30\"]", info);
 			Assert.Contains("name [UILabel \"thienlong\"]", info);
+			// a search with no hits after one with hits leaves no row of the earlier clans to open
+			host.run("call clan_infoPanel(Clone) Clan_InfoPanel.onClose", "call clan_topPanel(Clone) Clan_TopPanel.onPanelDestroy", "call Script Clan_Scene.onFindButtonClick");
+			host.run("type search long", "call clan_topPanel(Clone) Clan_TopPanel.onFindClan");
+			Assert.Contains("guild [UILabel \"Thiên Long\"]", host.print("show findGrid"));
+			host.run("type search Bạch Hổ", "call clan_topPanel(Clone) Clan_TopPanel.onFindClan");
+			Assert.Contains("Không tìm thấy liên minh", host.print("show Camera"));
+			Assert.DoesNotContain("Thiên Long", host.print("show findGrid"));
 		}
 	}
 
