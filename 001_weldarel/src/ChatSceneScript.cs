@@ -227,6 +227,7 @@ public class ChatSceneScript : ADownload
         public override void SetItemData(GameObject go, ChatMsg data)
         {
             ChatItemScript chat = go.GetComponent<ChatItemScript>();
+            chat.svItemIndex = mLstData.IndexOf(data);
             chat.onUpdateInfo(data.screenName, Util.getTimeDisplay(data.reqTime), data.message, data.type, data.userId);
         }
 
@@ -327,9 +328,9 @@ public class ChatSceneScript : ADownload
             {
                 int index = clanChatData.IndexOf(pool.mLstData[iSvIndex]);
                 clanChatData[index].type = 0;
-                // Once a request is answered it becomes type 0, and the list is rebuilt with only
-                // the type-1 entries.
-                pool.SetListData(clanChatData.Where(o => o.type == 1).ToList() , 0);
+                // Once a request is answered it becomes type 0, and the alliance list is rebuilt
+                // with every entry, so its row loses the confirm button.
+                pool.SetListData(clanChatData, 0);
             }
 
         }

@@ -37,8 +37,8 @@ public class Clan_ChatPanel : ADownload {
 
     private int iSvIndex;
     /// <summary>
-    /// Snapshot of support requests, filtered when tab 1 opens; support clicks index into this
-    /// list.
+    /// Snapshot of support requests, filtered when tab 1 opens; support clicks on tab 1 index into
+    /// this list.
     /// </summary>
     private List<melrano.ChatMsg> lrqList = new List<melrano.ChatMsg>();
     private List<melrano.ChatMsg> chatItemList = new List<melrano.ChatMsg>();
@@ -62,13 +62,12 @@ public class Clan_ChatPanel : ADownload {
 
     void Start()
     {
-        // Set straight to the field, which skips the setter, so the first tab is not refreshed
-        // here and polling stays off until a tab is picked.
-        chatTabIndex = 0;
         if (grid != null && scrollview != null)
         {
             pool = new ChatItemPool(grid, scrollview);
         }
+        // Set through the setter once the pool exists, so the first tab is shown and polling starts.
+        ChatTabIndex = 0;
 
         // Only fetch when nothing is loaded yet; later lines come from polling in Update.
         if (chatItemList.Count == 0)
@@ -200,11 +199,12 @@ public class Clan_ChatPanel : ADownload {
                     ToastMsg("Đã có người khác gửi khác hỗ trợ !!!");
                     break;
             }
-            // Looked up by reference in the full list, so the same object as in lrqList is changed
-            // to type 0, a plain message.
-            if (chatItemList.Contains(lrqList[iSvIndex]))
+            // Looked up by reference in the full list, so the same object as in the shown list
+            // (lrqList on tab 1, the full list on tab 0) is changed to type 0, a plain message.
+            List<melrano.ChatMsg> shownList = chatTabIndex == 1 ? lrqList : chatItemList;
+            if (chatItemList.Contains(shownList[iSvIndex]))
             {
-                int index = chatItemList.IndexOf(lrqList[iSvIndex]);
+                int index = chatItemList.IndexOf(shownList[iSvIndex]);
                 chatItemList[index].type = 0;
             }
         }

@@ -158,6 +158,15 @@ public class ClanJobsTests
 		host.enter(username, "matkhau1");
 	}
 
+	// a clan chat line (type 0) or support request (type 1) of the account, as its client sends it
+	static void say(Host host, Account acc, int type, string text)
+	{
+		melrano.CommonVector cv = new melrano.CommonVector();
+		cv.aLong.AddRange(new long[] { -1, type });
+		cv.aString.Add(text);
+		host.server.handlers[415](acc, AccountActions.serialize(cv), new System.Collections.Generic.List<melrano.Action>());
+	}
+
 	[Fact]
 	public void J68_clan_chat()
 	{
@@ -171,6 +180,14 @@ public class ClanJobsTests
 			host.run("type chatView/message Cho đệ theo với", "call clan_cPanel(Clone) Clan_ChatPanel.onSendMessengerClick");
 			Assert.Contains("content [UILabel \"Cho đệ theo với\"]", host.print("show clan_cPanel(Clone)"));
 			Assert.Equal("Cho đệ theo với", c.chat[1].message);
+			// the first tab is picked at opening and polls the others' lines
+			Assert.Contains("allTab [UISprite btn_tab]", host.print("show clan_cPanel(Clone)"));
+			say(host, c.owner, 0, "Đợi ở cổng thành");
+			// the list fills two rows at a refill, the next as it scrolls
+			Assert.True(host.until(() => {
+				host.commands.run("call clan_cPanel(Clone)/chat UIScrollView.ResetPosition");
+				return host.print("show clan_cPanel(Clone)").Contains("content [UILabel \"Đợi ở cổng thành\"]");
+			}));
 		}
 	}
 
@@ -198,7 +215,34 @@ public class ClanJobsTests
 			Assert.Equal(13, asker.supportHeroId);
 			host.run("call clan_chatItem(Clone) ChatItemScript.onConfirmClick", "call Chat_SupportHero(Clone) Clan_SupportItem.onItemClick");
 			Assert.Contains("Đã có người khác gửi khác hỗ trợ !!!", host.print("show Camera"));
+			// two more clanmates ask: one is lent to in the clan chat's first tab, which leaves the support tab
+			Account other = player(host, "xinthem"), third = player(host, "xinnua");
+			c.members.Add(other);
+			c.members.Add(third);
+			say(host, other, 1, "Cần tướng đánh boss");
+			say(host, third, 1, "Cần tướng thủ thành");
+			host.run("call allTab Clan_ChatTabItem.onClick");
+			Assert.True(host.until(() => host.print("show clan_cPanel(Clone)").Contains("Cần tướng đánh boss")));
+			host.run("call clan_cPanel(Clone)/chat/grid/#1 ChatItemScript.onConfirmClick", "call Chat_SupportHero(Clone) Clan_SupportItem.onItemClick");
+			Assert.Contains("Đã gửi hỗ trợ thành công !!!", host.print("show Camera"));
+			Assert.Equal(13, other.supportHeroId);
+			host.run("call supportTab Clan_ChatTabItem.onClick");
+			string requests = host.print("show clan_cPanel(Clone)");
+			Assert.DoesNotContain("Cần tướng đánh boss", requests);
+			Assert.Contains("Cần tướng thủ thành", requests);
 			host.run("call clan_cPanel(Clone) Clan_ChatPanel.onChatClose", "back");
+			// the other in ChatScene's alliance tab: the other lines stay, that row's button goes
+			host.run("call BottomFloatMenu BottomFloatMenuScript.onChatClick");
+			Assert.True(host.scene("ChatScene"));
+			host.run("call tab1 Chat_tab.onClick");
+			Assert.True(host.until(() => host.print("show chatList").Contains("Cần tướng thủ thành")));
+			host.run("call chatList/item_2 ChatItemScript.onConfirmClick", "call Chat_SupportHero(Clone) Clan_SupportItem.onItemClick");
+			Assert.Contains("Đã gửi hỗ trợ thành công !!!", host.print("show Camera"));
+			Assert.Equal(13, third.supportHeroId);
+			Assert.Contains("content [UILabel \"Cho mượn tướng mạnh\"]", host.print("show chatList"));
+			Assert.DoesNotContain("confirm", host.print("show chatList/item_2"));
+			host.run("call Script ChatSceneScript.backSceneOnclick");
+			Assert.True(host.scene("HomeScene"));
 			relog(host, "xinhotro");
 			host.run(CLAN);
 			Assert.True(host.until(() => UserModel.getInstance().recieveHeroId == 13));
