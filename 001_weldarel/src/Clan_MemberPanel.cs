@@ -209,9 +209,9 @@ public class Clan_MemberPanel : ADownload
 		else if (actionId == GGMethod.CLAN_GET_CLANMEMBER)
 		{
 			ClanInfor result = GGMethod.parse<ClanInfor>(data);
-			// Only updates the cache; the grid is not refilled here, so a tab that fetched members
-			// shows them on its next selection.
+			// Updates the cache, then refills the grid of the tab that fetched the members.
 			UserModel.getInstance().userClan.parseMemberList(result);
+			this.onMemberUpdatePanel();
 		}
 	}
 
