@@ -251,8 +251,8 @@ public class ChatSceneScript : ADownload
     }
     int iSvIndex;
     /// <summary>
-    /// The history replies from every tab call AddListData on the same pool, whatever tab is
-    /// showing.
+    /// The history replies of every tab are kept in that tab's list; only the shown tab's go to
+    /// the pool.
     /// </summary>
     public override void downloadComplete(int actionId, byte[] data)
     {
@@ -265,7 +265,9 @@ public class ChatSceneScript : ADownload
             // Stores the newest reqTime so the next request only asks for newer messages.
             globalLRT = res.aChat[res.aChat.Count - 1].reqTime;
             globalChatData.AddRange(res.aChat);
-            pool.AddListData(res.aChat, true);
+            // Only the shown tab's list gets the lines; another tab's are kept for its next visit.
+            if (tabIndex == 0)
+                pool.AddListData(res.aChat, true);
             StartCoroutine(DelayMoveToLast());
             if (actionId == GGMethod.ACTION_CHAT)
             {
@@ -291,7 +293,8 @@ public class ChatSceneScript : ADownload
             }
 
             clanLRT = res.aChat[res.aChat.Count - 1].reqTime;
-            pool.AddListData(res.aChat, true);
+            if (tabIndex == 1)
+                pool.AddListData(res.aChat, true);
             StartCoroutine(DelayMoveToLast());
         }
         else if (actionId == GGMethod.CHAT_GM || actionId == GGMethod.HISTORY_CHAT_GM)
@@ -310,7 +313,8 @@ public class ChatSceneScript : ADownload
 
             }
             chatGM = res.aChat[res.aChat.Count - 1].reqTime;
-            pool.AddListData(res.aChat, true);
+            if (tabIndex == 2)
+                pool.AddListData(res.aChat, true);
             StartCoroutine(DelayMoveToLast());
         }
         else if (actionId == GGMethod.CLAN_SEND_TROOP)

@@ -138,7 +138,9 @@ public class Clan_MemberPanel : ADownload
 	private void onKickMember(MemberModel iModel)
 	{
 		// Remembers the target so the matching response knows which entry to remove; a second
-		// click before the reply overwrites it.
+		// click before the reply is ignored, as GGMethod drops its request.
+		if (GGMethod.getInstance().isLoading)
+			return;
 		this.aModel = iModel;
 		GGMethod.getInstance().kickMember(iModel.id, this);
 	}
@@ -146,6 +148,8 @@ public class Clan_MemberPanel : ADownload
 	//confirm request button clicked
 	private void onConfirmRequest(MemberModel iModel)
 	{
+		if (GGMethod.getInstance().isLoading)
+			return;
 		this.aModel = iModel;
 		// 1 accepts the request and 2 refuses it, as sent to responseRequest.
 		GGMethod.getInstance().responseRequest(iModel.id, 1, this);
@@ -154,6 +158,8 @@ public class Clan_MemberPanel : ADownload
 	//refuse request button clicked
 	private void onRefuseRequest(MemberModel iModel)
 	{
+		if (GGMethod.getInstance().isLoading)
+			return;
 		this.aModel = iModel;
 		GGMethod.getInstance().responseRequest(iModel.id, 2, this);
 	}

@@ -45,9 +45,10 @@ public class Clan_SettingPanel : ADownload {
 	{
 		// Permission is sent as 1 for required and 2 for not required.
 		int iConfirm = UserModel.getInstance().userClan.isNeedPermissionToJoin?1:2;
-		// int.Parse throws if the label is not a valid integer; a disabled trophy requirement is
-		// sent as 0.
-		int iTrophy = UserModel.getInstance().userClan.isReqTrophyToJoin?int.Parse(trophy.text):0;
+		// A disabled trophy requirement, or a label that is not a whole number, is sent as 0.
+		int iTrophy = 0;
+		if (UserModel.getInstance().userClan.isReqTrophyToJoin)
+			int.TryParse(trophy.text, out iTrophy);
 		GGMethod.getInstance().sendJoinClanCondition(iTrophy, iConfirm, this);
 	}
 
