@@ -138,7 +138,9 @@ public class Clan_MemberPanel : ADownload
 	private void onKickMember(MemberModel iModel)
 	{
 		// Remembers the target so the matching response knows which entry to remove; a second
-		// click before the reply overwrites it.
+		// click before the reply is ignored, as GGMethod drops its request.
+		if (GGMethod.getInstance().isLoading)
+			return;
 		this.aModel = iModel;
 		GGMethod.getInstance().kickMember(iModel.id, this);
 	}
@@ -146,6 +148,8 @@ public class Clan_MemberPanel : ADownload
 	//confirm request button clicked
 	private void onConfirmRequest(MemberModel iModel)
 	{
+		if (GGMethod.getInstance().isLoading)
+			return;
 		this.aModel = iModel;
 		// 1 accepts the request and 2 refuses it, as sent to responseRequest.
 		GGMethod.getInstance().responseRequest(iModel.id, 1, this);
@@ -154,6 +158,8 @@ public class Clan_MemberPanel : ADownload
 	//refuse request button clicked
 	private void onRefuseRequest(MemberModel iModel)
 	{
+		if (GGMethod.getInstance().isLoading)
+			return;
 		this.aModel = iModel;
 		GGMethod.getInstance().responseRequest(iModel.id, 2, this);
 	}
@@ -209,9 +215,9 @@ public class Clan_MemberPanel : ADownload
 		else if (actionId == GGMethod.CLAN_GET_CLANMEMBER)
 		{
 			ClanInfor result = GGMethod.parse<ClanInfor>(data);
-			// Only updates the cache; the grid is not refilled here, so a tab that fetched members
-			// shows them on its next selection.
+			// Updates the cache, then refills the grid of the tab that fetched the members.
 			UserModel.getInstance().userClan.parseMemberList(result);
+			this.onMemberUpdatePanel();
 		}
 	}
 
