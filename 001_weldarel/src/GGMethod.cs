@@ -1258,7 +1258,7 @@ public class GGMethod
         {
             string Salt = "" + System.DateTime.Now.Millisecond;
             string Checksum = Md5Sum(Md5Sum(username + password + Salt));
-            string url = SERVER_LOGIN + "register?username=" + username + "&password=" + password + "&salt=" + Salt + "&checksum=" + Checksum + "&mobile=" + phoneNumber;
+            string url = SERVER_LOGIN + "register?username=" + WWW.EscapeURL(username) + "&password=" + WWW.EscapeURL(password) + "&salt=" + Salt + "&checksum=" + Checksum + "&mobile=" + WWW.EscapeURL(phoneNumber);
             sendDataHTTP(url, handler);
         }
     }
@@ -1506,7 +1506,7 @@ public class GGMethod
 		{
 			string Salt = "" + System.DateTime.Now.Millisecond;
 			string Checksum = Md5Sum(Md5Sum(username + oldPass + Salt));
-			string url = SERVER_LOGIN + "changePassword?username=" + username + "&oldPassword=" + oldPass + "&salt=" + Salt + "&newPassword=" + newPass + "&checksum=" + Checksum;
+			string url = SERVER_LOGIN + "changePassword?username=" + WWW.EscapeURL(username) + "&oldPassword=" + WWW.EscapeURL(oldPass) + "&salt=" + Salt + "&newPassword=" + WWW.EscapeURL(newPass) + "&checksum=" + Checksum;
 			sendDataHTTP(url, handler);
 		}
 	}
@@ -1552,7 +1552,7 @@ public class GGMethod
 		{
 			string Salt = "" + System.DateTime.Now.Millisecond;
 	        string Checksum = Md5Sum(Md5Sum(username + password + Salt));
-			string url = SERVER_LOGIN + "login?" + "username="+username+"&password="+password+"&salt=" + Salt + "&checksum=" + Checksum;
+			string url = SERVER_LOGIN + "login?" + "username="+WWW.EscapeURL(username)+"&password="+WWW.EscapeURL(password)+"&salt=" + Salt + "&checksum=" + Checksum;
 			sendDataHTTP(url,handler);
 		}
 	}

@@ -1,6 +1,7 @@
 // Login server stand-in (HTTP GET, JSON); Facebook and Appota sign-in accept any non-empty token, as there is no provider to ask.
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Encodings.Web;
@@ -20,7 +21,7 @@ namespace GameServer
 			this.gameUrl = gameUrl;
 		}
 
-		// The client puts its values in the query as it sums them (not escaped), so they are read raw.
+		// The client escapes the typed values of the query (name, passwords, phone) and sums them as typed, so they are read decoded.
 		public string answer(string endpoint, string query)
 		{
 			Dictionary<string, string> q = new Dictionary<string, string>();
@@ -28,7 +29,7 @@ namespace GameServer
 			{
 				int i = part.IndexOf('=');
 				if (i > 0)
-					q[part.Substring(0, i)] = part.Substring(i + 1);
+					q[part.Substring(0, i)] = WebUtility.UrlDecode(part.Substring(i + 1));
 			}
 			switch (endpoint)
 			{
@@ -143,7 +144,7 @@ namespace GameServer
 		string loginInstant(Dictionary<string, string> q)
 		{
 			string udid = get(q, "udid");
-			if (udid.Length == 0 || !checkSum(q, udid))
+			if (udid.Length == 0 || !checkSum(q, WebUtility.UrlEncode(udid)))
 				return fail("Dữ liệu đăng nhập không hợp lệ");
 			foreach (Account a in state.accounts.Values)
 				if (a.udid == udid)

@@ -40,6 +40,13 @@ public class AccountJobsTests
 			host.run("type username thanhlong", "type phone 0901234567", "call Script LoginScene.onRegisterClick");
 			Assert.Equal("matkhau1", host.server.state.getAccount("thanhlong").password);
 			Assert.Contains("currentServer [UILabel \"Máy chủ 1\"]", host.print("show Camera"));
+			// a password with '&' and '+' is registered whole and logs in
+			host.restart();
+			host.run("type username thanhhai", "type password Mk&12+ab", "call Script LoginScene.onRegisterClick");
+			Assert.Equal("Mk&12+ab", host.server.state.getAccount("thanhhai")?.password);
+			host.restart();
+			host.run("type username thanhhai", "type password Mk&12+ab", LOGIN);
+			Assert.Contains("currentServer [UILabel \"Máy chủ 1\"]", host.print("show Camera"));
 		}
 	}
 
@@ -104,6 +111,8 @@ public class AccountJobsTests
 			Assert.Contains("Đổi mật khẩu thành công!", host.print("show Camera"));
 			Assert.Equal("moi12345", host.server.state.getAccount("doimatkhau").password);
 			Assert.Equal("moi12345", PlayerPrefs.GetString("password"));
+			host.run("call Setting_Element(Clone) SettingElementScript.onChangePasswordClick", "type oldPass moi12345", "type newPass Moi&123+", "type reNewPass Moi&123+", "call Setting_ChangePassword(Clone) Setting_ChangePassword.onConfirmClick");
+			Assert.Equal("Moi&123+", host.server.state.getAccount("doimatkhau").password);
 		}
 	}
 
