@@ -960,7 +960,8 @@ public class GGMethod
 			WWWForm form = new WWWForm ();
 			WWW www = new WWW(url, bKey, form.headers);
 			mHandler = handler;
-			Debug.Log("send action = "+mRequest.action.actionId);
+			if(mRequest.action != null)
+				Debug.Log("send action = "+mRequest.action.actionId);
 			handler.StartCoroutine (WaitForRequest (www));
 		}
 		else if(!isLoading)
