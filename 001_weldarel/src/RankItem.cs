@@ -52,7 +52,7 @@ public class RankItem : MonoBehaviour
         else if (type == RankScene.TOP_GOLD)
         {
             point.text = mTop.gold.ToString();
-            icon.spriteName = string.Empty;
+            icon.spriteName = "gold";
         }
         this.rank.text = rank.ToString();
     }

@@ -144,6 +144,8 @@ public class PvpJobsTests
 				host.run("call " + tab + " TabItem.onClick");
 				string rows = host.print("show scrollView");
 				Assert.Contains("point [UILabel \"" + point + "\"]", rows);
+				if (tab == "tab3")
+					Assert.Contains("icon [UISprite gold]", rows);
 				string second = first == "Hạng A" ? "Hạng B" : "Hạng A";
 				int at = rows.IndexOf("\"" + first + "\"");
 				Assert.True(at >= 0 && at < rows.IndexOf("\"" + second + "\""), tab + rows);
