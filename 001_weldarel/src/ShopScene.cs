@@ -103,9 +103,9 @@ public class ShopScene : weldarel.ADownload
 						this.GetComponent<IAPController> ().getProductData ();
 				} else if (currentTab != TAB_NAP) {
 						showUI (TAB_NAP);
-						// Rates are requested only when no card rates are cached yet; the reply
-						// fills the list via fillTheCao.
-						if (GGDataBase.getInstanse ().listCardCharge.Count <= 0) {
+						// Rates are requested only when no card or SMS rates are cached yet; the
+						// reply fills the list via fillTheCao.
+						if (GGDataBase.getInstanse ().listCardCharge.Count <= 0 && GGDataBase.getInstanse ().listSmsCharge.Count <= 0) {
 								GGMethod.getInstance ().getTyGia (this);
 						}
 						// Of the payment groups found in the scene, only GroupMWork is shown. Each
@@ -133,11 +133,15 @@ public class ShopScene : weldarel.ADownload
 
 		/// <summary>
 		/// Builds one row per SMS rate and then per card rate. count runs on across both lists so
-		/// rows stack 64 units apart without overlap.
+		/// rows stack 64 units apart without overlap. Old rows are destroyed first, as in
+		/// fillDataShop, so a refill does not stack on them.
 		/// </summary>
 		public void fillTheCao ()
 		{
 				int count = 0;
+				for (int j = 0; j < gridNapTien.transform.childCount; j++) {
+						Destroy (gridNapTien.transform.GetChild (j).gameObject);
+				}
 				SmsChargeModel model;
 				for (int i = 0; i < GGDataBase.getInstanse().listSmsCharge.Count; i++) {
 						Object obj = Resources.Load ("Prefabs/NGUI/ShopScene/ItemNapTien", typeof(Object));
@@ -236,11 +240,11 @@ public class ShopScene : weldarel.ADownload
 		{
 				labelVip.text = "Nạp càng nhiều, càng nhiều lợi ích. Đang là [ffff00]VIP " + UserModel.getInstance ().vipId + "[-] - nạp thêm [ffff00]" + UserModel.getInstance ().goldNextVip + "[-] vàng nữa sẽ lên [ffff00]VIP " + (UserModel.getInstance ().vipId + 1) + "[-]";
 				// With a cached shop list the rows are built at once; otherwise showUI and the
-				// server reply build them.
+				// server reply build them. The top-up rows are built from the cached rates.
 				if (GGDataBase.getInstanse ().listItemShop.Count > 0) {
 						fillDataShop ();
-						fillTheCao ();
 				}
+				fillTheCao ();
 				this.showUI (TAB_TB);
 				
 		}
@@ -259,12 +263,14 @@ public class ShopScene : weldarel.ADownload
 								entity.shopId = (int)model.aLong [i + 3];entity.price = (int)model.aLong [i + 4]; entity.price_type = (int)model.aLong [i + 5];
 								GGDataBase.getInstanse ().listItemShop.Add (entity);
 						}
-						// After the list arrives the shop layer is forced visible and rows are
-						// built for the current tab.
-						layerTrangBi.SetActive (false);
-						layerShop.SetActive (true);
-						layerNapTien.SetActive (false);
-						this.fillDataShop ();
+						// After the list arrives the shop layer is shown and rows are built, unless
+						// the player has moved on to the equipment or top-up tab.
+						if (currentTab != TAB_TB && currentTab != TAB_NAP) {
+								layerTrangBi.SetActive (false);
+								layerShop.SetActive (true);
+								layerNapTien.SetActive (false);
+								this.fillDataShop ();
+						}
 						fillTheCao ();
 				} else if (actionId == GGMethod.ACTION_TY_GIA) {
 						CommonVector res = GGMethod.parse<CommonVector> (data) as CommonVector;

@@ -64,7 +64,15 @@ public class ShopJobsTests
 	{
 		using (Host host = new Host()) {
 			Account acc = host.account("napthe", "matkhau1", "Nạp Thẻ");
+			// the rates are kept from a first visit that never opened a shop tab
+			weldarel.database.GGDataBase.resetData();
 			enterShop(host, acc);
+			host.run("call Script ShopScene.tabNapTienClicked", "call Menu-bottom MenuBottomScript.onHomeSceneClick");
+			Assert.True(host.scene("HomeScene"));
+			host.run(SHOP);
+			Assert.True(host.scene("ShopScene"));
+			host.run("call Script ShopScene.tabNapTienClicked");
+			Assert.Contains("Thẻ 10000 VNĐ", host.print("show gridNapTien"));
 			acc.gold = 5;
 			host.run("call Script ShopScene.tabThuongClicked", BUY, CONFIRM);
 			Assert.Contains("Bạn không đủ vàng", host.print("show PopNapGold(Clone)"));
