@@ -94,7 +94,7 @@ public class ShopJobsTests
 			Account acc = host.account("tinnhan", "matkhau1", "Tin Nhắn");
 			enterShop(host, acc);
 			host.run("call Script ShopScene.tabNapTienClicked", "call Script ShopScene.smsPopup");
-			Assert.Contains("OpenURL sms:0000?body=NAP ", urls(host, "call PopupSms(Clone) PopupSms.sendSms"));
+			Assert.Contains("OpenURL sms:0000?body=NAP%20", urls(host, "call PopupSms(Clone) PopupSms.sendSms"));
 			Assert.Equal(50, acc.gold);
 		}
 	}

@@ -40,13 +40,13 @@ namespace weldarel.util{
 		private static extern void _SendSms(string content,string phone);
 		
 		/// <summary>
-		/// Opens the platform SMS composer with the number and body in an "sms:" URL. If opening it
+		/// Opens the platform SMS composer with the number and the escaped body in an "sms:" URL. If opening it
 		/// throws, the handler shows a toast instead of letting the exception escape.
 		/// </summary>
 		public static void sendSms(string syntax, string number, ADownload handler) {
 			Debug.Log("sms " + number + " syntax = " + syntax);
 			try {
-				Application.OpenURL("sms:" + number + "?body=" + syntax);
+				Application.OpenURL("sms:" + number + "?body=" + Uri.EscapeDataString(syntax));
 			} catch (System.Exception) {
 				handler.ToastMsg("Thiết bị này không thể gửi tin nhắn");
 			}
@@ -461,7 +461,7 @@ namespace weldarel.util{
 			int minutes = (totalseconds - hours * 60 * 60 ) / 60;
 			int seconds = totalseconds - (hours * 60 * 60 + minutes * 60 );
 			// Ages of 48 h or more show whole days, 24-47 h show "yesterday", 1-23 h show hours
-			// and minutes. An age of at most one minute shows "just now".
+			// and minutes. An age under one minute shows "just now".
 			if(hours >= 48){
 				int days = hours / 24;
 				return  days + " ngày trước";
@@ -469,7 +469,7 @@ namespace weldarel.util{
 				return  "Hôm qua";
 			}else if(hours < 24 && hours >=1){
 				return hours + " giờ "+ minutes+ "\' trước";
-			}else if(hours == 0 && minutes > 1){
+			}else if(hours == 0 && minutes >= 1){
 				return minutes + " phút trước";
 			}
 			return "Vừa xong";
