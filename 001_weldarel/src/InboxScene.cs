@@ -25,6 +25,10 @@ public class InboxScene : ADownload {
 		}
 		// Opening the inbox clears the unread notice count.
 		UserModel.getInstance().newThongbao = 0;
+		// Tab 0 is reset first, then the current tab is highlighted, so one tab always shows
+		// as chosen.
+		listTab[0].spriteName = "tab-shop2";
+		listTab[currentTab].spriteName = "tab-shop1";
         if (currentTab == 2)//HThong
         {
             // Each data set is downloaded once per session; the get flags are set only after a
@@ -36,10 +40,6 @@ public class InboxScene : ADownload {
         }
 		else//pvp
 		{
-			// Tab 0 is reset first, then the current tab is highlighted, so one tab always shows
-			// as chosen.
-			listTab[0].spriteName = "tab-shop2";
-			listTab[currentTab].spriteName = "tab-shop1";	
 			if (UserModel.getInstance().getLogPvp)
 				fillData();
 			else

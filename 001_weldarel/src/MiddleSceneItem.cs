@@ -14,8 +14,8 @@ using melrano;
 public class MiddleSceneItem : ADownload
 {
     /// <summary>
-    /// Static, so it lasts across scene loads; Start asks the server for the gift count only when
-    /// today is exactly the day after this date.
+    /// Static, so it lasts across scene loads; Start asks the server for the gift count when
+    /// today is a day after this date, and the count's reply moves the date on.
     /// </summary>
     public static System.DateTime lastRequestGift = System.DateTime.Now;
     public GameObject newAchie;
@@ -42,9 +42,9 @@ public class MiddleSceneItem : ADownload
         else
             newChat.text = "" + tmpSipport;
 
-        // With lastRequestGift left at its start-up value, the check fires only once the local
-        // date has rolled over to the next day.
-        if (System.DateTime.Now.Date == lastRequestGift.Date.AddDays(1))
+        // The login brings the day's count, so the check fires only once the local date has
+        // rolled over to a later day.
+        if (System.DateTime.Now.Date > lastRequestGift.Date)
             GGMethod.getInstance().checkGiftBox(this);
     }
 
@@ -188,6 +188,7 @@ public class MiddleSceneItem : ADownload
             // The server count replaces the local one; the first long of the reply holds the
             // number of gifts waiting.
             UserModel.getInstance().newBonus = (int)vector.aLong[0];
+            lastRequestGift = System.DateTime.Now;
             if (UserModel.getInstance().newAchie == 0)
                 newAchie.SetActive(false);
             if (UserModel.getInstance().newBonus == 0)

@@ -90,6 +90,7 @@ public class ScaleBackground:MonoBehaviour
 			
 			if (setting) {
 				layerSetting.SetActive (true);
+				tmpTime = 0;
 			} else {
 				layerSetting.SetActive (false);
 			}
