@@ -64,7 +64,15 @@ public class ShopJobsTests
 	{
 		using (Host host = new Host()) {
 			Account acc = host.account("napthe", "matkhau1", "Nạp Thẻ");
+			// the rates are kept from a first visit that never opened a shop tab
+			weldarel.database.GGDataBase.resetData();
 			enterShop(host, acc);
+			host.run("call Script ShopScene.tabNapTienClicked", "call Menu-bottom MenuBottomScript.onHomeSceneClick");
+			Assert.True(host.scene("HomeScene"));
+			host.run(SHOP);
+			Assert.True(host.scene("ShopScene"));
+			host.run("call Script ShopScene.tabNapTienClicked");
+			Assert.Contains("Thẻ 10000 VNĐ", host.print("show gridNapTien"));
 			acc.gold = 5;
 			host.run("call Script ShopScene.tabThuongClicked", BUY, CONFIRM);
 			Assert.Contains("Bạn không đủ vàng", host.print("show PopNapGold(Clone)"));
@@ -86,7 +94,7 @@ public class ShopJobsTests
 			Account acc = host.account("tinnhan", "matkhau1", "Tin Nhắn");
 			enterShop(host, acc);
 			host.run("call Script ShopScene.tabNapTienClicked", "call Script ShopScene.smsPopup");
-			Assert.Contains("OpenURL sms:0000?body=NAP ", urls(host, "call PopupSms(Clone) PopupSms.sendSms"));
+			Assert.Contains("OpenURL sms:0000?body=NAP%20", urls(host, "call PopupSms(Clone) PopupSms.sendSms"));
 			Assert.Equal(50, acc.gold);
 		}
 	}
