@@ -15,8 +15,7 @@ using weldarel.util;
         }
 
         /// <summary>
-        /// Support-hero entry. The index passed is ignored, because initData always picks the first
-        /// hero.
+        /// Support-hero entry: initData is given the first hero.
         /// </summary>
         public void initDataSp(UserData mUser)
         {
@@ -33,8 +32,8 @@ using weldarel.util;
             UnityEngine.Object objPopup = UnityEngine.Resources.Load("Prefabs/NGUI/HeroInfor/HeroInfor", typeof(UnityEngine.Object));
             GameObject objWindow = NGUITools.AddChild(this.gameObject, (GameObject)objPopup);
             HeroInfor mPopup = objWindow.GetComponent<HeroInfor>();
-            // Overrides the argument with the first hero's id, so listHeros must not be empty.
-            heroIndex = this.mUser.listHeros[0].heroId;
+            // Turns the index into that hero's id, so listHeros must hold it.
+            heroIndex = this.mUser.listHeros[heroIndex].heroId;
 
             for (int i = 0; i < this.mUser.listHeros.Count; i++)
             {

@@ -17,7 +17,7 @@ using weldarel;
         }
 
         /// <summary>
-        /// The index is stored, but the popup is still opened at index 0 below.
+        /// The index is stored, and the popup opens at that hero below.
         /// </summary>
         public void showInforHero(int heroIndex) {
             this.heroIndex = heroIndex;
@@ -45,7 +45,7 @@ using weldarel;
                 Object objWarn = UnityEngine.Resources.Load("Prefabs/NGUI/RankScene/PopupUserListHero", typeof(UnityEngine.Object));
                 GameObject objWindowWarn = NGUITools.AddChild(GameObject.Find("Camera"), (GameObject)objWarn);
                 PopupUserListHero windowWarn = objWindowWarn.GetComponent<PopupUserListHero>();
-                windowWarn.initData(userD, 0);
+                windowWarn.initData(userD, heroIndex);
             }
         }
     }

@@ -132,7 +132,7 @@ public class PvpJobsTests
 	public void J41_leaderboards_by_trophy_level_gold_and_silver_and_a_row_heroes()
 	{
 		using (Host host = new Host()) {
-			Account a = player(host, "hanga", "Hạng A", 13), b = player(host, "hangb", "Hạng B", 13);
+			Account a = player(host, "hanga", "Hạng A", 13, 41), b = player(host, "hangb", "Hạng B", 13);
 			a.trophy = 30;
 			b.level = 9;
 			b.gold = 900;
@@ -152,6 +152,9 @@ public class PvpJobsTests
 			}
 			host.run("call RankItem(Clone) UserItem.showInfor");
 			Assert.Contains("userName [UILabel \"Hạng A\"]", host.print("show PopupUserListHero(Clone)"));
+			host.run("call PopupUserListHero(Clone) PopupUserListHero.close", "call RankItem(Clone) UserItem.showInforHero 1");
+			// a row's second hero opens at that hero
+			Assert.Contains("heroName [UILabel \"Phạm Lôi Hổ\"]", host.print("show PopupUserListHero(Clone)"));
 		}
 	}
 
