@@ -97,6 +97,7 @@ public class PanelQuocChien : weldarel.ADownload
             weldarel.model.UserModel.getInstance().miniQuocChien.status = weldarel.model.MiniQuocChien.STATUS_PLAYING;
             // Join reply index 0 is the player's kingdom, 1-based, used by the list panel tabs.
             weldarel.model.UserModel.getInstance().miniQuocChien.kingdomIndex = (int)join.aLong[0];
+            GGMethod.getInstance().quocChienKDStatus(this);
         }
         else if (actionId == GGMethod.QUOCCHIEN_KINGDOM_STATUS)
         {

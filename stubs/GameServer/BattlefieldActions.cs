@@ -207,7 +207,7 @@ namespace GameServer
 				add(reply, 1852, kingdom(acc));
 		}
 
-		// J45: the account joins the running war in the kingdom with the fewest members; aLong [kingdom], then 1852.
+		// J45: the account joins the running war in the kingdom with the fewest members; aLong [kingdom].
 		void warJoin(Account acc, byte[] data, List<Action> reply)
 		{
 			if (warStatus(acc) != 2)
@@ -220,7 +220,6 @@ namespace GameServer
 			acc.warPoint = 0;
 			acc.warDead = false;
 			add(reply, 1851, longs(acc.warKingdom));
-			add(reply, 1852, kingdom(acc));
 		}
 
 		KingdomMember member(Account a, int rankGame)
