@@ -12,8 +12,8 @@ public class ChienTruongScene : ADownload
     private static int TAB_QUOCCHIEN = 3;
     private static int TAB_HUYETTE = 0;
     /// <summary>
-    /// Static, so the chosen tab survives reloading the scene; if that tab is locked,
-    /// tabs[currentIndex] is null.
+    /// Static, so the chosen tab survives reloading the scene; if that tab is locked, Start
+    /// moves it to the first open tab.
     /// </summary>
     private static int currentIndex = 0;
     public UIScrollView scrollView;
@@ -38,6 +38,11 @@ public class ChienTruongScene : ADownload
             }
         }
 
+        // A remembered tab that is now locked gives way to the first open one.
+        if (tabs[currentIndex] == null)
+        {
+            currentIndex = System.Array.FindIndex(tabs, t => t != null);
+        }
         currentTab = tabs[currentIndex];
         currentTab.icon.spriteName = "tab_" + currentTab.index + "_1";
         initPanel();
