@@ -496,8 +496,8 @@ public class PopUpMission : weldarel.ADownload
         {
             // A borrowed hero is used up by the fight, so the local support slot is cleared before
             // the result is shown; this relies on the toggle still holding the value sent with the
-            // battle request.
-            if (toggSp.value == true)
+            // battle request. A sweep never takes the support hero.
+            if (actionId == GGMethod.BATTLE_STAGE_RESULT && toggSp.value == true)
             {
                 weldarel.model.UserModel.getInstance().recieveHeroId = -1;
                 weldarel.model.UserModel.getInstance().recieveHeroOwner = "";
