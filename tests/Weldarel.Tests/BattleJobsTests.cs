@@ -60,6 +60,11 @@ public class BattleJobsTests
 			Account acc = host.account("canquet", "matkhau1", "Càn Quét");
 			acc.currentMission = 2;
 			acc.level = 4;
+			// a support hero lent by the clan is held (push 417)
+			melrano.CommonVector lent = new melrano.CommonVector();
+			lent.aLong.Add(41);
+			lent.aString.Add("Thiên Long");
+			acc.pushes.Add(new melrano.Action { actionId = 417, data = AccountActions.serialize(lent) });
 			host.enter("canquet", "matkhau1");
 			host.run("call Middle MiddleSceneItem.onStage", "call Mission1 MissionItem.OnMissionClick", "call PopupMission(Clone) PopUpMission.onClearMission");
 			Assert.Contains("Bạn phải đạt cấp 5", host.print("show Camera"));
@@ -74,9 +79,11 @@ public class BattleJobsTests
 			host.server.state.clockOffset = TimeSpan.FromMinutes(2);
 			host.run("call PopupMission(Clone) PopUpMission.close", "call Mission1 MissionItem.OnMissionClick");
 			Assert.Contains("btnStop [UILabel \"Nhận\"]", host.print("show PopupMission(Clone)"));
-			host.run("call PopupMission(Clone) PopUpMission.doneAuto");
+			// collected with the support toggle on: the sweep does not use the held support hero
+			host.run("click PopupMission(Clone)/toggSp", "call PopupMission(Clone) PopUpMission.doneAuto");
 			Assert.Contains("labelSilver [UILabel \"200\"]", host.print("show PopupResult(Clone)"));
 			Assert.Equal(new[] { 10200L, 20, 0 }, new[] { acc.silver, acc.exp, acc.autoCount });
+			Assert.Equal(41, UserModel.getInstance().recieveHeroId);
 		}
 	}
 

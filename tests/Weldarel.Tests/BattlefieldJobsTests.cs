@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using GameServer;
 using UnityEngine;
+using weldarel.model;
 using Xunit;
 
 /// <summary>
@@ -63,6 +64,12 @@ public class BattlefieldJobsTests
 				Assert.Contains("atk [UILabel \"" + host.server.state.pbHero(a, a.heroes[0]).attack + "\"]", popup);
 			Assert.Contains("number [UILabel \"1\"]", host.print("show ItemRankMe(Clone)"));
 			Assert.Contains("labelFree [UILabel \"4\"]", host.print("show LoiDaiPanel(Clone)"));
+
+			// the arena tab, the one the battlefield remembers, is locked (push 27): it opens on the first open tab
+			UserModel.getInstance().listTabLock.Add(2);
+			host.run("call Script BaseSceneController.LoadScene HomeScene", "call Middle MiddleSceneItem.onChienTruong");
+			Assert.True(host.scene("ChienTruongScene") && host.until(() => host.idle()));
+			Assert.Contains("HuyetTePanel(Clone)", host.print("show"));
 		}
 	}
 
