@@ -683,20 +683,21 @@ public class BattleScene : MonoBehaviour
                     listCardHits[j] = new CardHit(gameObjectEnemy, mdata.lstActionHero[j]);
                 }
 
-                // The first hit's slot modulo 3 picks the attack spot, always from
-                // listPositionMeAttack whichever team attacks.
+                // The first hit's slot modulo 3 picks the attack spot, from the acting team's
+                // attack spots as for the other attacks.
+                Transform[] listPositionAttack = mdata.teamId == TEAM_ENEMY ? listPositionEnemyAttack : listPositionMeAttack;
                 int posHorEnemy = listCardHits[0].mHit.posHero;
                 if (posHorEnemy == 0 || posHorEnemy == 3 || posHorEnemy == 6)
                 {
-                    cardSkill.posSkill = listPositionMeAttack[0].position;
+                    cardSkill.posSkill = listPositionAttack[0].position;
                 }
                 else if (posHorEnemy == 1 || posHorEnemy == 4 || posHorEnemy == 7)
                 {
-                    cardSkill.posSkill = listPositionMeAttack[1].position;
+                    cardSkill.posSkill = listPositionAttack[1].position;
                 }
                 else if (posHorEnemy == 2 || posHorEnemy == 5 || posHorEnemy == 8)
                 {
-                    cardSkill.posSkill = listPositionMeAttack[2].position;
+                    cardSkill.posSkill = listPositionAttack[2].position;
                 }
                 
                 CardAttackHor cardActHor = new CardAttackHor(cardSkill, listCardHits);
