@@ -43,8 +43,8 @@ public class CardHero : MonoBehaviour
     
     public bool isDead()
     {
-        // A card counts as dead only at exactly zero health, not below it.
-        return currentHealth == 0 ? true : false;
+        // A card counts as dead at zero health or below it, as setHealth and addEffect treat it.
+        return currentHealth <= 0 ? true : false;
     }
     
     public void initHero(HeroModel mHero)
