@@ -44,6 +44,16 @@ namespace weldarel
 		public void skillDone(object obj)
 		{
 			GameObject gameObject = Resources.Load(cardAction.skill) as GameObject;
+			// The last entry with a card carries the callback that ends the action.
+			int last = cardHit.Length - 1;
+			while (last >= 0 && cardHit[last].cardHit == null)
+			{
+				last--;
+			}
+			if (last < 0)
+			{
+				Done();
+			}
 			for (int i = 0; i < cardHit.Length; i++)
 			{
 				// Entries with no card object are skipped entirely: no effect is shown and nothing
@@ -57,9 +67,8 @@ namespace weldarel
 					Animator component = mSkill.GetComponent<Animator>();
 					component.Play("Hit");
 					mSkill.transform.position = cardHit[i].cardHit.transform.position;
-					// Only the last entry's effect is given the callback that ends the action. If
-					// that entry has no card, Done is never called.
-					if (i == cardHit.Length - 1)
+					// Only the last card's effect is given the callback that ends the action.
+					if (i == last)
 					{
 						GGSkill componentInChildren = mSkill.GetComponentInChildren<GGSkill>();
 						componentInChildren.mCallBack = new CallFunc(Done, null);
