@@ -123,7 +123,7 @@ public abstract class SVIPool<T, E> where T: UnityEngine.Object
 	public virtual void fillItems()
 	{
 		// Spawns lines at the bottom until the view is full or every entry has a row.
-		while ( this.isRequireItem( -1 ) && this.uItemList.Count < this.svListSize)
+		while ( this.isRequireItem( -1 ) && this.uItemList.Count < Math.Min(this.svListSize, this.dItemList.Count))
 		{
 			this.obtainPoolItem(SpawnItemType.BOTTOM);
 		}
@@ -142,9 +142,9 @@ public abstract class SVIPool<T, E> where T: UnityEngine.Object
 	{
 		int	iSize = 0;
 		if (iType == SpawnItemType.TOP) {
-			// Spawns at most svItemIndex + 1 rows so indexes stay at 0 or above, e.g. top index 1
-			// at 3 per line gives 2 rows.
-			iSize = Math.Min (itemPerLine, ((weldarel.iSVIPool)this.uItemList[0]).svItemIndex + 1);
+			// Spawns at most svItemIndex rows so indexes stay at 0 or above, e.g. top index 1
+			// at 3 per line gives 1 row.
+			iSize = Math.Min (itemPerLine, ((weldarel.iSVIPool)this.uItemList[0]).svItemIndex);
 		} else if (iType == SpawnItemType.BOTTOM) {
 			// This local shadows the field; it is the data index after the last used row.
 			int fIndex = this.uItemList.Count == 0 ? 0 : ((weldarel.iSVIPool)this.uItemList[this.uItemList.Count - 1]).svItemIndex + 1;
