@@ -90,6 +90,8 @@ public class PanelBattle : weldarel.ADownload
             weldarel.model.UserModel.getInstance().miniQuocChien.status = MiniQuocChien.STATUS_PLAYING;
             CommonVector resultReward = GGMethod.parse<CommonVector>(data);
             weldarel.model.UserModel.getInstance().gold = resultReward.aLong[0];
+            labelGoldMe.text = string.Empty + weldarel.model.UserModel.getInstance().gold;
+            buttonHoiSinh.SetActive(false);
         }
         else if (actionId == GGMethod.QUOCCHIEN_STATUS)
         {
@@ -109,14 +111,14 @@ public class PanelBattle : weldarel.ADownload
     // Update is called once per frame
     void Update()
     {
-        // Ticks only while time remains and at least one whole unit has passed, so fractional
-        // frames do not reset timeNow and lose time.
+        // Ticks only while time remains and at least one whole unit has passed, and timeNow moves
+        // on by the units counted, so fractional frames do not lose time.
         if (weldarel.model.UserModel.getInstance().miniQuocChien.countDown > 0
             && Util.calculatingTimePass(weldarel.model.UserModel.getInstance().miniQuocChien.timeNow) > 0)
         {
             int timePass = Util.calculatingTimePass(weldarel.model.UserModel.getInstance().miniQuocChien.timeNow);
             weldarel.model.UserModel.getInstance().miniQuocChien.countDown -= timePass;
-            weldarel.model.UserModel.getInstance().miniQuocChien.timeNow = DateTime.Now;
+            weldarel.model.UserModel.getInstance().miniQuocChien.timeNow = weldarel.model.UserModel.getInstance().miniQuocChien.timeNow.AddSeconds(timePass);
             labelTime.text = Util.calculatingTimeDisplay((int)weldarel.model.UserModel.getInstance().miniQuocChien.countDown, "hh/mm/ss");
             if (weldarel.model.UserModel.getInstance().miniQuocChien.countDown <= 0)
             {
