@@ -215,11 +215,11 @@ public class PopUpMission : weldarel.ADownload
             {
 
                 // The countdown is in the same units calculatingTimePass returns; it only moves
-                // when at least one whole unit has passed since lastTime, and lastTime is reset
-                // each time so no time is counted twice.
+                // when at least one whole unit has passed since lastTime, and lastTime moves on by
+                // the units counted so no time is counted twice or lost.
                 long timePass = weldarel.util.Util.calculatingTimePass(lastTime);
                 countDown -= timePass;
-                lastTime = System.DateTime.Now;
+                lastTime = lastTime.AddSeconds(timePass);
                 this.time.text = formatTime(weldarel.util.Util.calculatingTimeDisplay((int)countDown, "hh/mm/ss"));
                 labelAutoExp.text = "" + autoExp + "/" + totalAutoExp;
                 labelAutoSilver.text = "" + autoSilver + "/" + totalAutoSilver;
@@ -259,7 +259,7 @@ public class PopUpMission : weldarel.ADownload
             {
                 long mTimePass = weldarel.util.Util.calculatingTimePass(weldarel.model.UserModel.getInstance().lastTimeSp);
                 weldarel.model.UserModel.getInstance().countDownSp -= mTimePass;
-                weldarel.model.UserModel.getInstance().lastTimeSp = System.DateTime.Now;
+                weldarel.model.UserModel.getInstance().lastTimeSp = weldarel.model.UserModel.getInstance().lastTimeSp.AddSeconds(mTimePass);
                 this.labelTime.text = weldarel.util.Util.calculatingTimeDisplay((int)weldarel.model.UserModel.getInstance().countDownSp, "mm/ss");
 
                 if (weldarel.model.UserModel.getInstance().countDownSp <= 0)
