@@ -106,10 +106,16 @@ public class ChienTruongScene : ADownload
     /// </summary>
     public void initDataQuocChien()
     {
+        // A reply that comes after another tab was chosen leaves that tab's panel.
+        if (currentIndex != TAB_QUOCCHIEN)
+        {
+            return;
+        }
         if (UserModel.getInstance().miniQuocChien.status < MiniQuocChien.STATUS_PLAYING)
         {
             int status = UserModel.getInstance().miniQuocChien.status;
             Object prefab = Resources.Load("Prefabs/NGUI/ChienTruongScene/QuocChien/PanelQuocChien", typeof(Object));
+            Destroy(currentPanel);
             currentPanel = NGUITools.AddChild(GameObject.Find("UI Root"), (GameObject)prefab);
         }
         else
