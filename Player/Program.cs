@@ -54,16 +54,16 @@ public static class Program
 		}
 	}
 
-	// 001_weldarel/Resources above the working folder, the program's folder or the folder of this source.
+	// Weldarel/Resources above the working folder, the program's folder or the folder of this source.
 	static string findResources([CallerFilePath] string here = "")
 	{
 		foreach (string start in new string[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory, Path.GetDirectoryName(here) }) {
 			for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent) {
-				if (Directory.Exists(Path.Combine(dir.FullName, "001_weldarel/Resources"))) {
-					return Path.Combine(dir.FullName, "001_weldarel/Resources");
+				if (Directory.Exists(Path.Combine(dir.FullName, "Weldarel/Resources"))) {
+					return Path.Combine(dir.FullName, "Weldarel/Resources");
 				}
 			}
 		}
-		throw new DirectoryNotFoundException("001_weldarel/Resources");
+		throw new DirectoryNotFoundException("Weldarel/Resources");
 	}
 }

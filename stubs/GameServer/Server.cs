@@ -22,7 +22,7 @@ namespace GameServer
 		LoginServer login;
 		HttpListener listener;
 
-		// resourcesDir is the folder holding Image/1ResPack/Database; null looks for 001_weldarel/Resources above the working and program folders.
+		// resourcesDir is the folder holding Image/1ResPack/Database; null looks for Weldarel/Resources above the working and program folders.
 		public Server(string resourcesDir)
 		{
 			state = new State(resourcesDir ?? findResources());
@@ -43,9 +43,9 @@ namespace GameServer
 		{
 			foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
 				for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
-					if (Directory.Exists(Path.Combine(dir.FullName, "001_weldarel/Resources")))
-						return Path.Combine(dir.FullName, "001_weldarel/Resources");
-			throw new DirectoryNotFoundException("001_weldarel/Resources");
+					if (Directory.Exists(Path.Combine(dir.FullName, "Weldarel/Resources")))
+						return Path.Combine(dir.FullName, "Weldarel/Resources");
+			throw new DirectoryNotFoundException("Weldarel/Resources");
 		}
 
 		// Port 0 picks a free port; url is then "http://127.0.0.1:PORT/".

@@ -95,10 +95,10 @@ public class Host : IDisposable
 		Assert.True(scene("HomeScene"));
 	}
 
-	// 001_weldarel/Resources of the checkout this file is in, wherever the build output goes.
+	// Weldarel/Resources of the checkout this file is in, wherever the build output goes.
 	static string resources([CallerFilePath] string here = "")
 	{
-		return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "../../001_weldarel/Resources"));
+		return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "../../Weldarel/Resources"));
 	}
 
 	public bool idle()
