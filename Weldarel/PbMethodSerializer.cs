@@ -68,8 +68,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   {
     // Only the exact type is accepted: a derived instance throws instead of being written as its
     // base. A null argument fails on GetType, so every caller must pass a real instance.
-    if (((object) a).GetType() != typeof(melrano.Action))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.Action), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.Action))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.Action), a.GetType());
     {
       int h = a.actionId;
       // Zero is never written. On reading, an absent field leaves the value the new instance
@@ -90,7 +90,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     }
     // Unknown fields kept from an earlier read of this object are written back after the known
     // ones, so a message passes through without losing them.
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -155,8 +155,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.ActivityLog a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.ActivityLog))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ActivityLog), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.ActivityLog))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ActivityLog), a.GetType());
     {
       int h = a.id;
       if (h != 0)
@@ -282,7 +282,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         ProtoBuf.ProtoWriter.WriteBoolean(val, b);
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -469,8 +469,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.Attack a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.Attack))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.Attack), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.Attack))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.Attack), a.GetType());
     {
       int h = a.team;
       if (h != 0)
@@ -529,7 +529,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         }
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -651,8 +651,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.BattleResult a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.BattleResult))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.BattleResult), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.BattleResult))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.BattleResult), a.GetType());
     if (a.team1 != null)
     {
       using (List<int>.Enumerator enumerator = a.team1.GetEnumerator())
@@ -712,7 +712,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           // and EndSubItem fills it in once the nested body is done. Every token must be handed
           // back exactly once, in the nesting order.
           ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           // A null element fails inside Write on GetType, so the list must hold no nulls.
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
@@ -790,7 +790,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         ProtoBuf.ProtoWriter.WriteInt32(h, b);
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -1041,8 +1041,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.ChatHistory a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.ChatHistory))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ChatHistory), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.ChatHistory))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ChatHistory), a.GetType());
     if (a.aChat != null)
     {
       using (List<melrano.ChatMsg>.Enumerator enumerator = a.aChat.GetEnumerator())
@@ -1051,13 +1051,13 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.ChatMsg current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -1117,8 +1117,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.ChatMsg a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.ChatMsg))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ChatMsg), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.ChatMsg))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ChatMsg), a.GetType());
     {
       // A 64-bit varint can take up to ten bytes. A zero time takes none, because it is not
       // written.
@@ -1157,7 +1157,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         ProtoBuf.ProtoWriter.WriteInt32(h, b);
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -1242,8 +1242,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.ClanInfor a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.ClanInfor))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ClanInfor), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.ClanInfor))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ClanInfor), a.GetType());
     {
       int h = a.id;
       if (h != 0)
@@ -1320,7 +1320,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.ClanMember current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
@@ -1346,7 +1346,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         }
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -1518,8 +1518,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.ClanList a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.ClanList))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ClanList), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.ClanList))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ClanList), a.GetType());
     if (a.clan != null)
     {
       using (List<melrano.ClanInfor>.Enumerator enumerator = a.clan.GetEnumerator())
@@ -1528,13 +1528,13 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.ClanInfor current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -1591,8 +1591,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.ClanMember a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.ClanMember))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ClanMember), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.ClanMember))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ClanMember), a.GetType());
     {
       int h = a.id;
       if (h != 0)
@@ -1655,7 +1655,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         ProtoBuf.ProtoWriter.WriteBoolean(val, b);
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -1764,8 +1764,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.CommonVector a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.CommonVector))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.CommonVector), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.CommonVector))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.CommonVector), a.GetType());
     if (a.aLong != null)
     {
       using (List<long>.Enumerator enumerator = a.aLong.GetEnumerator())
@@ -1792,7 +1792,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         }
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -1868,8 +1868,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.DefenseLog a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.DefenseLog))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.DefenseLog), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.DefenseLog))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.DefenseLog), a.GetType());
     if (a.screenname != null && a.screenname != "")
     {
       string val = a.screenname;
@@ -1898,7 +1898,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         ProtoBuf.ProtoWriter.WriteInt64(h, b);
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -1973,8 +1973,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.Kingdom a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.Kingdom))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.Kingdom), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.Kingdom))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.Kingdom), a.GetType());
     if (a.point != null)
     {
       using (List<int>.Enumerator enumerator = a.point.GetEnumerator())
@@ -2007,13 +2007,13 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.ListKingdomMember current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -2117,8 +2117,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.KingdomMember a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.KingdomMember))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.KingdomMember), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.KingdomMember))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.KingdomMember), a.GetType());
     {
       int h = a.userId;
       if (h != 0)
@@ -2193,7 +2193,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
       ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.String, b);
       ProtoBuf.ProtoWriter.WriteString(val, b);
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -2324,8 +2324,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.ListActivity a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.ListActivity))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ListActivity), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.ListActivity))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ListActivity), a.GetType());
     if (a.aLog != null)
     {
       using (List<melrano.ActivityLog>.Enumerator enumerator = a.aLog.GetEnumerator())
@@ -2334,13 +2334,13 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.ActivityLog current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -2395,8 +2395,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.ListKingdomMember a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.ListKingdomMember))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ListKingdomMember), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.ListKingdomMember))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ListKingdomMember), a.GetType());
     if (a.aMember != null)
     {
       using (List<melrano.KingdomMember>.Enumerator enumerator = a.aMember.GetEnumerator())
@@ -2405,13 +2405,13 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.KingdomMember current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -2467,8 +2467,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.ListMsg a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.ListMsg))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ListMsg), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.ListMsg))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ListMsg), a.GetType());
     if (a.aMsg != null)
     {
       using (List<melrano.MsgLog>.Enumerator enumerator = a.aMsg.GetEnumerator())
@@ -2477,13 +2477,13 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.MsgLog current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -2539,8 +2539,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.ListTopBattle a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.ListTopBattle))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ListTopBattle), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.ListTopBattle))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ListTopBattle), a.GetType());
     if (a.aTop10 != null)
     {
       using (List<melrano.TopBattle>.Enumerator enumerator = a.aTop10.GetEnumerator())
@@ -2549,7 +2549,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.TopBattle current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
@@ -2563,13 +2563,13 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.TopBattle current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -2644,8 +2644,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.ListTopUser a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.ListTopUser))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ListTopUser), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.ListTopUser))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ListTopUser), a.GetType());
     if (a.aTop != null)
     {
       using (List<melrano.ListUser>.Enumerator enumerator = a.aTop.GetEnumerator())
@@ -2654,13 +2654,13 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.ListUser current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -2715,8 +2715,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.ListTower a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.ListTower))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ListTower), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.ListTower))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ListTower), a.GetType());
     if (a.aTowr != null)
     {
       using (List<melrano.Tower>.Enumerator enumerator = a.aTowr.GetEnumerator())
@@ -2725,13 +2725,13 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.Tower current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -2787,8 +2787,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.ListUser a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.ListUser))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ListUser), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.ListUser))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ListUser), a.GetType());
     if (a.aUser != null)
     {
       using (List<melrano.User>.Enumerator enumerator = a.aUser.GetEnumerator())
@@ -2797,7 +2797,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.User current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
@@ -2809,7 +2809,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
       ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, b);
       ProtoBuf.ProtoWriter.WriteString(val, b);
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -2876,8 +2876,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.Login a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.Login))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.Login), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.Login))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.Login), a.GetType());
     // Only null is skipped here, not the empty string. An empty session is still written as 0A 00,
     // so the reader sees it as present.
     if (a.session != null)
@@ -2892,7 +2892,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     {
       melrano.User val = a.user;
       ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, b);
-      ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) val, b);
+      ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(val, b);
       PbMethodSerializer.Write(val, b);
       ProtoBuf.ProtoWriter.EndSubItem(token, b);
     }
@@ -2920,7 +2920,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         }
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -3023,8 +3023,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.MsgLog a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.MsgLog))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.MsgLog), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.MsgLog))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.MsgLog), a.GetType());
     {
       int h = a.id;
       if (h != 0)
@@ -3047,7 +3047,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         ProtoBuf.ProtoWriter.WriteInt64(h, b);
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -3110,8 +3110,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.PbGem a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.PbGem))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.PbGem), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.PbGem))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.PbGem), a.GetType());
     {
       int h = a.id;
       if (h != 0)
@@ -3152,7 +3152,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         ProtoBuf.ProtoWriter.WriteInt32(h, b);
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -3233,8 +3233,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.PbHero a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.PbHero))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.PbHero), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.PbHero))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.PbHero), a.GetType());
     {
       // HeroId is written even when it is 0, unlike the other scalars, so field 1 always leads the
       // message, as 08 00 for a zero id.
@@ -3300,7 +3300,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.PbItem current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
@@ -3314,7 +3314,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.PbGem current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
@@ -3328,13 +3328,13 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.PbKungfu current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -3491,8 +3491,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.PbItem a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.PbItem))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.PbItem), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.PbItem))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.PbItem), a.GetType());
     {
       int h = a.id;
       if (h != 0)
@@ -3549,7 +3549,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         ProtoBuf.ProtoWriter.WriteInt32(h, b);
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -3646,8 +3646,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.PbKungfu a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.PbKungfu))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.PbKungfu), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.PbKungfu))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.PbKungfu), a.GetType());
     {
       int h = a.id;
       if (h != 0)
@@ -3680,7 +3680,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         ProtoBuf.ProtoWriter.WriteInt32(h, b);
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -3750,8 +3750,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.PbKungfuSoul a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.PbKungfuSoul))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.PbKungfuSoul), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.PbKungfuSoul))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.PbKungfuSoul), a.GetType());
     {
       int h = a.userId;
       if (h != 0)
@@ -3776,7 +3776,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         ProtoBuf.ProtoWriter.WriteInt32(h, b);
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -3839,13 +3839,13 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.PbSlot a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.PbSlot))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.PbSlot), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.PbSlot))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.PbSlot), a.GetType());
     if (a.hero != null)
     {
       melrano.PbHero val = a.hero;
       ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, b);
-      ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) val, b);
+      ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(val, b);
       PbMethodSerializer.Write(val, b);
       ProtoBuf.ProtoWriter.EndSubItem(token, b);
     }
@@ -3857,7 +3857,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.PbKungfu current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
@@ -3871,7 +3871,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.PbItem current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
@@ -3885,13 +3885,13 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.PbGem current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -4004,8 +4004,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.RequestData a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.RequestData))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.RequestData), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.RequestData))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.RequestData), a.GetType());
     if (a.session != null && a.session != "")
     {
       string val = a.session;
@@ -4017,7 +4017,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     {
       melrano.Action val = a.action;
       ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, b);
-      ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) val, b);
+      ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(val, b);
       PbMethodSerializer.Write(val, b);
       ProtoBuf.ProtoWriter.EndSubItem(token, b);
     }
@@ -4029,13 +4029,13 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.Action current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -4119,8 +4119,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.ResponseData a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.ResponseData))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ResponseData), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.ResponseData))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ResponseData), a.GetType());
     if (a.aAction != null)
     {
       using (List<melrano.Action>.Enumerator enumerator = a.aAction.GetEnumerator())
@@ -4129,13 +4129,13 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.Action current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -4192,8 +4192,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.TopBattle a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.TopBattle))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.TopBattle), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.TopBattle))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.TopBattle), a.GetType());
     {
       int h = a.userId;
       if (h != 0)
@@ -4240,7 +4240,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         ProtoBuf.ProtoWriter.WriteInt32(h, b);
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -4331,8 +4331,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.Tower a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.Tower))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.Tower), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.Tower))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.Tower), a.GetType());
     {
       int h = a.id;
       if (h != 0)
@@ -4389,13 +4389,13 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.DefenseLog current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -4506,8 +4506,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.User a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.User))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.User), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.User))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.User), a.GetType());
     {
       int h = a.id;
       if (h != 0)
@@ -4682,7 +4682,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         }
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -4943,8 +4943,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
   /// </summary>
   private static void Write(melrano.UserData a, ProtoBuf.ProtoWriter b)
   {
-    if (((object) a).GetType() != typeof(melrano.UserData))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.UserData), ((object) a).GetType());
+    if (a.GetType() != typeof(melrano.UserData))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.UserData), a.GetType());
     if (a.aHero != null)
     {
       using (List<melrano.PbHero>.Enumerator enumerator = a.aHero.GetEnumerator())
@@ -4953,7 +4953,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.PbHero current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
@@ -4967,7 +4967,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.PbItem current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
@@ -4981,7 +4981,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.PbGem current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
@@ -5049,7 +5049,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.PbKungfu current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
@@ -5063,7 +5063,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         {
           melrano.PbKungfuSoul current = enumerator.Current;
           ProtoBuf.ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.String, b);
-          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object) current, b);
+          ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(current, b);
           PbMethodSerializer.Write(current, b);
           ProtoBuf.ProtoWriter.EndSubItem(token, b);
         }
@@ -5081,7 +5081,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         }
       }
     }
-    ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible) a, b);
+    ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
 
   /// <summary>
@@ -5323,110 +5323,110 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     switch (key)
     {
       case 0:
-        obj = (object) PbMethodSerializer.Read((melrano.Action) value, source);
+        obj = PbMethodSerializer.Read((melrano.Action) value, source);
         break;
       case 1:
-        obj = (object) PbMethodSerializer.Read((melrano.ActivityLog) value, source);
+        obj = PbMethodSerializer.Read((melrano.ActivityLog) value, source);
         break;
       case 2:
-        obj = (object) PbMethodSerializer.Read((melrano.Attack) value, source);
+        obj = PbMethodSerializer.Read((melrano.Attack) value, source);
         break;
       case 3:
-        obj = (object) PbMethodSerializer.Read((melrano.BattleResult) value, source);
+        obj = PbMethodSerializer.Read((melrano.BattleResult) value, source);
         break;
       case 4:
-        obj = (object) PbMethodSerializer.Read((melrano.ChatHistory) value, source);
+        obj = PbMethodSerializer.Read((melrano.ChatHistory) value, source);
         break;
       case 5:
-        obj = (object) PbMethodSerializer.Read((melrano.ChatMsg) value, source);
+        obj = PbMethodSerializer.Read((melrano.ChatMsg) value, source);
         break;
       case 6:
-        obj = (object) PbMethodSerializer.Read((melrano.ClanInfor) value, source);
+        obj = PbMethodSerializer.Read((melrano.ClanInfor) value, source);
         break;
       case 7:
-        obj = (object) PbMethodSerializer.Read((melrano.ClanList) value, source);
+        obj = PbMethodSerializer.Read((melrano.ClanList) value, source);
         break;
       case 8:
-        obj = (object) PbMethodSerializer.Read((melrano.ClanMember) value, source);
+        obj = PbMethodSerializer.Read((melrano.ClanMember) value, source);
         break;
       case 9:
-        obj = (object) PbMethodSerializer.Read((melrano.CommonVector) value, source);
+        obj = PbMethodSerializer.Read((melrano.CommonVector) value, source);
         break;
       case 10:
-        obj = (object) PbMethodSerializer.Read((melrano.DefenseLog) value, source);
+        obj = PbMethodSerializer.Read((melrano.DefenseLog) value, source);
         break;
       case 11:
-        obj = (object) PbMethodSerializer.Read((melrano.Kingdom) value, source);
+        obj = PbMethodSerializer.Read((melrano.Kingdom) value, source);
         break;
       case 12:
-        obj = (object) PbMethodSerializer.Read((melrano.KingdomMember) value, source);
+        obj = PbMethodSerializer.Read((melrano.KingdomMember) value, source);
         break;
       case 13:
-        obj = (object) PbMethodSerializer.Read((melrano.ListActivity) value, source);
+        obj = PbMethodSerializer.Read((melrano.ListActivity) value, source);
         break;
       case 14:
-        obj = (object) PbMethodSerializer.Read((melrano.ListKingdomMember) value, source);
+        obj = PbMethodSerializer.Read((melrano.ListKingdomMember) value, source);
         break;
       case 15:
-        obj = (object) PbMethodSerializer.Read((melrano.ListMsg) value, source);
+        obj = PbMethodSerializer.Read((melrano.ListMsg) value, source);
         break;
       case 16:
-        obj = (object) PbMethodSerializer.Read((melrano.ListTopBattle) value, source);
+        obj = PbMethodSerializer.Read((melrano.ListTopBattle) value, source);
         break;
       case 17:
-        obj = (object) PbMethodSerializer.Read((melrano.ListTopUser) value, source);
+        obj = PbMethodSerializer.Read((melrano.ListTopUser) value, source);
         break;
       case 18:
-        obj = (object) PbMethodSerializer.Read((melrano.ListTower) value, source);
+        obj = PbMethodSerializer.Read((melrano.ListTower) value, source);
         break;
       case 19:
-        obj = (object) PbMethodSerializer.Read((melrano.ListUser) value, source);
+        obj = PbMethodSerializer.Read((melrano.ListUser) value, source);
         break;
       case 20:
-        obj = (object) PbMethodSerializer.Read((melrano.Login) value, source);
+        obj = PbMethodSerializer.Read((melrano.Login) value, source);
         break;
       case 21:
-        obj = (object) PbMethodSerializer.Read((melrano.MsgLog) value, source);
+        obj = PbMethodSerializer.Read((melrano.MsgLog) value, source);
         break;
       case 22:
-        obj = (object) PbMethodSerializer.Read((melrano.PbGem) value, source);
+        obj = PbMethodSerializer.Read((melrano.PbGem) value, source);
         break;
       case 23:
-        obj = (object) PbMethodSerializer.Read((melrano.PbHero) value, source);
+        obj = PbMethodSerializer.Read((melrano.PbHero) value, source);
         break;
       case 24:
-        obj = (object) PbMethodSerializer.Read((melrano.PbItem) value, source);
+        obj = PbMethodSerializer.Read((melrano.PbItem) value, source);
         break;
       case 25:
-        obj = (object) PbMethodSerializer.Read((melrano.PbKungfu) value, source);
+        obj = PbMethodSerializer.Read((melrano.PbKungfu) value, source);
         break;
       case 26:
-        obj = (object) PbMethodSerializer.Read((melrano.PbKungfuSoul) value, source);
+        obj = PbMethodSerializer.Read((melrano.PbKungfuSoul) value, source);
         break;
       case 27:
-        obj = (object) PbMethodSerializer.Read((melrano.PbSlot) value, source);
+        obj = PbMethodSerializer.Read((melrano.PbSlot) value, source);
         break;
       case 28:
-        obj = (object) PbMethodSerializer.Read((melrano.RequestData) value, source);
+        obj = PbMethodSerializer.Read((melrano.RequestData) value, source);
         break;
       case 29:
-        obj = (object) PbMethodSerializer.Read((melrano.ResponseData) value, source);
+        obj = PbMethodSerializer.Read((melrano.ResponseData) value, source);
         break;
       case 30:
-        obj = (object) PbMethodSerializer.Read((melrano.TopBattle) value, source);
+        obj = PbMethodSerializer.Read((melrano.TopBattle) value, source);
         break;
       case 31:
-        obj = (object) PbMethodSerializer.Read((melrano.Tower) value, source);
+        obj = PbMethodSerializer.Read((melrano.Tower) value, source);
         break;
       case 32:
-        obj = (object) PbMethodSerializer.Read((melrano.User) value, source);
+        obj = PbMethodSerializer.Read((melrano.User) value, source);
         break;
       case 33:
-        obj = (object) PbMethodSerializer.Read((melrano.UserData) value, source);
+        obj = PbMethodSerializer.Read((melrano.UserData) value, source);
         break;
       // An unknown key reads nothing and returns null, leaving the stream where it was.
       default:
-        obj = (object) null;
+        obj = null;
         break;
     }
     return obj;
