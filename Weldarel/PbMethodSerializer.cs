@@ -113,8 +113,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num1 = b.ReadInt32();
-          a.actionId = num1;
+          a.actionId = b.ReadInt32();
           continue;
         case 2:
           if (a == null) {
@@ -302,8 +301,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num1 = b.ReadInt32();
-          a.id = num1;
+          a.id = b.ReadInt32();
           continue;
         case 2:
           if (a == null) {
@@ -311,8 +309,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num2 = b.ReadInt32();
-          a.oppId = num2;
+          a.oppId = b.ReadInt32();
           continue;
         case 3:
           if (a == null) {
@@ -372,8 +369,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num3 = b.ReadInt32();
-          a.trophy = num3;
+          a.trophy = b.ReadInt32();
           continue;
         case 7:
           if (a == null) {
@@ -381,8 +377,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num4 = b.ReadInt32();
-          a.silver = num4;
+          a.silver = b.ReadInt32();
           continue;
         case 8:
           if (a == null) {
@@ -390,8 +385,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num5 = b.ReadInt32();
-          a.hornor = num5;
+          a.hornor = b.ReadInt32();
           continue;
         case 9:
           if (a == null) {
@@ -399,8 +393,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num6 = b.ReadInt32();
-          a.revenge = num6;
+          a.revenge = b.ReadInt32();
           continue;
         case 10:
           if (a == null) {
@@ -408,8 +401,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num7 = b.ReadInt32();
-          a.type = num7;
+          a.type = b.ReadInt32();
           continue;
         case 11:
           if (a == null) {
@@ -417,8 +409,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          long num8 = b.ReadInt64();
-          a.time = num8;
+          a.time = b.ReadInt64();
           continue;
         case 12:
           if (a == null) {
@@ -426,8 +417,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          bool flag1 = b.ReadBoolean();
-          a.replay = flag1;
+          a.replay = b.ReadBoolean();
           continue;
         case 13:
           if (a == null) {
@@ -435,8 +425,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num9 = b.ReadInt32();
-          a.aevent = num9;
+          a.aevent = b.ReadInt32();
           continue;
         case 14:
           if (a == null) {
@@ -444,8 +433,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          bool flag2 = b.ReadBoolean();
-          a.isWin = flag2;
+          a.isWin = b.ReadBoolean();
           continue;
       }
       if (a == null) {
@@ -549,8 +537,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num1 = b.ReadInt32();
-          a.team = num1;
+          a.team = b.ReadInt32();
           continue;
         case 2:
           if (a == null) {
@@ -558,8 +545,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num2 = b.ReadInt32();
-          a.pos = num2;
+          a.pos = b.ReadInt32();
           continue;
         case 3:
           if (a == null) {
@@ -567,8 +553,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num3 = b.ReadInt32();
-          a.actionId = num3;
+          a.actionId = b.ReadInt32();
           continue;
         case 4:
           if (a == null) {
@@ -576,8 +561,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num4 = b.ReadInt32();
-          a.anger = num4;
+          a.anger = b.ReadInt32();
           continue;
         case 5:
           if (a == null) {
@@ -910,13 +894,12 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           // element becomes a new Attack instead of being merged into the previous one.
           int fieldNumber5 = b.FieldNumber;
           do {
-            List<melrano.Attack> collection = list;
             // StartSubItem limits the reader to the element's declared length, so the nested Read
             // stops at the element's end, not at the end of the outer message.
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             melrano.Attack next1 = PbMethodSerializer.Read((melrano.Attack) null, b);
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-            collection.Add(next1);
+            list.Add(next1);
           }
           while (b.TryReadFieldHeader(fieldNumber5));
           continue;
@@ -926,8 +909,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num1 = b.ReadInt32();
-          a.star = num1;
+          a.star = b.ReadInt32();
           continue;
         case 7:
           if (a == null) {
@@ -935,8 +917,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num2 = b.ReadInt32();
-          a.exp = num2;
+          a.exp = b.ReadInt32();
           continue;
         case 8:
           if (a == null) {
@@ -944,8 +925,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num3 = b.ReadInt32();
-          a.silver = num3;
+          a.silver = b.ReadInt32();
           continue;
         case 9:
           if (a == null) {
@@ -953,8 +933,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num4 = b.ReadInt32();
-          a.heroSppTeam1 = num4;
+          a.heroSppTeam1 = b.ReadInt32();
           continue;
         case 10:
           if (a == null) {
@@ -962,8 +941,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num5 = b.ReadInt32();
-          a.heroSppTeam2 = num5;
+          a.heroSppTeam2 = b.ReadInt32();
           continue;
         case 11:
           if (a == null) {
@@ -1017,8 +995,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num6 = b.ReadInt32();
-          a.attackerId = num6;
+          a.attackerId = b.ReadInt32();
           continue;
       }
       if (a == null) {
@@ -1084,11 +1061,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         // message is a separate instance.
         int fieldNumber = b.FieldNumber;
         do {
-          List<melrano.ChatMsg> collection = list;
           ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
           melrano.ChatMsg next1 = PbMethodSerializer.Read((melrano.ChatMsg) null, b);
           ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-          collection.Add(next1);
+          list.Add(next1);
         }
         while (b.TryReadFieldHeader(fieldNumber));
       }
@@ -1177,8 +1153,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          long num1 = b.ReadInt64();
-          a.reqTime = num1;
+          a.reqTime = b.ReadInt64();
           continue;
         case 2:
           if (a == null) {
@@ -1186,8 +1161,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num2 = b.ReadInt32();
-          a.userId = num2;
+          a.userId = b.ReadInt32();
           continue;
         case 3:
           if (a == null) {
@@ -1217,8 +1191,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num3 = b.ReadInt32();
-          a.type = num3;
+          a.type = b.ReadInt32();
           continue;
       }
       if (a == null) {
@@ -1365,8 +1338,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num1 = b.ReadInt32();
-          a.id = num1;
+          a.id = b.ReadInt32();
           continue;
         case 2:
           if (a == null) {
@@ -1407,8 +1379,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num2 = b.ReadInt32();
-          a.numberMember = num2;
+          a.numberMember = b.ReadInt32();
           continue;
         case 6:
           if (a == null) {
@@ -1416,8 +1387,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num3 = b.ReadInt32();
-          a.maxMember = num3;
+          a.maxMember = b.ReadInt32();
           continue;
         case 7:
           if (a == null) {
@@ -1425,8 +1395,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num4 = b.ReadInt32();
-          a.trophy = num4;
+          a.trophy = b.ReadInt32();
           continue;
         case 8:
           if (a == null) {
@@ -1434,8 +1403,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num5 = b.ReadInt32();
-          a.joinRule = num5;
+          a.joinRule = b.ReadInt32();
           continue;
         case 9:
           if (a == null) {
@@ -1443,8 +1411,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num6 = b.ReadInt32();
-          a.joinTrophy = num6;
+          a.joinTrophy = b.ReadInt32();
           continue;
         case 10:
           if (a == null) {
@@ -1460,11 +1427,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           // from a fresh instance.
           int fieldNumber = b.FieldNumber;
           do {
-            List<melrano.ClanMember> collection = list;
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             melrano.ClanMember next1 = PbMethodSerializer.Read((melrano.ClanMember) null, b);
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-            collection.Add(next1);
+            list.Add(next1);
           }
           while (b.TryReadFieldHeader(fieldNumber));
           continue;
@@ -1559,11 +1525,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         }
         int fieldNumber = b.FieldNumber;
         do {
-          List<melrano.ClanInfor> collection = list;
           ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
           melrano.ClanInfor next1 = PbMethodSerializer.Read((melrano.ClanInfor) null, b);
           ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-          collection.Add(next1);
+          list.Add(next1);
         }
         while (b.TryReadFieldHeader(fieldNumber));
       }
@@ -1674,8 +1639,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num1 = b.ReadInt32();
-          a.id = num1;
+          a.id = b.ReadInt32();
           continue;
         case 2:
           if (a == null) {
@@ -1694,8 +1658,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num2 = b.ReadInt32();
-          a.trophy = num2;
+          a.trophy = b.ReadInt32();
           continue;
         case 4:
           if (a == null) {
@@ -1703,8 +1666,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num3 = b.ReadInt32();
-          a.warPoint = num3;
+          a.warPoint = b.ReadInt32();
           continue;
         case 5:
           if (a == null) {
@@ -1712,8 +1674,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num4 = b.ReadInt32();
-          a.level = num4;
+          a.level = b.ReadInt32();
           continue;
         case 6:
           if (a == null) {
@@ -1721,8 +1682,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num5 = b.ReadInt32();
-          a.receiveTroop = num5;
+          a.receiveTroop = b.ReadInt32();
           continue;
         case 7:
           if (a == null) {
@@ -1730,8 +1690,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num6 = b.ReadInt32();
-          a.sendTroop = num6;
+          a.sendTroop = b.ReadInt32();
           continue;
         case 8:
           if (a == null) {
@@ -1739,8 +1698,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          bool flag = b.ReadBoolean();
-          a.isNew = flag;
+          a.isNew = b.ReadBoolean();
           continue;
       }
       if (a == null) {
@@ -1928,8 +1886,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          long num1 = b.ReadInt64();
-          a.silver = num1;
+          a.silver = b.ReadInt64();
           continue;
         case 3:
           if (a == null) {
@@ -1948,8 +1905,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          long num2 = b.ReadInt64();
-          a.time = num2;
+          a.time = b.ReadInt64();
           continue;
       }
       if (a == null) {
@@ -2087,11 +2043,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           // kingdom holds groups of members.
           int fieldNumber3 = b.FieldNumber;
           do {
-            List<melrano.ListKingdomMember> collection = list;
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             melrano.ListKingdomMember next1 = PbMethodSerializer.Read((melrano.ListKingdomMember) null, b);
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-            collection.Add(next1);
+            list.Add(next1);
           }
           while (b.TryReadFieldHeader(fieldNumber3));
           continue;
@@ -2213,8 +2168,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num1 = b.ReadInt32();
-          a.userId = num1;
+          a.userId = b.ReadInt32();
           continue;
         case 2:
           if (a == null) {
@@ -2244,8 +2198,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num2 = b.ReadInt32();
-          a.rankTrophy = num2;
+          a.rankTrophy = b.ReadInt32();
           continue;
         case 5:
           if (a == null) {
@@ -2253,8 +2206,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num3 = b.ReadInt32();
-          a.heroId = num3;
+          a.heroId = b.ReadInt32();
           continue;
         case 6:
           if (a == null) {
@@ -2262,8 +2214,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num4 = b.ReadInt32();
-          a.point = num4;
+          a.point = b.ReadInt32();
           continue;
         case 7:
           if (a == null) {
@@ -2271,8 +2222,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num5 = b.ReadInt32();
-          a.stealPoint = num5;
+          a.stealPoint = b.ReadInt32();
           continue;
         case 8:
           if (a == null) {
@@ -2280,8 +2230,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num6 = b.ReadInt32();
-          a.rankGame = num6;
+          a.rankGame = b.ReadInt32();
           continue;
         case 9:
           if (a == null) {
@@ -2289,8 +2238,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num7 = b.ReadInt32();
-          a.level = num7;
+          a.level = b.ReadInt32();
           continue;
         case 10:
           if (a == null) {
@@ -2364,11 +2312,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         }
         int fieldNumber = b.FieldNumber;
         do {
-          List<melrano.ActivityLog> collection = list;
           ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
           melrano.ActivityLog next1 = PbMethodSerializer.Read((melrano.ActivityLog) null, b);
           ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-          collection.Add(next1);
+          list.Add(next1);
         }
         while (b.TryReadFieldHeader(fieldNumber));
       }
@@ -2436,11 +2383,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         }
         int fieldNumber = b.FieldNumber;
         do {
-          List<melrano.KingdomMember> collection = list;
           ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
           melrano.KingdomMember next1 = PbMethodSerializer.Read((melrano.KingdomMember) null, b);
           ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-          collection.Add(next1);
+          list.Add(next1);
         }
         while (b.TryReadFieldHeader(fieldNumber));
       }
@@ -2507,11 +2453,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         }
         int fieldNumber = b.FieldNumber;
         do {
-          List<melrano.MsgLog> collection = list;
           ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
           melrano.MsgLog next1 = PbMethodSerializer.Read((melrano.MsgLog) null, b);
           ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-          collection.Add(next1);
+          list.Add(next1);
         }
         while (b.TryReadFieldHeader(fieldNumber));
       }
@@ -2595,11 +2540,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           }
           int fieldNumber1 = b.FieldNumber;
           do {
-            List<melrano.TopBattle> collection = list1;
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             melrano.TopBattle next1 = PbMethodSerializer.Read((melrano.TopBattle) null, b);
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-            collection.Add(next1);
+            list1.Add(next1);
           }
           while (b.TryReadFieldHeader(fieldNumber1));
           continue;
@@ -2615,11 +2559,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           }
           int fieldNumber2 = b.FieldNumber;
           do {
-            List<melrano.TopBattle> collection = list2;
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             melrano.TopBattle next1 = PbMethodSerializer.Read((melrano.TopBattle) null, b);
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-            collection.Add(next1);
+            list2.Add(next1);
           }
           while (b.TryReadFieldHeader(fieldNumber2));
           continue;
@@ -2684,11 +2627,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         }
         int fieldNumber = b.FieldNumber;
         do {
-          List<melrano.ListUser> collection = list;
           ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
           melrano.ListUser next1 = PbMethodSerializer.Read((melrano.ListUser) null, b);
           ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-          collection.Add(next1);
+          list.Add(next1);
         }
         while (b.TryReadFieldHeader(fieldNumber));
       }
@@ -2755,11 +2697,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         }
         int fieldNumber = b.FieldNumber;
         do {
-          List<melrano.Tower> collection = list;
           ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
           melrano.Tower next1 = PbMethodSerializer.Read((melrano.Tower) null, b);
           ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-          collection.Add(next1);
+          list.Add(next1);
         }
         while (b.TryReadFieldHeader(fieldNumber));
       }
@@ -2835,11 +2776,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           }
           int fieldNumber = b.FieldNumber;
           do {
-            List<melrano.User> collection = list;
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             melrano.User next1 = PbMethodSerializer.Read((melrano.User) null, b);
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-            collection.Add(next1);
+            list.Add(next1);
           }
           while (b.TryReadFieldHeader(fieldNumber));
           continue;
@@ -3066,8 +3006,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num1 = b.ReadInt32();
-          a.id = num1;
+          a.id = b.ReadInt32();
           continue;
         case 2:
           if (a == null) {
@@ -3086,8 +3025,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          long num2 = b.ReadInt64();
-          a.time = num2;
+          a.time = b.ReadInt64();
           continue;
       }
       if (a == null) {
@@ -3172,8 +3110,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num1 = b.ReadInt32();
-          a.id = num1;
+          a.id = b.ReadInt32();
           continue;
         case 2:
           if (a == null) {
@@ -3181,8 +3118,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num2 = b.ReadInt32();
-          a.gemId = num2;
+          a.gemId = b.ReadInt32();
           continue;
         case 3:
           if (a == null) {
@@ -3190,8 +3126,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num3 = b.ReadInt32();
-          a.heroId = num3;
+          a.heroId = b.ReadInt32();
           continue;
         case 4:
           if (a == null) {
@@ -3199,8 +3134,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num4 = b.ReadInt32();
-          a.level = num4;
+          a.level = b.ReadInt32();
           continue;
         case 5:
           if (a == null) {
@@ -3208,8 +3142,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num5 = b.ReadInt32();
-          a.point = num5;
+          a.point = b.ReadInt32();
           continue;
       }
       if (a == null) {
@@ -3353,8 +3286,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num1 = b.ReadInt32();
-          a.heroId = num1;
+          a.heroId = b.ReadInt32();
           continue;
         case 2:
           if (a == null) {
@@ -3362,8 +3294,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num2 = b.ReadInt32();
-          a.position = num2;
+          a.position = b.ReadInt32();
           continue;
         case 3:
           if (a == null) {
@@ -3371,8 +3302,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num3 = b.ReadInt32();
-          a.hp = num3;
+          a.hp = b.ReadInt32();
           continue;
         case 4:
           if (a == null) {
@@ -3380,8 +3310,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num4 = b.ReadInt32();
-          a.attack = num4;
+          a.attack = b.ReadInt32();
           continue;
         case 5:
           if (a == null) {
@@ -3389,8 +3318,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num5 = b.ReadInt32();
-          a.defense = num5;
+          a.defense = b.ReadInt32();
           continue;
         case 6:
           if (a == null) {
@@ -3398,8 +3326,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num6 = b.ReadInt32();
-          a.anger = num6;
+          a.anger = b.ReadInt32();
           continue;
         case 7:
           if (a == null) {
@@ -3407,8 +3334,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num7 = b.ReadInt32();
-          a.star = num7;
+          a.star = b.ReadInt32();
           continue;
         case 8:
           if (a == null) {
@@ -3422,11 +3348,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           }
           int fieldNumber1 = b.FieldNumber;
           do {
-            List<melrano.PbItem> collection = list1;
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             melrano.PbItem next1 = PbMethodSerializer.Read((melrano.PbItem) null, b);
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-            collection.Add(next1);
+            list1.Add(next1);
           }
           while (b.TryReadFieldHeader(fieldNumber1));
           continue;
@@ -3442,11 +3367,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           }
           int fieldNumber2 = b.FieldNumber;
           do {
-            List<melrano.PbGem> collection = list2;
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             melrano.PbGem next1 = PbMethodSerializer.Read((melrano.PbGem) null, b);
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-            collection.Add(next1);
+            list2.Add(next1);
           }
           while (b.TryReadFieldHeader(fieldNumber2));
           continue;
@@ -3462,11 +3386,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           }
           int fieldNumber3 = b.FieldNumber;
           do {
-            List<melrano.PbKungfu> collection = list3;
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             melrano.PbKungfu next1 = PbMethodSerializer.Read((melrano.PbKungfu) null, b);
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-            collection.Add(next1);
+            list3.Add(next1);
           }
           while (b.TryReadFieldHeader(fieldNumber3));
           continue;
@@ -3568,8 +3491,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num1 = b.ReadInt32();
-          a.id = num1;
+          a.id = b.ReadInt32();
           continue;
         case 2:
           if (a == null) {
@@ -3577,8 +3499,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num2 = b.ReadInt32();
-          a.itemId = num2;
+          a.itemId = b.ReadInt32();
           continue;
         case 3:
           if (a == null) {
@@ -3586,8 +3507,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num3 = b.ReadInt32();
-          a.heroId = num3;
+          a.heroId = b.ReadInt32();
           continue;
         case 4:
           if (a == null) {
@@ -3595,8 +3515,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num4 = b.ReadInt32();
-          a.level = num4;
+          a.level = b.ReadInt32();
           continue;
         case 5:
           if (a == null) {
@@ -3604,8 +3523,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num5 = b.ReadInt32();
-          a.point = num5;
+          a.point = b.ReadInt32();
           continue;
         case 6:
           if (a == null) {
@@ -3613,8 +3531,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num6 = b.ReadInt32();
-          a.type = num6;
+          a.type = b.ReadInt32();
           continue;
         case 7:
           if (a == null) {
@@ -3622,8 +3539,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num7 = b.ReadInt32();
-          a.value = num7;
+          a.value = b.ReadInt32();
           continue;
       }
       if (a == null) {
@@ -3699,8 +3615,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num1 = b.ReadInt32();
-          a.id = num1;
+          a.id = b.ReadInt32();
           continue;
         case 2:
           if (a == null) {
@@ -3708,8 +3623,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num2 = b.ReadInt32();
-          a.kungfuId = num2;
+          a.kungfuId = b.ReadInt32();
           continue;
         case 3:
           if (a == null) {
@@ -3717,8 +3631,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num3 = b.ReadInt32();
-          a.heroId = num3;
+          a.heroId = b.ReadInt32();
           continue;
         case 4:
           if (a == null) {
@@ -3726,8 +3639,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num4 = b.ReadInt32();
-          a.level = num4;
+          a.level = b.ReadInt32();
           continue;
       }
       if (a == null) {
@@ -3796,8 +3708,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num1 = b.ReadInt32();
-          a.userId = num1;
+          a.userId = b.ReadInt32();
           continue;
         case 2:
           if (a == null) {
@@ -3805,8 +3716,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num2 = b.ReadInt32();
-          a.kungfuId = num2;
+          a.kungfuId = b.ReadInt32();
           continue;
         case 3:
           if (a == null) {
@@ -3814,8 +3724,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num3 = b.ReadInt32();
-          a.number = num3;
+          a.number = b.ReadInt32();
           continue;
       }
       if (a == null) {
@@ -3934,11 +3843,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           }
           int fieldNumber1 = b.FieldNumber;
           do {
-            List<melrano.PbKungfu> collection = list1;
             ProtoBuf.SubItemToken valueToken1 = ProtoBuf.ProtoReader.StartSubItem(b);
             melrano.PbKungfu next2 = PbMethodSerializer.Read((melrano.PbKungfu) null, b);
             ProtoBuf.ProtoReader.EndSubItem(valueToken1, b);
-            collection.Add(next2);
+            list1.Add(next2);
           }
           while (b.TryReadFieldHeader(fieldNumber1));
           continue;
@@ -3954,11 +3862,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           }
           int fieldNumber2 = b.FieldNumber;
           do {
-            List<melrano.PbItem> collection = list2;
             ProtoBuf.SubItemToken valueToken1 = ProtoBuf.ProtoReader.StartSubItem(b);
             melrano.PbItem next2 = PbMethodSerializer.Read((melrano.PbItem) null, b);
             ProtoBuf.ProtoReader.EndSubItem(valueToken1, b);
-            collection.Add(next2);
+            list2.Add(next2);
           }
           while (b.TryReadFieldHeader(fieldNumber2));
           continue;
@@ -3974,11 +3881,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           }
           int fieldNumber3 = b.FieldNumber;
           do {
-            List<melrano.PbGem> collection = list3;
             ProtoBuf.SubItemToken valueToken1 = ProtoBuf.ProtoReader.StartSubItem(b);
             melrano.PbGem next2 = PbMethodSerializer.Read((melrano.PbGem) null, b);
             ProtoBuf.ProtoReader.EndSubItem(valueToken1, b);
-            collection.Add(next2);
+            list3.Add(next2);
           }
           while (b.TryReadFieldHeader(fieldNumber3));
           continue;
@@ -4089,11 +3995,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           }
           int fieldNumber = b.FieldNumber;
           do {
-            List<melrano.Action> collection = list;
             ProtoBuf.SubItemToken valueToken1 = ProtoBuf.ProtoReader.StartSubItem(b);
             melrano.Action next1 = PbMethodSerializer.Read((melrano.Action) null, b);
             ProtoBuf.ProtoReader.EndSubItem(valueToken1, b);
-            collection.Add(next1);
+            list.Add(next1);
           }
           while (b.TryReadFieldHeader(fieldNumber));
           continue;
@@ -4160,11 +4065,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         }
         int fieldNumber = b.FieldNumber;
         do {
-          List<melrano.Action> collection = list;
           ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
           melrano.Action next1 = PbMethodSerializer.Read((melrano.Action) null, b);
           ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-          collection.Add(next1);
+          list.Add(next1);
         }
         while (b.TryReadFieldHeader(fieldNumber));
       }
@@ -4259,8 +4163,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num1 = b.ReadInt32();
-          a.userId = num1;
+          a.userId = b.ReadInt32();
           continue;
         case 2:
           if (a == null) {
@@ -4279,8 +4182,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num2 = b.ReadInt32();
-          a.rank = num2;
+          a.rank = b.ReadInt32();
           continue;
         case 4:
           if (a == null) {
@@ -4288,8 +4190,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num3 = b.ReadInt32();
-          a.level = num3;
+          a.level = b.ReadInt32();
           continue;
         case 5:
           if (a == null) {
@@ -4297,8 +4198,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num4 = b.ReadInt32();
-          a.trophy = num4;
+          a.trophy = b.ReadInt32();
           continue;
         case 6:
           if (a == null) {
@@ -4306,8 +4206,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num5 = b.ReadInt32();
-          a.stealTrophy = num5;
+          a.stealTrophy = b.ReadInt32();
           continue;
       }
       if (a == null) {
@@ -4414,8 +4313,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num1 = b.ReadInt32();
-          a.id = num1;
+          a.id = b.ReadInt32();
           continue;
         case 2:
           if (a == null) {
@@ -4423,8 +4321,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num2 = b.ReadInt32();
-          a.type = num2;
+          a.type = b.ReadInt32();
           continue;
         case 3:
           if (a == null) {
@@ -4443,8 +4340,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num3 = b.ReadInt32();
-          a.level = num3;
+          a.level = b.ReadInt32();
           continue;
         case 5:
           if (a == null) {
@@ -4452,8 +4348,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          long num4 = b.ReadInt64();
-          a.silver = num4;
+          a.silver = b.ReadInt64();
           continue;
         case 6:
           if (a == null) {
@@ -4461,8 +4356,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num5 = b.ReadInt32();
-          a.countdown = num5;
+          a.countdown = b.ReadInt32();
           continue;
         case 7:
           if (a == null) {
@@ -4476,11 +4370,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           }
           int fieldNumber = b.FieldNumber;
           do {
-            List<melrano.DefenseLog> collection = list;
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             melrano.DefenseLog next1 = PbMethodSerializer.Read((melrano.DefenseLog) null, b);
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-            collection.Add(next1);
+            list.Add(next1);
           }
           while (b.TryReadFieldHeader(fieldNumber));
           continue;
@@ -4702,8 +4595,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num1 = b.ReadInt32();
-          a.id = num1;
+          a.id = b.ReadInt32();
           continue;
         case 2:
           if (a == null) {
@@ -4733,8 +4625,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num2 = b.ReadInt32();
-          a.gold = num2;
+          a.gold = b.ReadInt32();
           continue;
         case 5:
           if (a == null) {
@@ -4742,8 +4633,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          long num3 = b.ReadInt64();
-          a.silver = num3;
+          a.silver = b.ReadInt64();
           continue;
         case 6:
           if (a == null) {
@@ -4751,8 +4641,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num4 = b.ReadInt32();
-          a.strength = num4;
+          a.strength = b.ReadInt32();
           continue;
         case 7:
           if (a == null) {
@@ -4760,8 +4649,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num5 = b.ReadInt32();
-          a.trophy = num5;
+          a.trophy = b.ReadInt32();
           continue;
         case 8:
           if (a == null) {
@@ -4769,8 +4657,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num6 = b.ReadInt32();
-          a.hornor = num6;
+          a.hornor = b.ReadInt32();
           continue;
         case 9:
           if (a == null) {
@@ -4778,8 +4665,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num7 = b.ReadInt32();
-          a.exp = num7;
+          a.exp = b.ReadInt32();
           continue;
         case 10:
           if (a == null) {
@@ -4787,8 +4673,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num8 = b.ReadInt32();
-          a.level = num8;
+          a.level = b.ReadInt32();
           continue;
         case 11:
           if (a == null) {
@@ -4796,8 +4681,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num9 = b.ReadInt32();
-          a.currentMap = num9;
+          a.currentMap = b.ReadInt32();
           continue;
         case 12:
           if (a == null) {
@@ -4805,8 +4689,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num10 = b.ReadInt32();
-          a.strCountdown = num10;
+          a.strCountdown = b.ReadInt32();
           continue;
         case 13:
           if (a == null) {
@@ -4814,8 +4697,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num11 = b.ReadInt32();
-          a.shieldCountdown = num11;
+          a.shieldCountdown = b.ReadInt32();
           continue;
         case 14:
           if (a == null) {
@@ -4823,8 +4705,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num12 = b.ReadInt32();
-          a.clanId = num12;
+          a.clanId = b.ReadInt32();
           continue;
         case 15:
           if (a == null) {
@@ -4843,8 +4724,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num13 = b.ReadInt32();
-          a.firstHeroId = num13;
+          a.firstHeroId = b.ReadInt32();
           continue;
         case 17:
           if (a == null) {
@@ -4852,8 +4732,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num14 = b.ReadInt32();
-          a.bonusNumber = num14;
+          a.bonusNumber = b.ReadInt32();
           continue;
         case 18:
           if (a == null) {
@@ -4861,8 +4740,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num15 = b.ReadInt32();
-          a.msgNumber = num15;
+          a.msgNumber = b.ReadInt32();
           continue;
         case 19:
           if (a == null) {
@@ -4870,8 +4748,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num16 = b.ReadInt32();
-          a.achieveNumber = num16;
+          a.achieveNumber = b.ReadInt32();
           continue;
         case 20:
           if (a == null) {
@@ -5107,11 +4984,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           }
           int fieldNumber1 = b.FieldNumber;
           do {
-            List<melrano.PbHero> collection = list1;
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             melrano.PbHero next1 = PbMethodSerializer.Read((melrano.PbHero) null, b);
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-            collection.Add(next1);
+            list1.Add(next1);
           }
           while (b.TryReadFieldHeader(fieldNumber1));
           continue;
@@ -5127,11 +5003,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           }
           int fieldNumber2 = b.FieldNumber;
           do {
-            List<melrano.PbItem> collection = list2;
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             melrano.PbItem next1 = PbMethodSerializer.Read((melrano.PbItem) null, b);
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-            collection.Add(next1);
+            list2.Add(next1);
           }
           while (b.TryReadFieldHeader(fieldNumber2));
           continue;
@@ -5147,11 +5022,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           }
           int fieldNumber3 = b.FieldNumber;
           do {
-            List<melrano.PbGem> collection = list3;
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             melrano.PbGem next1 = PbMethodSerializer.Read((melrano.PbGem) null, b);
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-            collection.Add(next1);
+            list3.Add(next1);
           }
           while (b.TryReadFieldHeader(fieldNumber3));
           continue;
@@ -5161,8 +5035,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          long num1 = b.ReadInt64();
-          a.silver = num1;
+          a.silver = b.ReadInt64();
           continue;
         case 5:
           if (a == null) {
@@ -5170,8 +5043,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num2 = b.ReadInt32();
-          a.gold = num2;
+          a.gold = b.ReadInt32();
           continue;
         case 6:
           if (a == null) {
@@ -5179,8 +5051,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num3 = b.ReadInt32();
-          a.trophy = num3;
+          a.trophy = b.ReadInt32();
           continue;
         case 7:
           if (a == null) {
@@ -5188,8 +5059,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num4 = b.ReadInt32();
-          a.hornor = num4;
+          a.hornor = b.ReadInt32();
           continue;
         case 8:
           if (a == null) {
@@ -5197,8 +5067,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num5 = b.ReadInt32();
-          a.rankTrophy = num5;
+          a.rankTrophy = b.ReadInt32();
           continue;
         case 9:
           if (a == null) {
@@ -5206,8 +5075,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          int num6 = b.ReadInt32();
-          a.level = num6;
+          a.level = b.ReadInt32();
           continue;
         case 10:
           if (a == null) {
@@ -5232,11 +5100,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           }
           int fieldNumber4 = b.FieldNumber;
           do {
-            List<melrano.PbKungfu> collection = list4;
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             melrano.PbKungfu next1 = PbMethodSerializer.Read((melrano.PbKungfu) null, b);
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-            collection.Add(next1);
+            list4.Add(next1);
           }
           while (b.TryReadFieldHeader(fieldNumber4));
           continue;
@@ -5252,11 +5119,10 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           }
           int fieldNumber5 = b.FieldNumber;
           do {
-            List<melrano.PbKungfuSoul> collection = list5;
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             melrano.PbKungfuSoul next1 = PbMethodSerializer.Read((melrano.PbKungfuSoul) null, b);
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-            collection.Add(next1);
+            list5.Add(next1);
           }
           while (b.TryReadFieldHeader(fieldNumber5));
           continue;
