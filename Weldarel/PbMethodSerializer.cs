@@ -84,9 +84,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     // themselves. A 200-byte array takes 1 + 2 + 200 = 203 bytes.
     if (a.data != null)
     {
-      byte[] val = a.data;
       ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteBytes(val, b);
+      ProtoBuf.ProtoWriter.WriteBytes(a.data, b);
     }
     // Unknown fields kept from an earlier read of this object are written back after the known
     // ones, so a message passes through without losing them.
@@ -124,9 +123,9 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           // AppendBytes concatenates instead of replacing. If field 2 arrives twice, first with 3
           // bytes and then with 2, data ends up 5 bytes long. Bytes already present on a passed-in
           // instance are kept in front.
-          byte[] moveTo = ProtoBuf.ProtoReader.AppendBytes(a.data, b);
-          if (moveTo != null) {
-            a.data = moveTo;
+          byte[] bytes = ProtoBuf.ProtoReader.AppendBytes(a.data, b);
+          if (bytes != null) {
+            a.data = bytes;
           }
           continue;
       }
@@ -176,15 +175,13 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     // apart from a missing one.
     if (a.oppName != null && a.oppName != "")
     {
-      string val = a.oppName;
       ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.oppName, b);
     }
     if (a.clanName != null && a.clanName != "")
     {
-      string val = a.clanName;
       ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.clanName, b);
     }
     if (a.hero != null)
     {
@@ -706,9 +703,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     {
       // Star is written even when it is 0, unlike every other scalar in this message, so field 6
       // is always present: 30 00 for a zero star.
-      int star = a.star;
       ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
-      ProtoBuf.ProtoWriter.WriteInt32(star, b);
+      ProtoBuf.ProtoWriter.WriteInt32(a.star, b);
     }
     {
       int h = a.exp;
@@ -1115,15 +1111,13 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     }
     if (a.screenName != null && a.screenName != "")
     {
-      string val = a.screenName;
       ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.screenName, b);
     }
     if (a.message != null && a.message != "")
     {
-      string val = a.message;
       ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.message, b);
     }
     {
       int h = a.type;
@@ -1227,21 +1221,18 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     }
     if (a.name != null && a.name != "")
     {
-      string val = a.name;
       ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.name, b);
     }
     if (a.owner != null && a.owner != "")
     {
-      string val = a.owner;
       ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.owner, b);
     }
     if (a.ownerName != null && a.ownerName != "")
     {
-      string val = a.ownerName;
       ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.ownerName, b);
     }
     {
       int h = a.numberMember;
@@ -1301,9 +1292,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     }
     if (a.status != null && a.status != "")
     {
-      string val = a.status;
       ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.status, b);
     }
     // Repeated strings always take one header per entry. Null entries are not filtered out before
     // WriteString.
@@ -1568,9 +1558,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     }
     if (a.name != null && a.name != "")
     {
-      string val = a.name;
       ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.name, b);
     }
     {
       int h = a.trophy;
@@ -1830,9 +1819,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.DefenseLog), a.GetType());
     if (a.screenname != null && a.screenname != "")
     {
-      string val = a.screenname;
       ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.screenname, b);
     }
     {
       long h = a.silver;
@@ -1844,9 +1832,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     }
     if (a.message != null && a.message != "")
     {
-      string val = a.message;
       ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.message, b);
     }
     {
       long h = a.time;
@@ -2084,15 +2071,13 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     }
     if (a.username != null && a.username != "")
     {
-      string val = a.username;
       ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.username, b);
     }
     if (a.screenname != null && a.screenname != "")
     {
-      string val = a.screenname;
       ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.screenname, b);
     }
     {
       int h = a.rankTrophy;
@@ -2144,9 +2129,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     }
     if (a.kingdom != null && a.kingdom != "")
     {
-      string val = a.kingdom;
       ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.kingdom, b);
     }
     ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
@@ -2746,9 +2730,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     }
     if (a.name != null && a.name != "")
     {
-      string val = a.name;
       ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.name, b);
     }
     ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
   }
@@ -2822,9 +2805,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     // so the reader sees it as present.
     if (a.session != null)
     {
-      string val = a.session;
       ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.session, b);
     }
     // A single nested message: it gets one sub-item with a length prefix, written only when user
     // is not null.
@@ -2893,14 +2875,12 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           }
           // The existing user is passed to Read, so a second field 2 occurrence is merged into the
           // first instead of replacing it. This is the usual rule for a single embedded message.
-          melrano.User moveFrom = a.user;
           ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
-          melrano.User next2 = PbMethodSerializer.Read(moveFrom, b);
+          melrano.User next2 = PbMethodSerializer.Read(a.user, b);
           ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-          melrano.User moveTo = next2;
           // Read returns an instance in every case, so this assignment always runs.
-          if (moveTo != null) {
-            a.user = moveTo;
+          if (next2 != null) {
+            a.user = next2;
           }
           continue;
         case 3:
@@ -2975,9 +2955,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     }
     if (a.message != null && a.message != "")
     {
-      string val = a.message;
       ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.message, b);
     }
     {
       long h = a.time;
@@ -3914,9 +3893,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
         ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.RequestData), a.GetType());
     if (a.session != null && a.session != "")
     {
-      string val = a.session;
       ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.session, b);
     }
     // A single Action sub-item. Its data bytes are written in full inside the length prefix.
     if (a.action != null)
@@ -3974,13 +3952,11 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           }
           // Merging matters for the data bytes: a second field 2 appends its bytes to the first
           // action's data instead of replacing them.
-          melrano.Action moveFrom = a.action;
           ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
-          melrano.Action next2 = PbMethodSerializer.Read(moveFrom, b);
+          melrano.Action next2 = PbMethodSerializer.Read(a.action, b);
           ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
-          melrano.Action moveTo = next2;
-          if (moveTo != null) {
-            a.action = moveTo;
+          if (next2 != null) {
+            a.action = next2;
           }
           continue;
         case 3:
@@ -4108,9 +4084,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     }
     if (a.screenname != null && a.screenname != "")
     {
-      string val = a.screenname;
       ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.screenname, b);
     }
     {
       int h = a.rank;
@@ -4250,9 +4225,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     }
     if (a.username != null && a.username != "")
     {
-      string val = a.username;
       ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.username, b);
     }
     {
       int h = a.level;
@@ -4411,15 +4385,13 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     }
     if (a.username != null && a.username != "")
     {
-      string val = a.username;
       ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.username, b);
     }
     if (a.screenname != null && a.screenname != "")
     {
-      string val = a.screenname;
       ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.screenname, b);
     }
     {
       int h = a.gold;
@@ -4511,9 +4483,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     }
     if (a.clanName != null && a.clanName != "")
     {
-      string val = a.clanName;
       ProtoBuf.ProtoWriter.WriteFieldHeader(15, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.clanName, b);
     }
     {
       // From field 16 on, a header no longer fits in one byte: 16 × 8 = 128 encodes as 80 01. A
@@ -4914,9 +4885,8 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     }
     if (a.name != null && a.name != "")
     {
-      string val = a.name;
       ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.String, b);
-      ProtoBuf.ProtoWriter.WriteString(val, b);
+      ProtoBuf.ProtoWriter.WriteString(a.name, b);
     }
     if (a.aKungfu != null)
     {
