@@ -336,9 +336,9 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          List<int> aint = a.hero;
-          if (aint == null) {
-            aint = new List<int>();
+          List<int> ints = a.hero;
+          if (ints == null) {
+            ints = new List<int>();
           }
           // A length-delimited header on a repeated scalar field means the packed form: one
           // length, then varints back to back. For [1, 2, 300] on field 5 the bytes are 2A 04 01
@@ -346,7 +346,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           if (b.WireType == ProtoBuf.WireType.String) {
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, b))
-              aint.Add(b.ReadInt32());
+              ints.Add(b.ReadInt32());
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
             continue;
           }
@@ -356,7 +356,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           // for the outer loop.
           int fieldNumber = b.FieldNumber;
           do {
-            aint.Add(b.ReadInt32());
+            ints.Add(b.ReadInt32());
           }
           while (b.TryReadFieldHeader(fieldNumber));
           continue;
@@ -566,16 +566,16 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          List<int> aint1 = a.removeEffect;
-          if (aint1 == null) {
-            aint1 = new List<int>();
+          List<int> ints1 = a.removeEffect;
+          if (ints1 == null) {
+            ints1 = new List<int>();
           }
           // Packed removeEffect: a length prefix followed by bare varints, read until the length
           // is consumed.
           if (b.WireType == ProtoBuf.WireType.String) {
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, b))
-              aint1.Add(b.ReadInt32());
+              ints1.Add(b.ReadInt32());
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
             continue;
           }
@@ -583,7 +583,7 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
           // separated by other fields come back through case 5 on later passes of the loop.
           int fieldNumber1 = b.FieldNumber;
           do {
-            aint1.Add(b.ReadInt32());
+            ints1.Add(b.ReadInt32());
           }
           while (b.TryReadFieldHeader(fieldNumber1));
           continue;
@@ -593,20 +593,20 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          List<int> aint2 = a.beEffect;
-          if (aint2 == null) {
-            aint2 = new List<int>();
+          List<int> ints2 = a.beEffect;
+          if (ints2 == null) {
+            ints2 = new List<int>();
           }
           if (b.WireType == ProtoBuf.WireType.String) {
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, b))
-              aint2.Add(b.ReadInt32());
+              ints2.Add(b.ReadInt32());
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
             continue;
           }
           int fieldNumber2 = b.FieldNumber;
           do {
-            aint2.Add(b.ReadInt32());
+            ints2.Add(b.ReadInt32());
           }
           while (b.TryReadFieldHeader(fieldNumber2));
           continue;
@@ -790,20 +790,20 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          List<int> aint1 = a.team1;
-          if (aint1 == null) {
-            aint1 = new List<int>();
+          List<int> ints1 = a.team1;
+          if (ints1 == null) {
+            ints1 = new List<int>();
           }
           if (b.WireType == ProtoBuf.WireType.String) {
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, b))
-              aint1.Add(b.ReadInt32());
+              ints1.Add(b.ReadInt32());
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
             continue;
           }
           int fieldNumber1 = b.FieldNumber;
           do {
-            aint1.Add(b.ReadInt32());
+            ints1.Add(b.ReadInt32());
           }
           while (b.TryReadFieldHeader(fieldNumber1));
           continue;
@@ -813,20 +813,20 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          List<int> aint2 = a.team2;
-          if (aint2 == null) {
-            aint2 = new List<int>();
+          List<int> ints2 = a.team2;
+          if (ints2 == null) {
+            ints2 = new List<int>();
           }
           if (b.WireType == ProtoBuf.WireType.String) {
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, b))
-              aint2.Add(b.ReadInt32());
+              ints2.Add(b.ReadInt32());
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
             continue;
           }
           int fieldNumber2 = b.FieldNumber;
           do {
-            aint2.Add(b.ReadInt32());
+            ints2.Add(b.ReadInt32());
           }
           while (b.TryReadFieldHeader(fieldNumber2));
           continue;
@@ -836,20 +836,20 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          List<int> aint3 = a.team1Point;
-          if (aint3 == null) {
-            aint3 = new List<int>();
+          List<int> ints3 = a.team1Point;
+          if (ints3 == null) {
+            ints3 = new List<int>();
           }
           if (b.WireType == ProtoBuf.WireType.String) {
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, b))
-              aint3.Add(b.ReadInt32());
+              ints3.Add(b.ReadInt32());
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
             continue;
           }
           int fieldNumber3 = b.FieldNumber;
           do {
-            aint3.Add(b.ReadInt32());
+            ints3.Add(b.ReadInt32());
           }
           while (b.TryReadFieldHeader(fieldNumber3));
           continue;
@@ -859,20 +859,20 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          List<int> aint4 = a.team2Point;
-          if (aint4 == null) {
-            aint4 = new List<int>();
+          List<int> ints4 = a.team2Point;
+          if (ints4 == null) {
+            ints4 = new List<int>();
           }
           if (b.WireType == ProtoBuf.WireType.String) {
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, b))
-              aint4.Add(b.ReadInt32());
+              ints4.Add(b.ReadInt32());
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
             continue;
           }
           int fieldNumber4 = b.FieldNumber;
           do {
-            aint4.Add(b.ReadInt32());
+            ints4.Add(b.ReadInt32());
           }
           while (b.TryReadFieldHeader(fieldNumber4));
           continue;
@@ -945,20 +945,20 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          List<int> aint5 = a.team1Value;
-          if (aint5 == null) {
-            aint5 = new List<int>();
+          List<int> ints5 = a.team1Value;
+          if (ints5 == null) {
+            ints5 = new List<int>();
           }
           if (b.WireType == ProtoBuf.WireType.String) {
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, b))
-              aint5.Add(b.ReadInt32());
+              ints5.Add(b.ReadInt32());
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
             continue;
           }
           int fieldNumber6 = b.FieldNumber;
           do {
-            aint5.Add(b.ReadInt32());
+            ints5.Add(b.ReadInt32());
           }
           while (b.TryReadFieldHeader(fieldNumber6));
           continue;
@@ -968,20 +968,20 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          List<int> aint6 = a.team2Value;
-          if (aint6 == null) {
-            aint6 = new List<int>();
+          List<int> ints6 = a.team2Value;
+          if (ints6 == null) {
+            ints6 = new List<int>();
           }
           if (b.WireType == ProtoBuf.WireType.String) {
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, b))
-              aint6.Add(b.ReadInt32());
+              ints6.Add(b.ReadInt32());
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
             continue;
           }
           int fieldNumber7 = b.FieldNumber;
           do {
-            aint6.Add(b.ReadInt32());
+            ints6.Add(b.ReadInt32());
           }
           while (b.TryReadFieldHeader(fieldNumber7));
           continue;
@@ -1976,20 +1976,20 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          List<int> aint1 = a.point;
-          if (aint1 == null) {
-            aint1 = new List<int>();
+          List<int> ints1 = a.point;
+          if (ints1 == null) {
+            ints1 = new List<int>();
           }
           if (b.WireType == ProtoBuf.WireType.String) {
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, b))
-              aint1.Add(b.ReadInt32());
+              ints1.Add(b.ReadInt32());
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
             continue;
           }
           int fieldNumber1 = b.FieldNumber;
           do {
-            aint1.Add(b.ReadInt32());
+            ints1.Add(b.ReadInt32());
           }
           while (b.TryReadFieldHeader(fieldNumber1));
           continue;
@@ -1999,20 +1999,20 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          List<int> aint2 = a.rank;
-          if (aint2 == null) {
-            aint2 = new List<int>();
+          List<int> ints2 = a.rank;
+          if (ints2 == null) {
+            ints2 = new List<int>();
           }
           if (b.WireType == ProtoBuf.WireType.String) {
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, b))
-              aint2.Add(b.ReadInt32());
+              ints2.Add(b.ReadInt32());
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
             continue;
           }
           int fieldNumber2 = b.FieldNumber;
           do {
-            aint2.Add(b.ReadInt32());
+            ints2.Add(b.ReadInt32());
           }
           while (b.TryReadFieldHeader(fieldNumber2));
           continue;
@@ -2889,20 +2889,20 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          List<int> aint = a.aHeroId;
-          if (aint == null) {
-            aint = new List<int>();
+          List<int> ints = a.aHeroId;
+          if (ints == null) {
+            ints = new List<int>();
           }
           if (b.WireType == ProtoBuf.WireType.String) {
             ProtoBuf.SubItemToken valueToken1 = ProtoBuf.ProtoReader.StartSubItem(b);
             while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, b))
-              aint.Add(b.ReadInt32());
+              ints.Add(b.ReadInt32());
             ProtoBuf.ProtoReader.EndSubItem(valueToken1, b);
             continue;
           }
           int fieldNumber1 = b.FieldNumber;
           do {
-            aint.Add(b.ReadInt32());
+            ints.Add(b.ReadInt32());
           }
           while (b.TryReadFieldHeader(fieldNumber1));
           continue;
@@ -4727,22 +4727,22 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          List<int> aint1 = a.rank;
-          if (aint1 == null) {
-            aint1 = new List<int>();
+          List<int> ints1 = a.rank;
+          if (ints1 == null) {
+            ints1 = new List<int>();
           }
           // Packed rank list: header A2 01, then the length, then bare varints until the length is
           // used up.
           if (b.WireType == ProtoBuf.WireType.String) {
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, b))
-              aint1.Add(b.ReadInt32());
+              ints1.Add(b.ReadInt32());
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
             continue;
           }
           int fieldNumber1 = b.FieldNumber;
           do {
-            aint1.Add(b.ReadInt32());
+            ints1.Add(b.ReadInt32());
           }
           while (b.TryReadFieldHeader(fieldNumber1));
           continue;
@@ -4752,20 +4752,20 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          List<int> aint2 = a.teamUpgrade;
-          if (aint2 == null) {
-            aint2 = new List<int>();
+          List<int> ints2 = a.teamUpgrade;
+          if (ints2 == null) {
+            ints2 = new List<int>();
           }
           if (b.WireType == ProtoBuf.WireType.String) {
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, b))
-              aint2.Add(b.ReadInt32());
+              ints2.Add(b.ReadInt32());
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
             continue;
           }
           int fieldNumber2 = b.FieldNumber;
           do {
-            aint2.Add(b.ReadInt32());
+            ints2.Add(b.ReadInt32());
           }
           while (b.TryReadFieldHeader(fieldNumber2));
           continue;
@@ -5102,20 +5102,20 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoReader.NoteObject(next, b);
             a = next;
           }
-          List<int> aint = a.teamUpgrade;
-          if (aint == null) {
-            aint = new List<int>();
+          List<int> ints = a.teamUpgrade;
+          if (ints == null) {
+            ints = new List<int>();
           }
           if (b.WireType == ProtoBuf.WireType.String) {
             ProtoBuf.SubItemToken valueToken = ProtoBuf.ProtoReader.StartSubItem(b);
             while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, b))
-              aint.Add(b.ReadInt32());
+              ints.Add(b.ReadInt32());
             ProtoBuf.ProtoReader.EndSubItem(valueToken, b);
             continue;
           }
           int fieldNumber6 = b.FieldNumber;
           do {
-            aint.Add(b.ReadInt32());
+            ints.Add(b.ReadInt32());
           }
           while (b.TryReadFieldHeader(fieldNumber6));
           continue;
