@@ -42,8 +42,8 @@ public class AchievementItem : ADownload
 		{
 			CommonVector process = GGMethod.parse< CommonVector>(data);
 			
-			Object popGift = (Object) Resources.Load( "Prefabs/NGUI/ItemUseScene/PopupGif");
-			GameObject objPopGift = (GameObject) NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject) popGift);
+			Object popGift = Resources.Load( "Prefabs/NGUI/ItemUseScene/PopupGif");
+			GameObject objPopGift = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject) popGift);
 			PopupGif popgif = objPopGift.GetComponent< PopupGif>();
 			popgif.fillData(process, this);
 		}
@@ -82,8 +82,8 @@ public class AchievementItem : ADownload
 		}
 		else
 		{
-			Object popGift = (Object) Resources.Load( "Prefabs/NGUI/ItemUseScene/PopupGif");
-			GameObject objPopGift = (GameObject) NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject) popGift);
+			Object popGift = Resources.Load( "Prefabs/NGUI/ItemUseScene/PopupGif");
+			GameObject objPopGift = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject) popGift);
 			PopupGif popgif = objPopGift.GetComponent< PopupGif>();
 			AchievementAward ad = model.listAward[model.currentLevel - 1];
 			for(int i = 0; i < ad.listAwardItem.Count; i++)

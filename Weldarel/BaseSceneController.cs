@@ -17,7 +17,7 @@ public class BaseSceneController : ADownload
 	// Use this for initialization
 	void Start ()
 	{		
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		showChienBao();
 	}
 
@@ -155,7 +155,7 @@ public class BaseSceneController : ADownload
 			return;
 		}
 		GameObject o = NGUITools.AddChild(uiRoot, (GameObject)asset);
-		MarqueeMessageScript mScript = (MarqueeMessageScript)o.GetComponent<MarqueeMessageScript>();
+		MarqueeMessageScript mScript = o.GetComponent<MarqueeMessageScript>();
 		mScript.SetText(msg, xText);
 	}
 }

@@ -62,7 +62,7 @@ public class BasicHeroSceneScript : ADownload {
 		if(heroModel.heroId > 0) {
 			Object asset = Resources.Load("Prefabs/NGUI/EquipScene/PopupHeroInfor", typeof(Object));
 			GameObject fooObject = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)asset);
-			PopupHeroInfo popupHero =(PopupHeroInfo)fooObject.GetComponent<PopupHeroInfo>();
+			PopupHeroInfo popupHero =fooObject.GetComponent<PopupHeroInfo>();
 			popupHero.initData(heroModel);
 			storage = fooObject;
 		}

@@ -73,13 +73,13 @@ public class Catalogue_item : MonoBehaviour, weldarel.iSVIPool
 
 		if(mode == 0) {
 			Object prefab =  Resources.Load("Prefabs/NGUI/EquipScene/PopupHeroInfor", typeof(Object));
-			GameObject go = (GameObject)NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)prefab);
+			GameObject go = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)prefab);
 			PopupHeroInfo popupHeroInfo = go.GetComponent<PopupHeroInfo>();
 			popupHeroInfo.initData(weldarel.database.GGDataBase.getInstanse().getHero(index));
 		}
 		else if(mode == 1) {
 			Object prefab =  Resources.Load("Prefabs/NGUI/EquipScene/PopupItemInfor", typeof(Object));
-			GameObject go = (GameObject)NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)prefab);
+			GameObject go = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)prefab);
 			
 			weldarel.model.ItemModel item = weldarel.database.GGDataBase.getInstanse().getItem(index);
 			

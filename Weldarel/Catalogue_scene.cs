@@ -161,7 +161,7 @@ public class Catalogue_scene : weldarel.ADownload
         protected override Catalogue_item createPoolItem()
         {
             Object prefab = Resources.Load("Prefabs/NGUI/CatalogueScene/Catalogue_Item", typeof(Object));
-            GameObject go = (GameObject)NGUITools.AddChild(gridGo, (GameObject)prefab);
+            GameObject go = NGUITools.AddChild(gridGo, (GameObject)prefab);
             Catalogue_item item = go.GetComponent<Catalogue_item>();
             return item;
         }
