@@ -86,7 +86,7 @@ public class ChieuHonPanel : ADownload
 		if (UserModel.getInstance().miniChieuHon.time1 > 0f)
 		{
 			int passed1 = Util.calculatingTimePass(UserModel.getInstance().miniChieuHon.timeNow1);
-			UserModel.getInstance().miniChieuHon.time1 -= (float)passed1;
+			UserModel.getInstance().miniChieuHon.time1 -= passed1;
 			UserModel.getInstance().miniChieuHon.timeNow1 = UserModel.getInstance().miniChieuHon.timeNow1.AddSeconds(passed1);
 			this.labelTime1.text = Util.calculatingTimeDisplay((int)UserModel.getInstance().miniChieuHon.time1, "hh/mm/ss");
 			if (UserModel.getInstance().miniChieuHon.time1 <= 0f)
@@ -99,7 +99,7 @@ public class ChieuHonPanel : ADownload
 		if (UserModel.getInstance().miniChieuHon.time3 > 0f)
 		{
 			int passed3 = Util.calculatingTimePass(UserModel.getInstance().miniChieuHon.timeNow3);
-			UserModel.getInstance().miniChieuHon.time3 -= (float)passed3;
+			UserModel.getInstance().miniChieuHon.time3 -= passed3;
 			UserModel.getInstance().miniChieuHon.timeNow3 = UserModel.getInstance().miniChieuHon.timeNow3.AddSeconds(passed3);
 			this.labelTime3.text = Util.calculatingTimeDisplay((int)UserModel.getInstance().miniChieuHon.time3, "hh/mm/ss");
 			if (UserModel.getInstance().miniChieuHon.time3 <= 0f)
@@ -178,7 +178,7 @@ public class ChieuHonPanel : ADownload
 		if (UserModel.getInstance().miniChieuHon.time1 > 0f && Util.calculatingTimePass(UserModel.getInstance().miniChieuHon.timeNow1) > 0)
 		{
 			int passed1 = Util.calculatingTimePass(UserModel.getInstance().miniChieuHon.timeNow1);
-			UserModel.getInstance().miniChieuHon.time1 -= (float)passed1;
+			UserModel.getInstance().miniChieuHon.time1 -= passed1;
 			UserModel.getInstance().miniChieuHon.timeNow1 = UserModel.getInstance().miniChieuHon.timeNow1.AddSeconds(passed1);
 			this.labelTime1.text = Util.calculatingTimeDisplay((int)UserModel.getInstance().miniChieuHon.time1, "hh/mm/ss");
 			if (UserModel.getInstance().miniChieuHon.time1 <= 0f)
@@ -191,7 +191,7 @@ public class ChieuHonPanel : ADownload
 		if (UserModel.getInstance().miniChieuHon.time3 > 0f && Util.calculatingTimePass(UserModel.getInstance().miniChieuHon.timeNow3) > 0)
 		{
 			int passed3 = Util.calculatingTimePass(UserModel.getInstance().miniChieuHon.timeNow3);
-			UserModel.getInstance().miniChieuHon.time3 -= (float)passed3;
+			UserModel.getInstance().miniChieuHon.time3 -= passed3;
 			UserModel.getInstance().miniChieuHon.timeNow3 = UserModel.getInstance().miniChieuHon.timeNow3.AddSeconds(passed3);
 			this.labelTime3.text = Util.calculatingTimeDisplay((int)UserModel.getInstance().miniChieuHon.time3, "hh/mm/ss");
 			if (UserModel.getInstance().miniChieuHon.time3 <= 0f)
