@@ -143,7 +143,6 @@ public class BaseSceneController : ADownload
 	{
 		// float.MaxValue as xText marks a fresh message with no saved position.
 		ShowSlideMessage(msg, float.MaxValue);
-		UnityEngine.Object.Destroy(null);
 	}
 
 	private void ShowSlideMessage(string msg, float xText)
