@@ -44,7 +44,7 @@ public class BattleScene : MonoBehaviour
     
     void Start()
     {
-        Screen.sleepTimeout = -1; 
+        Screen.sleepTimeout = SleepTimeout.NeverSleep; 
         
         // When the local user is not the attacker, names, grid positions and point lists are
         // swapped so the local user's side is always drawn on the "me" grid.
