@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-
 /// <summary>
 /// where T is your item model
 /// </summary>
