@@ -61,10 +61,10 @@ public class BasicHeroSceneScript : ADownload {
 		// Popup is created only for a real hero id above 0.
 		if(heroModel.heroId > 0) {
 			Object asset = Resources.Load("Prefabs/NGUI/EquipScene/PopupHeroInfor", typeof(Object));
-			GameObject fooObject = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)asset);
-			PopupHeroInfo popupHero =fooObject.GetComponent<PopupHeroInfo>();
+			GameObject popup = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)asset);
+			PopupHeroInfo popupHero =popup.GetComponent<PopupHeroInfo>();
 			popupHero.initData(heroModel);
-			storage = fooObject;
+			storage = popup;
 		}
 	}
 
