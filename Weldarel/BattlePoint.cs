@@ -13,8 +13,8 @@ public class BattlePoint : MonoBehaviour {
 	public Sprite spriteLose;
 	private int currentPointMe = 0;
 	private int currentPointEnemy = 0;
-	private int tmpPointMe = 0;
-	private int tmpPointEnemy = 0;
+	private int targetPointMe = 0;
+	private int targetPointEnemy = 0;
 	public EndGame mGame;
 	private int speed = 10;
 	// As battle data (BattleModel.lstTeam1Point/lstTeam2Point) it holds a card slot and its points.
@@ -26,11 +26,11 @@ public class BattlePoint : MonoBehaviour {
 	/// Points add to the target; Update animates the shown value toward it.
 	/// </summary>
 	public void updatePointMe(int point) {
-		tmpPointMe += point;
+		targetPointMe += point;
 	}
 	
 	public void updatePointEnemy(int point) {
-		tmpPointEnemy += point;
+		targetPointEnemy += point;
 	}
 	
 	// Use this for initialization
@@ -39,22 +39,22 @@ public class BattlePoint : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(currentPointMe != tmpPointMe) {
+		if(currentPointMe != targetPointMe) {
 			// Moves speed points per frame; e.g. 0 to 25 shows 10, 20, then 25. Only the final
 			// step calls mGame.nextMe, so the next step waits for the count to finish.
-			if(currentPointMe + speed < tmpPointMe) {
+			if(currentPointMe + speed < targetPointMe) {
 				currentPointMe += speed;
 			} else {
-				currentPointMe = tmpPointMe;
+				currentPointMe = targetPointMe;
 				mGame.nextMe();
 			}
 			pointMe.text = string.Empty + currentPointMe;
 		}
-		if(currentPointEnemy != tmpPointEnemy) {
-			if(currentPointEnemy + speed < tmpPointEnemy) {
+		if(currentPointEnemy != targetPointEnemy) {
+			if(currentPointEnemy + speed < targetPointEnemy) {
 				currentPointEnemy += speed;
 			} else {
-				currentPointEnemy = tmpPointEnemy;
+				currentPointEnemy = targetPointEnemy;
 				mGame.nextEnemy();
 			}
 			pointEnemy.text = string.Empty + currentPointEnemy;
