@@ -85,15 +85,15 @@ public class BottomFloatMenuScript : ADownload {
             // The item list is cleared first so a repeated fetch does not duplicate entries.
             weldarel.model.UserModel.getInstance().listItemUse.Clear();
 
-            CommonVector popupItem = GGMethod.parse<CommonVector>(data);
+            CommonVector items = GGMethod.parse<CommonVector>(data);
 
             // aLong holds id and count pairs, for example [5, 3, 9, 1] gives item 5 ×3 and item 9
             // ×1. An odd length would read past the end.
-            for (int itemRed = 0; itemRed < popupItem.aLong.Count; itemRed += 2)
+            for (int i = 0; i < items.aLong.Count; i += 2)
             {
-                int id = (int)popupItem.aLong[itemRed];
+                int id = (int)items.aLong[i];
 
-                int count = (int)popupItem.aLong[itemRed + 1];
+                int count = (int)items.aLong[i + 1];
 
                 ItemUseModel itemUse = GGDataBase.getInstanse().getItemUse(id);
 
