@@ -57,8 +57,8 @@ public class CardPvp : ADownload
 		// A card that was never given a positive id opens nothing.
 		if(heroId>0)
 		{
-			Object obj = Resources.Load("Prefabs/NGUI/EquipScene/PopupHeroInfor", typeof(Object));
-			GameObject popup = NGUITools.AddChild(UICamera.currentCamera.gameObject,(GameObject)obj);
+			Object prefab = Resources.Load("Prefabs/NGUI/EquipScene/PopupHeroInfor", typeof(Object));
+			GameObject popup = NGUITools.AddChild(UICamera.currentCamera.gameObject,(GameObject)prefab);
 			PopupHeroInfo popInfor = popup.GetComponent<PopupHeroInfo>();
 			popInfor.initData(GGDataBase.getInstanse().getHero(heroId));
 		}
