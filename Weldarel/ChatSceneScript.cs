@@ -346,9 +346,9 @@ public class ChatSceneScript : ADownload
             for (int i = 0; i < res.aLong.Count; i += 2)
             {
                 int id = (int)res.aLong[i];
-                int num = (int)res.aLong[i + 1];
+                int count = (int)res.aLong[i + 1];
                 ItemUseModel model = GGDataBase.getInstanse().getItemUse(id);
-                model.count = num;
+                model.count = count;
                 UserModel.getInstance().addItemUse(model);
 
             }
