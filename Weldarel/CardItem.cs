@@ -141,11 +141,11 @@ public class CardItem : ADownload
         {
 
 
-            UserData intro = (UserData)formatter.Deserialize(ms, null,
+            UserData itemInfo = (UserData)formatter.Deserialize(ms, null,
                 typeof(UserData));
-            for (int i = 0; i < intro.aItem.Count; i++)
+            for (int i = 0; i < itemInfo.aItem.Count; i++)
             {
-				ItemModel item = new ItemModel(intro.aItem[i]);
+				ItemModel item = new ItemModel(itemInfo.aItem[i]);
 				
 				UserModel.getInstance().addItem(item);
 			}
