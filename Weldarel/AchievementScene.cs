@@ -22,10 +22,10 @@ public class AchievementScene : ADownload
 		for(int i = 0; i < UserModel.getInstance().listAchie.Count ; i++)
 		{
 			Object achive_item = Resources.Load( "Prefabs/NGUI/AchievementScene/AchievementItem");
-			GameObject obj = NGUITools.AddChild( gridItem.gameObject, (GameObject) achive_item);
-			AchievementItem achie = obj.GetComponent< AchievementItem>();
+			GameObject go = NGUITools.AddChild( gridItem.gameObject, (GameObject) achive_item);
+			AchievementItem achie = go.GetComponent< AchievementItem>();
 			// Rows are placed 143 units apart going down, e.g. row 2 at y = -286.
-			obj.transform.localPosition =new Vector3(0, i * -143);
+			go.transform.localPosition =new Vector3(0, i * -143);
 			achie.initData(UserModel.getInstance().listAchie[i]);
 		}
 		viewList.ResetPosition();
