@@ -131,29 +131,29 @@ public class ChieuHonPanel : ADownload
 		{
 			// Receive layout: the new cooldown, the new gold total, then heroId and soul pairs
 			// from index 2 onward.
-			CommonVector commonVector2 = GGMethod.parse<CommonVector>(data);
+			CommonVector commonVector = GGMethod.parse<CommonVector>(data);
 			if (this.typeSoul == 1)
 			{
 				UserModel.getInstance().miniChieuHon.timeNow1 = System.DateTime.Now;
-				UserModel.getInstance().miniChieuHon.time1 = commonVector2.aLong[0];
+				UserModel.getInstance().miniChieuHon.time1 = commonVector.aLong[0];
 				this.btnSoulGold1.SetActive(true);
 				this.btnSoul1.SetActive(false);
 			}
 			else
 			{
 				UserModel.getInstance().miniChieuHon.timeNow3 = System.DateTime.Now;
-				UserModel.getInstance().miniChieuHon.time3 = commonVector2.aLong[0];
+				UserModel.getInstance().miniChieuHon.time3 = commonVector.aLong[0];
 				this.btnSoulGold3.SetActive(true);
 				this.btnSoul3.SetActive(false);
 			}
-			UserModel.getInstance().gold = commonVector2.aLong[1];
+			UserModel.getInstance().gold = commonVector.aLong[1];
 			List<int> heroIds = new List<int>();
 			// The list is read in pairs, so it needs an even length after index 2; an odd trailing
 			// element makes i + 1 go out of range.
-			for (int i = 2; i < commonVector2.aLong.Count; i += 2)
+			for (int i = 2; i < commonVector.aLong.Count; i += 2)
 			{
-				int heroId = (int)commonVector2.aLong[i];
-				int soul = (int)commonVector2.aLong[i + 1];
+				int heroId = (int)commonVector.aLong[i];
+				int soul = (int)commonVector.aLong[i + 1];
 				HeroModel heroModel = new HeroModel();
 				heroModel.updateData(GGDataBase.getInstanse().getHero(heroId));
 				heroModel.soul = soul;
@@ -163,8 +163,8 @@ public class ChieuHonPanel : ADownload
 			this.labelGoldMe.text = string.Empty + UserModel.getInstance().gold;
 			UnityEngine.Object prefab = UnityEngine.Resources.Load("Prefabs/NGUI/KingdomScene/SoulReceive", typeof(UnityEngine.Object));
 			GameObject popup = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)prefab);
-			SoulReceive component = popup.GetComponent<SoulReceive>();
-			component.initData(heroIds.ToArray());
+			SoulReceive soulReceive = popup.GetComponent<SoulReceive>();
+			soulReceive.initData(heroIds.ToArray());
 		}
 	}
 
