@@ -47,8 +47,7 @@ public class CardInfoScene: weldarel.ADownload
             {
                 if (UserModel.getInstance().listSoul.Count == 0)
                     ToastMsg("Bạn không có tàn hồn nào");
-                List<HeroModel> list2 = UserModel.getInstance().listSoul;
-                poolSoul.SetListData(list2);
+                poolSoul.SetListData(UserModel.getInstance().listSoul);
                 scrollSoul.ResetPosition();
             }
         }
