@@ -49,8 +49,8 @@ public class CardinfoScript:weldarel.ADownload
 
             Object prefab = Resources.Load("Prefabs/NGUI/ItemUseScene/HeroCall", typeof(Object));
             GameObject go = NGUITools.AddChild(GameObject.Find("Camera"), (GameObject)prefab);
-            PopUpCallHero popUpSkill = go.GetComponent<PopUpCallHero>();
-            popUpSkill.initData(GGDataBase.getInstanse().getHero(heroID), 1);
+            PopUpCallHero popUpCallHero = go.GetComponent<PopUpCallHero>();
+            popUpCallHero.initData(GGDataBase.getInstanse().getHero(heroID), 1);
 
             // The hero is added locally so the hero tab shows it without another fetch.
             UserModel.getInstance().addHeroNew(heroID);
