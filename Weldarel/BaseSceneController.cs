@@ -17,7 +17,7 @@ public class BaseSceneController : ADownload
 	// Use this for initialization
 	void Start ()
 	{		
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		showChienBao();
 	}
 
@@ -143,7 +143,6 @@ public class BaseSceneController : ADownload
 	{
 		// float.MaxValue as xText marks a fresh message with no saved position.
 		ShowSlideMessage(msg, float.MaxValue);
-		UnityEngine.Object.Destroy(null);
 	}
 
 	private void ShowSlideMessage(string msg, float xText)
@@ -155,7 +154,7 @@ public class BaseSceneController : ADownload
 			return;
 		}
 		GameObject o = NGUITools.AddChild(uiRoot, (GameObject)asset);
-		MarqueeMessageScript mScript = (MarqueeMessageScript)o.GetComponent<MarqueeMessageScript>();
+		MarqueeMessageScript mScript = o.GetComponent<MarqueeMessageScript>();
 		mScript.SetText(msg, xText);
 	}
 }

@@ -86,7 +86,7 @@ public class ChieuHonPanel : ADownload
 		if (UserModel.getInstance().miniChieuHon.time1 > 0f)
 		{
 			int passed1 = Util.calculatingTimePass(UserModel.getInstance().miniChieuHon.timeNow1);
-			UserModel.getInstance().miniChieuHon.time1 -= (float)passed1;
+			UserModel.getInstance().miniChieuHon.time1 -= passed1;
 			UserModel.getInstance().miniChieuHon.timeNow1 = UserModel.getInstance().miniChieuHon.timeNow1.AddSeconds(passed1);
 			this.labelTime1.text = Util.calculatingTimeDisplay((int)UserModel.getInstance().miniChieuHon.time1, "hh/mm/ss");
 			if (UserModel.getInstance().miniChieuHon.time1 <= 0f)
@@ -99,7 +99,7 @@ public class ChieuHonPanel : ADownload
 		if (UserModel.getInstance().miniChieuHon.time3 > 0f)
 		{
 			int passed3 = Util.calculatingTimePass(UserModel.getInstance().miniChieuHon.timeNow3);
-			UserModel.getInstance().miniChieuHon.time3 -= (float)passed3;
+			UserModel.getInstance().miniChieuHon.time3 -= passed3;
 			UserModel.getInstance().miniChieuHon.timeNow3 = UserModel.getInstance().miniChieuHon.timeNow3.AddSeconds(passed3);
 			this.labelTime3.text = Util.calculatingTimeDisplay((int)UserModel.getInstance().miniChieuHon.time3, "hh/mm/ss");
 			if (UserModel.getInstance().miniChieuHon.time3 <= 0f)
@@ -131,29 +131,29 @@ public class ChieuHonPanel : ADownload
 		{
 			// Receive layout: the new cooldown, the new gold total, then heroId and soul pairs
 			// from index 2 onward.
-			CommonVector commonVector2 = GGMethod.parse<CommonVector>(data);
+			CommonVector commonVector = GGMethod.parse<CommonVector>(data);
 			if (this.typeSoul == 1)
 			{
 				UserModel.getInstance().miniChieuHon.timeNow1 = System.DateTime.Now;
-				UserModel.getInstance().miniChieuHon.time1 = commonVector2.aLong[0];
+				UserModel.getInstance().miniChieuHon.time1 = commonVector.aLong[0];
 				this.btnSoulGold1.SetActive(true);
 				this.btnSoul1.SetActive(false);
 			}
 			else
 			{
 				UserModel.getInstance().miniChieuHon.timeNow3 = System.DateTime.Now;
-				UserModel.getInstance().miniChieuHon.time3 = commonVector2.aLong[0];
+				UserModel.getInstance().miniChieuHon.time3 = commonVector.aLong[0];
 				this.btnSoulGold3.SetActive(true);
 				this.btnSoul3.SetActive(false);
 			}
-			UserModel.getInstance().gold = commonVector2.aLong[1];
+			UserModel.getInstance().gold = commonVector.aLong[1];
 			List<int> heroIds = new List<int>();
 			// The list is read in pairs, so it needs an even length after index 2; an odd trailing
 			// element makes i + 1 go out of range.
-			for (int i = 2; i < commonVector2.aLong.Count; i += 2)
+			for (int i = 2; i < commonVector.aLong.Count; i += 2)
 			{
-				int heroId = (int)commonVector2.aLong[i];
-				int soul = (int)commonVector2.aLong[i + 1];
+				int heroId = (int)commonVector.aLong[i];
+				int soul = (int)commonVector.aLong[i + 1];
 				HeroModel heroModel = new HeroModel();
 				heroModel.updateData(GGDataBase.getInstanse().getHero(heroId));
 				heroModel.soul = soul;
@@ -163,8 +163,8 @@ public class ChieuHonPanel : ADownload
 			this.labelGoldMe.text = string.Empty + UserModel.getInstance().gold;
 			UnityEngine.Object prefab = UnityEngine.Resources.Load("Prefabs/NGUI/KingdomScene/SoulReceive", typeof(UnityEngine.Object));
 			GameObject popup = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)prefab);
-			SoulReceive component = popup.GetComponent<SoulReceive>();
-			component.initData(heroIds.ToArray());
+			SoulReceive soulReceive = popup.GetComponent<SoulReceive>();
+			soulReceive.initData(heroIds.ToArray());
 		}
 	}
 
@@ -178,7 +178,7 @@ public class ChieuHonPanel : ADownload
 		if (UserModel.getInstance().miniChieuHon.time1 > 0f && Util.calculatingTimePass(UserModel.getInstance().miniChieuHon.timeNow1) > 0)
 		{
 			int passed1 = Util.calculatingTimePass(UserModel.getInstance().miniChieuHon.timeNow1);
-			UserModel.getInstance().miniChieuHon.time1 -= (float)passed1;
+			UserModel.getInstance().miniChieuHon.time1 -= passed1;
 			UserModel.getInstance().miniChieuHon.timeNow1 = UserModel.getInstance().miniChieuHon.timeNow1.AddSeconds(passed1);
 			this.labelTime1.text = Util.calculatingTimeDisplay((int)UserModel.getInstance().miniChieuHon.time1, "hh/mm/ss");
 			if (UserModel.getInstance().miniChieuHon.time1 <= 0f)
@@ -191,7 +191,7 @@ public class ChieuHonPanel : ADownload
 		if (UserModel.getInstance().miniChieuHon.time3 > 0f && Util.calculatingTimePass(UserModel.getInstance().miniChieuHon.timeNow3) > 0)
 		{
 			int passed3 = Util.calculatingTimePass(UserModel.getInstance().miniChieuHon.timeNow3);
-			UserModel.getInstance().miniChieuHon.time3 -= (float)passed3;
+			UserModel.getInstance().miniChieuHon.time3 -= passed3;
 			UserModel.getInstance().miniChieuHon.timeNow3 = UserModel.getInstance().miniChieuHon.timeNow3.AddSeconds(passed3);
 			this.labelTime3.text = Util.calculatingTimeDisplay((int)UserModel.getInstance().miniChieuHon.time3, "hh/mm/ss");
 			if (UserModel.getInstance().miniChieuHon.time3 <= 0f)
