@@ -124,8 +124,8 @@ public class GemScene :ADownload{
 		LoadScene(SceneUpGemModel.getInstance().backScene);
 	}
 	public void changeGem(){
-        UnityEngine.Object login = Resources.Load("Prefabs/NGUI/EquipScene/PopupListGem");
-        GameObject pr = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)login);
+        UnityEngine.Object prefab = Resources.Load("Prefabs/NGUI/EquipScene/PopupListGem");
+        GameObject pr = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)prefab);
 	}
 	public void collectGem(){
 		//use arr id 
