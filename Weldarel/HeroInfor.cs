@@ -59,8 +59,8 @@ public class HeroInfor : ADownload {
         }
         else
         {
-            UnityEngine.Object login = Resources.Load("Prefabs/NGUI/EquipScene/PopupListHero");
-            GameObject pr = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)login);
+            UnityEngine.Object prefab = Resources.Load("Prefabs/NGUI/EquipScene/PopupListHero");
+            GameObject pr = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)prefab);
             UserModel.getInstance().currentHeroId = currentHero.heroId;
         }
     }
@@ -75,23 +75,23 @@ public class HeroInfor : ADownload {
 		tabs[currentMode].spriteName="tab-shop1";
 		Destroy(currentPanel);
 		if(currentMode==MODE_ITEM){
-            UnityEngine.Object login = Resources.Load("Prefabs/NGUI/HeroInfor/Panel_Item");
-            GameObject pr = NGUITools.AddChild(gameObject, (GameObject)login);
+            UnityEngine.Object prefab = Resources.Load("Prefabs/NGUI/HeroInfor/Panel_Item");
+            GameObject pr = NGUITools.AddChild(gameObject, (GameObject)prefab);
             currentPanel = pr;
 		}
 		else if(currentMode==MODE_GEM){
-            UnityEngine.Object login = Resources.Load("Prefabs/NGUI/HeroInfor/Panel_Gem");
-            GameObject pr = NGUITools.AddChild(gameObject, (GameObject)login);
+            UnityEngine.Object prefab = Resources.Load("Prefabs/NGUI/HeroInfor/Panel_Gem");
+            GameObject pr = NGUITools.AddChild(gameObject, (GameObject)prefab);
             currentPanel = pr;
 		}else if(currentMode==MODE_KUNGFU){
             // The kung fu tab reuses the item panel; fillDataItem switches it to TYPE_KUNGFU.
-            UnityEngine.Object login = Resources.Load("Prefabs/NGUI/HeroInfor/Panel_Item");
-            GameObject pr = NGUITools.AddChild(gameObject, (GameObject)login);
+            UnityEngine.Object prefab = Resources.Load("Prefabs/NGUI/HeroInfor/Panel_Item");
+            GameObject pr = NGUITools.AddChild(gameObject, (GameObject)prefab);
             currentPanel = pr;
 			
 		}else if(currentMode==MODE_HUYETTE){
-            UnityEngine.Object login = Resources.Load("Prefabs/NGUI/HeroInfor/Panel_HuyetTe");
-            GameObject pr = NGUITools.AddChild(gameObject, (GameObject)login);
+            UnityEngine.Object prefab = Resources.Load("Prefabs/NGUI/HeroInfor/Panel_HuyetTe");
+            GameObject pr = NGUITools.AddChild(gameObject, (GameObject)prefab);
             currentPanel = pr;
 		}
 		fillDataItem();
@@ -157,8 +157,8 @@ public class HeroInfor : ADownload {
 		fillDataHero();
 	}
 	public void heroInfor(){
-        UnityEngine.Object login = Resources.Load("Prefabs/NGUI/EquipScene/PopupHeroInfor");
-        GameObject pr = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)login);
+        UnityEngine.Object prefab = Resources.Load("Prefabs/NGUI/EquipScene/PopupHeroInfor");
+        GameObject pr = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)prefab);
 		PopupHeroInfo pop= pr.GetComponent<PopupHeroInfo>();
 		pop.initData(GGDataBase.getInstanse().getHero(currentHero.heroId));
 	}
