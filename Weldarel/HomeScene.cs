@@ -46,8 +46,8 @@ public class HomeScene :ADownload{
 		if(UserModel.getInstance().listMsgSystem.Count>0 && !UserModel.getInstance().showMsg){
 			// The flag makes the system message popup show only once per session.
 			UserModel.getInstance().showMsg = true;
-            UnityEngine.Object test = Resources.Load("Prefabs/NGUI/HomeScene/PopupListThongBao");
-            GameObject h = NGUITools.AddChild(GameObject.Find("Camera"),(GameObject)test);
+            UnityEngine.Object prefab = Resources.Load("Prefabs/NGUI/HomeScene/PopupListThongBao");
+            GameObject h = NGUITools.AddChild(GameObject.Find("Camera"),(GameObject)prefab);
 		}
 		}
 	
@@ -98,8 +98,8 @@ public class HomeScene :ADownload{
 	        UserModel.getInstance().silverAddRank=(int)mess.aLong[0];//silver add mult 
 	        UserModel.getInstance().silverAdded=(int)mess.aLong[1]; // sliver added hmn
 	        UserModel.getInstance().totalSilverRank=(int)mess.aLong[2];//totoal silver add
-            UnityEngine.Object test = Resources.Load("Prefabs/NGUI/HomeScene/PopupTrophyInfor");
-            NGUITools.AddChild(GameObject.Find("Camera"), (GameObject)test);
+            UnityEngine.Object prefab = Resources.Load("Prefabs/NGUI/HomeScene/PopupTrophyInfor");
+            NGUITools.AddChild(GameObject.Find("Camera"), (GameObject)prefab);
 		}
 	}
 }
