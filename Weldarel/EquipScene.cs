@@ -8,8 +8,8 @@ public class EquipScene : weldarel.ADownload
 
 	void Start ()
 	{
-		Object tmp = Resources.Load ("Prefabs/NGUI/HeroInfor/HeroInfor", typeof(Object));
-		GameObject go = NGUITools.AddChild (GameObject.Find ("UI Root"), (GameObject)tmp);
+		Object prefab = Resources.Load ("Prefabs/NGUI/HeroInfor/HeroInfor", typeof(Object));
+		GameObject go = NGUITools.AddChild (GameObject.Find ("UI Root"), (GameObject)prefab);
 		// The hero info panel goes under UI Root, offset on y.
 		go.transform.localPosition = new Vector3 (0, 41.75f);
 		

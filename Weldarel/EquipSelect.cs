@@ -97,15 +97,15 @@ public class EquipSelect : weldarel.ADownload
 	public void changeItem ()
 	{
 		if (currentType == PanelItem.TYPE_ITEM) {
-			Object tmp = Resources.Load ("Prefabs/NGUI/EquipScene/PopupListItem", typeof(Object));
-			GameObject go = NGUITools.AddChild (UICamera.currentCamera.gameObject, (GameObject)tmp);
+			Object prefab = Resources.Load ("Prefabs/NGUI/EquipScene/PopupListItem", typeof(Object));
+			GameObject go = NGUITools.AddChild (UICamera.currentCamera.gameObject, (GameObject)prefab);
 			go.GetComponent<PopupEquipItems> ().SourceObject = this.transform;
 			go.GetComponent<PopupEquipItems> ().slotEquip = slotItem;
 
 		} else {
 			// Any non-item type opens the gem list popup set to kung fu.
-			Object tmp = Resources.Load ("Prefabs/NGUI/EquipScene/PopupListGem", typeof(Object));
-			GameObject go = NGUITools.AddChild (UICamera.currentCamera.gameObject, (GameObject)tmp);
+			Object prefab = Resources.Load ("Prefabs/NGUI/EquipScene/PopupListGem", typeof(Object));
+			GameObject go = NGUITools.AddChild (UICamera.currentCamera.gameObject, (GameObject)prefab);
 			go.GetComponent<PopupListGem> ().slotEquip = slotItem;
 			go.GetComponent<PopupListGem> ().currentType = PanelItem.TYPE_KUNGFU;
 		}
@@ -114,14 +114,14 @@ public class EquipSelect : weldarel.ADownload
 	public void showItemInfor ()
 	{
 		if (currentType == PanelItem.TYPE_ITEM) {
-			Object tmp = Resources.Load ("Prefabs/NGUI/ItemsStoreScene/PopupUpItem", typeof(Object));
-			GameObject go = NGUITools.AddChild (UICamera.currentCamera.gameObject, (GameObject)tmp);
+			Object prefab = Resources.Load ("Prefabs/NGUI/ItemsStoreScene/PopupUpItem", typeof(Object));
+			GameObject go = NGUITools.AddChild (UICamera.currentCamera.gameObject, (GameObject)prefab);
 			PopupUpItem item = go.GetComponent<PopupUpItem> ();
 			item.initData (UserModel.getInstance ().getItem (id));
 			item.slotItem = slotItem;
 		} else {
-			Object tmp = Resources.Load ("Prefabs/NGUI/EquipScene/PopupGemInfor", typeof(Object));
-			GameObject go = NGUITools.AddChild (UICamera.currentCamera.gameObject, (GameObject)tmp);
+			Object prefab = Resources.Load ("Prefabs/NGUI/EquipScene/PopupGemInfor", typeof(Object));
+			GameObject go = NGUITools.AddChild (UICamera.currentCamera.gameObject, (GameObject)prefab);
 			PopupGemInfor item = go.GetComponent<PopupGemInfor> ();
 			item.initData (UserModel.getInstance ().getKungFu(id));
 			item.slotGem = slotItem;
@@ -134,13 +134,13 @@ public class EquipSelect : weldarel.ADownload
 
 		// Opens nothing unless itemId is positive and reloadData has cached a model.
 		if (itemId > 0 && mItemTmp is ItemModel) {
-			Object tmp = Resources.Load ("Prefabs/NGUI/EquipScene/PopupItemInfor", typeof(Object));
-			GameObject go = NGUITools.AddChild (UICamera.currentCamera.gameObject, (GameObject)tmp);
+			Object prefab = Resources.Load ("Prefabs/NGUI/EquipScene/PopupItemInfor", typeof(Object));
+			GameObject go = NGUITools.AddChild (UICamera.currentCamera.gameObject, (GameObject)prefab);
 			PopupItemInfor item = go.GetComponent<PopupItemInfor> ();
 			item.onUpdate (((ItemModel)mItemTmp));
 		} else if (itemId > 0 && mItemTmp is KungFuModel) {
-			Object tmp = Resources.Load ("Prefabs/NGUI/EquipScene/PopupItemInfor", typeof(Object));
-			GameObject go = NGUITools.AddChild (UICamera.currentCamera.gameObject, (GameObject)tmp);
+			Object prefab = Resources.Load ("Prefabs/NGUI/EquipScene/PopupItemInfor", typeof(Object));
+			GameObject go = NGUITools.AddChild (UICamera.currentCamera.gameObject, (GameObject)prefab);
 			PopupItemInfor item = go.GetComponent<PopupItemInfor> ();
 			item.onUpdate (((KungFuModel)mItemTmp));
 		}
