@@ -247,8 +247,8 @@ public class GemScene :ADownload{
 		}
 		public override void SetItemData (GameObject go, GemModel mItem)
 		{
-			GemItemSelect railView = (GemItemSelect)go.GetComponent<GemItemSelect>();
-			railView.initData(mItem);
+			GemItemSelect gemItem = go.GetComponent<GemItemSelect>();
+			gemItem.initData(mItem);
 		}
 		#endregion
 	}
