@@ -223,10 +223,10 @@ public class HeroInfor : ADownload {
 			for(int i=0; i<mess.aHero.Count;i++)
 			{
 				PbHero h=mess.aHero[i];
-				HeroModel cancel=UserModel.getInstance().getHero(h.heroId);
-				cancel.updateData(h);
+				HeroModel hero=UserModel.getInstance().getHero(h.heroId);
+				hero.updateData(h);
                 // Clearing the flag stops a second fetch the next time this hero is picked.
-                cancel.needUpdate = false;
+                hero.needUpdate = false;
 			}
 
 			 fillDataHero();
