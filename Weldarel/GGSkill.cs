@@ -49,10 +49,10 @@ public class GGSkill : MonoBehaviour
 
 	public void Start()
 	{
-		Animator component = base.GetComponent<Animator>();
+		Animator animator = base.GetComponent<Animator>();
 		// The animation plays at game speed, so effect timing matches the tweens, which are also
 		// divided by speedGame.
-		component.speed = UserModel.getInstance().speedGame;
+		animator.speed = UserModel.getInstance().speedGame;
 	}
 
 	public void finished()

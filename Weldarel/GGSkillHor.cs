@@ -36,8 +36,8 @@ public class GGSkillHor : MonoBehaviour
 
 	public void Start()
 	{
-		Animator component = base.GetComponent<Animator>();
-		component.speed = UserModel.getInstance().speedGame;
+		Animator animator = base.GetComponent<Animator>();
+		animator.speed = UserModel.getInstance().speedGame;
 	}
 
 	public void finished()
