@@ -44,8 +44,8 @@ public class EventPanel : ADownload
 		{
 			UnityEngine.Object prefab = UnityEngine.Resources.Load("Prefabs/NGUI/InboxScene/InboxItem", typeof(UnityEngine.Object));
 			GameObject item = NGUITools.AddChild(this.gridView, (GameObject)prefab);
-			InboxItem component = item.GetComponent<InboxItem>();
-			component.labelText.text = GGDataBase.getInstanse().listEvent[i];
+			InboxItem inboxItem = item.GetComponent<InboxItem>();
+			inboxItem.labelText.text = GGDataBase.getInstanse().listEvent[i];
 			item.transform.localPosition = new Vector3(0f,(float) (row * -129));
 			row++;
 		}
@@ -73,11 +73,11 @@ public class EventPanel : ADownload
 			CommonVector common = GGMethod.parse<CommonVector>(data);
 			UnityEngine.Object prefab = UnityEngine.Resources.Load("Prefabs/NGUI/ItemUseScene/PopupGif", typeof(UnityEngine.Object));
 			GameObject popup = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)prefab);
-			PopupGif component = popup.GetComponent<PopupGif>();
-			component.fillData(common, this);
+			PopupGif popupGif = popup.GetComponent<PopupGif>();
+			popupGif.fillData(common, this);
 			// The popup title comes from the first string in the reply, so the reply must carry at
 			// least one string.
-			component.title.text = common.aString[0];
+			popupGif.title.text = common.aString[0];
 		}
 		else if (actionId == GGMethod.LIST_EVENT)
 		{
