@@ -235,8 +235,8 @@ public class HeroSelect : ADownload
 		if (actionId == GGMethod.HERO_LIST)
 		{
 			MemoryStream fileStream = new MemoryStream(data);
-			PbMethodSerializer vreSerializer = new PbMethodSerializer();
-			UserData userServer = (UserData)vreSerializer.Deserialize(fileStream, null, typeof(UserData));
+			PbMethodSerializer serializer = new PbMethodSerializer();
+			UserData userServer = (UserData)serializer.Deserialize(fileStream, null, typeof(UserData));
 			for (int i = 0; i < userServer.aHero.Count; i++)
 			{
 				HeroModel h = new HeroModel(userServer.aHero[i]);
