@@ -40,7 +40,7 @@ public class GiftCode_ElementScript : ADownload
 
             // The popup is parented to the camera that raised the current UI event, so it opens
             // over whichever screen is active.
-            UnityEngine.Object res = Resources.Load("Prefabs/NGUI/ItemUseScene/PopupGif", typeof(UnityEngine.Object)) as UnityEngine.Object;
+            UnityEngine.Object res = Resources.Load("Prefabs/NGUI/ItemUseScene/PopupGif", typeof(UnityEngine.Object));
 
             GameObject go = NGUITools.AddChild(UICamera.currentCamera.gameObject, res as GameObject);
 
