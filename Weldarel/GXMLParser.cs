@@ -305,9 +305,9 @@ public class GXMLParser : MonoBehaviour
             {
                 MissionModel mission = new MissionModel();
                 JSONNode m = arrMap[j];
-                mission.id = (int)m["id"].AsInt;
-                mission.exp = (int)m["exp"].AsInt;
-                mission.silver = (int)m["silver"].AsInt;
+                mission.id = m["id"].AsInt;
+                mission.exp = m["exp"].AsInt;
+                mission.silver = m["silver"].AsInt;
                 mission.name = x["name"].Value;
 
                 JSONArray listItem = m["item"].AsArray;
