@@ -99,13 +99,13 @@ public class HuyetTePanel : ADownload {
 		// The popup is attached under the object named "Camera", so the scene must contain one.
 		Object prefab = Resources.Load("Prefabs/NGUI/ChienTruongScene/HuyetTePanel/PopupHuyetTe", typeof(Object));
 		GameObject go = NGUITools.AddChild(GameObject.Find("Camera"), (GameObject)prefab);
-		PopupHuyetTe pis = go.GetComponent<PopupHuyetTe>();
-		pis.panel = this;
-		pis.currentType = currentType;
+		PopupHuyetTe popup = go.GetComponent<PopupHuyetTe>();
+		popup.panel = this;
+		popup.currentType = currentType;
 		// refesh must run before initData, since initData shows the level and points that refesh
 		// copies from the cache.
-		pis.refesh();
-		pis.initData(currentType);
+		popup.refesh();
+		popup.initData(currentType);
 	}
 
 	public override void downloadComplete (int actionId, byte[] data){
@@ -128,14 +128,14 @@ public class HuyetTePanel : ADownload {
 			UserModel.getInstance().miniHuyetTe.addPointHT = new int[3];
 			UserModel.getInstance().miniHuyetTe.requirePointHT = new int[3];
 
-			int temp = 0;
+			int boost = 0;
 			// A reply with more than three groups would overflow the three-element arrays.
 			for (int i = 2; i < vector.aLong.Count; i+=4) {
-				UserModel.getInstance().miniHuyetTe.levelHT[temp] = (int)vector.aLong[i];
-				UserModel.getInstance().miniHuyetTe.pointHT[temp] = (int)vector.aLong[i+1];
-				UserModel.getInstance().miniHuyetTe.addPointHT[temp] = (int)vector.aLong[i+2];
-				UserModel.getInstance().miniHuyetTe.requirePointHT[temp] = (int)vector.aLong[i+3];
-				temp++;
+				UserModel.getInstance().miniHuyetTe.levelHT[boost] = (int)vector.aLong[i];
+				UserModel.getInstance().miniHuyetTe.pointHT[boost] = (int)vector.aLong[i+1];
+				UserModel.getInstance().miniHuyetTe.addPointHT[boost] = (int)vector.aLong[i+2];
+				UserModel.getInstance().miniHuyetTe.requirePointHT[boost] = (int)vector.aLong[i+3];
+				boost++;
 			}
 
 			initData();
