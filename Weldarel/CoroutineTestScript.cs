@@ -49,7 +49,7 @@ public class CoroutineTestScript : MonoBehaviour
 	IEnumerator WaitAndPrint()
 	{
 		int i = 0;
-		int temp = 0;
+		int fadeCount = 0;
 		while(!isDone)
 		{
 			// curSpeed is the delay in seconds between highlight moves, so lowering it speeds the
@@ -74,13 +74,13 @@ public class CoroutineTestScript : MonoBehaviour
 					this.curSpeed += this.speedThreshold;
 				}
 				
-				print (temp);
+				print (fadeCount);
 				
-				if (temp == this.fadeStep) {
+				if (fadeCount == this.fadeStep) {
 					this.isDone = true;
 				}
 				
-				temp++; 
+				fadeCount++; 
 			}
 			
 			highlight.transform.position = transform[i].position;
