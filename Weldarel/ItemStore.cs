@@ -96,13 +96,13 @@ public class ItemStore : MonoBehaviour {
 		// A gem row matches neither branch, so its info button opens nothing.
 		if (currentType == TYPE_ITEM) {
 			UnityEngine.Object pref = Resources.Load("Prefabs/NGUI/EquipScene/PopupItemInfor", typeof(UnityEngine.Object));
-			GameObject father = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)pref);
-			PopupItemInfor script = father.GetComponent<PopupItemInfor>();
+			GameObject popup = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)pref);
+			PopupItemInfor script = popup.GetComponent<PopupItemInfor>();
 			script.onUpdate (mItem);
 		} else if (currentType == TYPE_KUNGFU) {
 			UnityEngine.Object pref = Resources.Load("Prefabs/NGUI/EquipScene/PopupItemInfor", typeof(UnityEngine.Object));
-			GameObject father = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)pref);
-			PopupItemInfor script = father.GetComponent<PopupItemInfor>();
+			GameObject popup = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)pref);
+			PopupItemInfor script = popup.GetComponent<PopupItemInfor>();
 			// userId holds the skill's id here, as set by the list pool, and is not a user number.
 			script.onUpdate (UserModel.getInstance().getKungFu(userId));
 		}
@@ -149,8 +149,8 @@ public class ItemStore : MonoBehaviour {
 	{
 		if (currentType == TYPE_ITEM) {
 			UnityEngine.Object pref = Resources.Load("Prefabs/NGUI/ItemsStoreScene/PopupUpItem", typeof(UnityEngine.Object));
-			GameObject father = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)pref);
-			PopupUpItem script = father.GetComponent<PopupUpItem>();
+			GameObject popup = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)pref);
+			PopupUpItem script = popup.GetComponent<PopupUpItem>();
 			// For equipment, userId is the item's own id, so the popup looks the item up again in
 			// UserModel.
 			script.initData (UserModel.getInstance().getItem(userId));
@@ -158,8 +158,8 @@ public class ItemStore : MonoBehaviour {
 			script.itemCache = this;
 		} else if (currentType == TYPE_GEM) {
 			UnityEngine.Object pref = Resources.Load("Prefabs/NGUI/EquipScene/PopupGemInfor", typeof(UnityEngine.Object));
-			GameObject father = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)pref);
-			PopupGemInfor script = father.GetComponent<PopupGemInfor>();
+			GameObject popup = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)pref);
+			PopupGemInfor script = popup.GetComponent<PopupGemInfor>();
 			script.initData (UserModel.getInstance().getGem(userId));
 			// Slot 0 and backScene tell the shared gem popup that it was opened from the store and
 			// not from a hero's slot.
@@ -167,8 +167,8 @@ public class ItemStore : MonoBehaviour {
 			script.backScene = "ItemStoreScene";
 		} else if (currentType == TYPE_KUNGFU) {
 			UnityEngine.Object pref = Resources.Load("Prefabs/NGUI/EquipScene/PopupGemInfor", typeof(UnityEngine.Object));
-			GameObject father = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)pref);
-			PopupGemInfor script = father.GetComponent<PopupGemInfor>();
+			GameObject popup = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)pref);
+			PopupGemInfor script = popup.GetComponent<PopupGemInfor>();
 			script.initData (UserModel.getInstance().getKungFu(userId));
 			script.slotGem = 0;
 			script.currentType = PopupGemInfor.TYPE_KUNGFU;
