@@ -981,12 +981,12 @@ public class GGMethod
 				Debug.Log("send action = "+mRequest.action.actionId);
 			else
 			{
-				string aaa = "send action ";
+				string log = "send action ";
 				for(int j=0;j<mRequest.newAction.Count;j++)
 				{
-					aaa =aaa+ (mRequest.newAction[j]).actionId+" ";
+					log =log+ (mRequest.newAction[j]).actionId+" ";
 				}
-				Debug.Log(aaa);
+				Debug.Log(log);
 			}
 			handler.StartCoroutine (WaitForRequest (www));
 		}
@@ -1068,14 +1068,14 @@ public class GGMethod
 				}
 				else if(hAction.actionId == UPGRADE_USER_GOLD)
 				{
-					CommonVector cv2 =  parse<CommonVector> (hAction.data);
-					UserModel.getInstance().gold = cv2.aLong [0];
+					CommonVector common =  parse<CommonVector> (hAction.data);
+					UserModel.getInstance().gold = common.aLong [0];
 					mHandler.updateUIInfor ();
 				}
 				else if(hAction.actionId == UPGRADE_USER_SILVER)
 				{
-					CommonVector cv2 = parse<CommonVector> (hAction.data);
-					UserModel.getInstance().silver = cv2.aLong [0];
+					CommonVector common = parse<CommonVector> (hAction.data);
+					UserModel.getInstance().silver = common.aLong [0];
 					mHandler.updateUIInfor ();
 				}
 				else if (hAction.actionId == ACTION_REQUIRE_LOGIN)
@@ -1188,7 +1188,7 @@ public class GGMethod
 	{
 		byte[] bytes = MD5.GetMd5Bytes(strToEncrypt);
 		string strs = string.Empty;
-		for (int i = 0; i < (int)bytes.Length; i++)
+		for (int i = 0; i < bytes.Length; i++)
 		{
 			strs = string.Concat(strs, Convert.ToString(bytes[i], 16).PadLeft(2, '0'));
 		}
