@@ -124,8 +124,8 @@ public class GemScene :ADownload{
 		LoadScene(SceneUpGemModel.getInstance().backScene);
 	}
 	public void changeGem(){
-        UnityEngine.Object login = Resources.Load("Prefabs/NGUI/EquipScene/PopupListGem");
-        GameObject pr = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)login);
+        UnityEngine.Object prefab = Resources.Load("Prefabs/NGUI/EquipScene/PopupListGem");
+        GameObject pr = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)prefab);
 	}
 	public void collectGem(){
 		//use arr id 
@@ -247,8 +247,8 @@ public class GemScene :ADownload{
 		}
 		public override void SetItemData (GameObject go, GemModel mItem)
 		{
-			GemItemSelect railView = (GemItemSelect)go.GetComponent<GemItemSelect>();
-			railView.initData(mItem);
+			GemItemSelect gemItem = go.GetComponent<GemItemSelect>();
+			gemItem.initData(mItem);
 		}
 		#endregion
 	}
