@@ -24,8 +24,7 @@ public class MissionItem : ADownload {
 	public void OnMissionClick(){
 		if(!isLock){
 			// Clicking a stage may advance the tutorial. The return value is only logged.
-			bool iUser = TutorialMng.GetInstance().MoveToNextTutorial(-1,"");
-			if(iUser){
+			if(TutorialMng.GetInstance().MoveToNextTutorial(-1,"")){
 				Debug.Log("--------- Run next tut MissionItem 34");
 			}
 

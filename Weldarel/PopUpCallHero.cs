@@ -23,8 +23,7 @@ public class PopUpCallHero : MonoBehaviour
 		// Any object tagged "Tutorial" is removed together with the popup, so the tutorial overlay
 		// never outlives it.
 		UnityEngine.Object.Destroy(UnityEngine.GameObject.FindWithTag("Tutorial"));
-		bool flag = TutorialMng.GetInstance().MoveToNextTutorial(1, "Tut7");
-		if (flag)
+		if (TutorialMng.GetInstance().MoveToNextTutorial(1, "Tut7"))
 		{
 			UnityEngine.Debug.Log("--------- Run next tut PopUpCallHero 17");
 		}
