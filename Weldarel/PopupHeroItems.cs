@@ -40,7 +40,7 @@ public class PopupHeroItems : MonoBehaviour
 			StorageHeroSelect storageHeroSelect = go.GetComponent<StorageHeroSelect>();
 			// Row index comes from the row's y position over the row height of 136; it keeps only
 			// its integer part.
-			storageHeroSelect.loadCardInformation(mItem, (int)go.transform.localPosition.y / (int)136);
+			storageHeroSelect.loadCardInformation(mItem, (int)go.transform.localPosition.y / 136);
 			storageHeroSelect.SourceObject = gameObjectTmp;
 		}
 
