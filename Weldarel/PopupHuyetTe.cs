@@ -335,8 +335,8 @@ public class PopupHuyetTe : ADownload {
 			return "Prefabs/NGUI/ChienTruongScene/HuyetTePanel/HeroHT";
 		}
 		public override void SetItemData(GameObject go, HeroModel mItem){
-			HeroHT heroDunDun = go.GetComponent<HeroHT>();
-			heroDunDun.initData(currentType, mItem, popup);
+			HeroHT heroHT = go.GetComponent<HeroHT>();
+			heroHT.initData(currentType, mItem, popup);
 		}
 	}
 }
