@@ -23,14 +23,14 @@ public class PanelGem : MonoBehaviour
 		// Fills one slot per worn gem, so listGem must hold at least as many entries as the hero's
 		// gems.
 		for(int i=0; i<currentHero.listGems.Count; i++){
-            GemItem gemy = listGem[i].GetComponent<GemItem>();
-            gemy.mUser = mUser;
-            gemy.id = currentHero.listGems[i].userId;
-            gemy.gemId=currentHero.listGems[i].gemId;
-            gemy.heroId = currentHero.heroId;
-            gemy.slotGem = i;
-            gemy.level = currentHero.listGems[i].level;
-             gemy.reloadData();
+            GemItem gem = listGem[i].GetComponent<GemItem>();
+            gem.mUser = mUser;
+            gem.id = currentHero.listGems[i].userId;
+            gem.gemId=currentHero.listGems[i].gemId;
+            gem.heroId = currentHero.heroId;
+            gem.slotGem = i;
+            gem.level = currentHero.listGems[i].level;
+             gem.reloadData();
           
 		}
 	}
