@@ -71,10 +71,10 @@ public class KungFuSoul : ADownload {
 			int idRecipe = (int)vector.aLong[2];
 			
 			kungfu.numberSoul = countSoul;
-			KungFuModel kunfu = GGDataBase.getInstanse().getKungFu(kungfu.kungfu_id);
-			kunfu.id = idKungfu;
-			kunfu.level = 1;
-			UserModel.getInstance().addKungfu(kunfu);
+			KungFuModel mergedKungfu = GGDataBase.getInstanse().getKungFu(kungfu.kungfu_id);
+			mergedKungfu.id = idKungfu;
+			mergedKungfu.level = 1;
+			UserModel.getInstance().addKungfu(mergedKungfu);
 
 			// A recipe value of zero removes this fragment entry and rebuilds the whole list
 			// through the scene object.
@@ -85,7 +85,7 @@ public class KungFuSoul : ADownload {
 				initData(kungfu);
 			}
 			
-			CloseMsg("Bạn nhận được [ffff00]" + kunfu.name);
+			CloseMsg("Bạn nhận được [ffff00]" + mergedKungfu.name);
 		}
 	}
 
