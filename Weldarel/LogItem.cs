@@ -130,8 +130,8 @@ public class LogItem : ADownload {
 			UserData ud = GGMethod.parse<UserData>(data);
 			Object prefab = Resources.Load ("Prefabs/NGUI/RankScene/PopupUserListHero",typeof (Object));
 			GameObject go = NGUITools.AddChild(GameObject.Find("Camera"),(GameObject)prefab);
-			PopupUserListHero frd = go.GetComponent<PopupUserListHero>();
-			frd.initData(ud,0);
+			PopupUserListHero popup = go.GetComponent<PopupUserListHero>();
+			popup.initData(ud,0);
 		}
 	}
 }
