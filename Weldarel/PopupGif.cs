@@ -42,7 +42,7 @@ public class PopupGif : MonoBehaviour
 		component.icon.sprite2D = Util.createSpriteItemUse(mItem.idItem);
 		// Position uses the field count, not the parameter of the same name, so rows stack by
 		// index rather than by quantity.
-		child.transform.position = new Vector3(0f,(float) (-(float)this.height * this.count));
+		child.transform.position = new Vector3(0f, -(float)this.height * this.count);
 		this.count++;
 	}
 
@@ -57,7 +57,7 @@ public class PopupGif : MonoBehaviour
 		component.icon.sprite2D = Util.createSpriteGem(mItem.gemId);
 		// In the methods without a count parameter, count here is the field, so rows are placed by
 		// index.
-		child.transform.position = new Vector3(0f,(float) (-(float)this.height * count));
+		child.transform.position = new Vector3(0f, -(float)this.height * count);
 		this.count++;
 	}
 
@@ -71,21 +71,21 @@ public class PopupGif : MonoBehaviour
 		component.border.gameObject.SetActive(false);
 		component.level.text = string.Empty;
 		component.count.text = "Số lượng: " + count;
-		child.transform.position = new Vector3(0f,(float) (-(float)this.height * this.count));
+		child.transform.position = new Vector3(0f, -(float)this.height * this.count);
 		this.count++;
 	}
 
-	public void addSoulKungfu(KungFuModel mHero, int count)
+	public void addSoulKungfu(KungFuModel mKungfu, int count)
 	{
 		UnityEngine.Object prefab = UnityEngine.Resources.Load("Prefabs/NGUI/ItemUseScene/ItemGif", typeof(UnityEngine.Object));
 		GameObject child = NGUITools.AddChild(this.gridView.gameObject, (GameObject)prefab);
 		ItemGif component = child.GetComponent<ItemGif>();
-		component.icon.sprite2D = Util.createSpriteKungfu(mHero.kungfu_id);
-		component.name.text = "Tàn chương " + mHero.name;
-		component.border.spriteName = "boder_" + mHero.type;
+		component.icon.sprite2D = Util.createSpriteKungfu(mKungfu.kungfu_id);
+		component.name.text = "Tàn chương " + mKungfu.name;
+		component.border.spriteName = "boder_" + mKungfu.type;
 		component.level.text = string.Empty;
 		component.count.text = "Số lượng: " + count;
-		child.transform.position = new Vector3(0f,(float) (-(float)this.height * this.count));
+		child.transform.position = new Vector3(0f, -(float)this.height * this.count);
 		this.count++;
 	}
 
@@ -98,20 +98,20 @@ public class PopupGif : MonoBehaviour
 		component.border.gameObject.SetActive(false);
 		component.name.text = "Sao";
 		component.icon.sprite2D = Util.createSprite("Image/ItemUse/item_star");
-		child.transform.position = new Vector3(0f,(float) (-(float)this.height * count));
+		child.transform.position = new Vector3(0f, -(float)this.height * count);
 		this.count++;
 	}
 
-	public void addCup(int star)
+	public void addCup(int cup)
 	{
 		UnityEngine.Object prefab = UnityEngine.Resources.Load("Prefabs/NGUI/ItemUseScene/ItemGif", typeof(UnityEngine.Object));
 		GameObject child = NGUITools.AddChild(this.gridView.gameObject, (GameObject)prefab);
 		ItemGif component = child.GetComponent<ItemGif>();
-		component.count.text = string.Empty + star;
+		component.count.text = string.Empty + cup;
 		component.border.gameObject.SetActive(false);
 		component.name.text = "Cúp";
 		component.icon.sprite2D = Util.createSprite("Image/ItemUse/item_cup");
-		child.transform.position = new Vector3(0f,(float) (-(float)this.height * count));
+		child.transform.position = new Vector3(0f, -(float)this.height * count);
 		this.count++;
 	}
 
@@ -125,7 +125,7 @@ public class PopupGif : MonoBehaviour
 		component.border.spriteName = "boder_" + mItem.quality;
 		component.name.text = mItem.name;
 		component.icon.sprite2D = Util.createSpriteItem(mItem.itemId);
-		child.transform.position = new Vector3(0f,(float) (-(float)this.height * count));
+		child.transform.position = new Vector3(0f, -(float)this.height * count);
 		this.count++;
 	}
 
@@ -139,7 +139,7 @@ public class PopupGif : MonoBehaviour
 		component.border.spriteName = "boder_" + mItem.type;
 		component.name.text = mItem.name;
 		component.icon.sprite2D = Util.createSpriteKungfu(mItem.kungfu_id);
-		child.transform.position = new Vector3(0f,(float) (-(float)this.height * count));
+		child.transform.position = new Vector3(0f, -(float)this.height * count);
 		this.count++;
 	}
 
@@ -152,7 +152,7 @@ public class PopupGif : MonoBehaviour
 		component.border.gameObject.SetActive(false);
 		component.name.text = "Bạc";
 		component.icon.sprite2D = Util.createSprite("Image/ItemUse/item_silver");
-		child.transform.position = new Vector3(0f,(float) (-(float)this.height * count));
+		child.transform.position = new Vector3(0f, -(float)this.height * count);
 		this.count++;
 	}
 
@@ -165,7 +165,7 @@ public class PopupGif : MonoBehaviour
 		component.border.gameObject.SetActive(false);
 		component.name.text = "Vàng";
 		component.icon.sprite2D = Util.createSprite("Image/ItemUse/item_gold");
-		child.transform.position = new Vector3(0f,(float) (-(float)this.height * count));
+		child.transform.position = new Vector3(0f, -(float)this.height * count);
 		this.count++;
 	}
 
@@ -359,15 +359,15 @@ public class PopupGif : MonoBehaviour
 				{
 					int soulKungFuId = (int)common.aLong[i++];
 					int numberSoul = (int)common.aLong[i];
-					KungFuModel kungFuModel2 = GGDataBase.getInstanse().getKungFu(soulKungFuId).ShallowCopy();
-					kungFuModel2.numberSoul = numberSoul;
+					KungFuModel kungFuSoulModel = GGDataBase.getInstanse().getKungFu(soulKungFuId).ShallowCopy();
+					kungFuSoulModel.numberSoul = numberSoul;
 					if (isMe)
 					{
-						UserModel.getInstance().addSoulKungfu(kungFuModel2);
+						UserModel.getInstance().addSoulKungfu(kungFuSoulModel);
 					}
 					if (isShow)
 					{
-						this.addSoulKungfu(kungFuModel2, numberSoul);
+						this.addSoulKungfu(kungFuSoulModel, numberSoul);
 					}
 				}
 				else if (rewardType == 10)
