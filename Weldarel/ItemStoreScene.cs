@@ -13,7 +13,7 @@ using UnityEngine;
 /// </summary>
 public class ItemStoreScene : ADownload {
 
-	private ItemStorePool itemPool1;
+	private ItemStorePool itemPool;
 
 	List<ItemModel> listDisplay = new List<ItemModel>();
 	/*
@@ -24,7 +24,7 @@ public class ItemStoreScene : ADownload {
 	/// <summary>
 	/// Static, so the info or sell mode survives reloading the scene; Start re-applies it.
 	/// </summary>
-	public static int currentMode = 0;
+	public static int currentMode = MODE_INFO;
 
 	public GameObject groupSell;
 	public GameObject groupInfor;
@@ -148,7 +148,7 @@ public class ItemStoreScene : ADownload {
 		currentTab.GetComponent<UISprite>().spriteName = "tap_popup_hover";
 
 		// Class 4 always forces info mode.
-		if (type_class == 4) {
+		if (type_class == ItemModel.GEM) {
 			changeMode(MODE_INFO);
 		}
 
@@ -282,7 +282,7 @@ public class ItemStoreScene : ADownload {
 			listTemp.Add(temp);
 		}
 		
-		itemPool1.SetListData(listTemp);
+		itemPool.SetListData(listTemp);
 	}
 
 	public void fillData(List<KungFuModel> listKungfu)
@@ -295,7 +295,7 @@ public class ItemStoreScene : ADownload {
 			listTemp.Add(temp);
 		}
 		
-		itemPool1.SetListData(listTemp);
+		itemPool.SetListData(listTemp);
 	}
 	
 	public void fillData(List<ItemModel> listItem)
@@ -327,7 +327,7 @@ public class ItemStoreScene : ADownload {
 			listTemp.Add(temp);
 		}
 		
-		itemPool1.SetListData(listTemp);
+		itemPool.SetListData(listTemp);
 	}
 
 	public override void downloadComplete (int actionId, byte[] data)
@@ -370,8 +370,8 @@ public class ItemStoreScene : ADownload {
 		}
 	}
 	void Start () {
-		itemPool1 = new ItemStorePool ();
-		itemPool1.InitPool (viewListItem);
+		itemPool = new ItemStorePool ();
+		itemPool.InitPool (viewListItem);
 
 		changeMode (currentMode);
 
@@ -379,7 +379,6 @@ public class ItemStoreScene : ADownload {
 			currentTab.GetComponent<UISprite>().spriteName = "tab_popup";
 		// currentClass starts at 1 or more, so subtracting 1 turns it into an index into listTab.
 		currentTab = listTab[currentClass-1];
-		currentClass = currentClass;
 		currentTab.GetComponent<UISprite>().spriteName = "tap_popup_hover";
 	}
 }
