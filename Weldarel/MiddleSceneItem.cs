@@ -32,15 +32,15 @@ public class MiddleSceneItem : ADownload
 
         // The chat badge shows the largest of the support, global chat and clan chat counts, not
         // their sum.
-        int tmpSipport = UserModel.getInstance().newSupport;
-        if (tmpSipport < UserModel.getInstance().newChatGlobal)
-            tmpSipport = UserModel.getInstance().newChatGlobal;
-        if (tmpSipport < UserModel.getInstance().newChatClan)
-            tmpSipport = UserModel.getInstance().newChatClan;
-        if (tmpSipport == 0)
+        int chatCount = UserModel.getInstance().newSupport;
+        if (chatCount < UserModel.getInstance().newChatGlobal)
+            chatCount = UserModel.getInstance().newChatGlobal;
+        if (chatCount < UserModel.getInstance().newChatClan)
+            chatCount = UserModel.getInstance().newChatClan;
+        if (chatCount == 0)
             newChat.text = "";
         else
-            newChat.text = "" + tmpSipport;
+            newChat.text = "" + chatCount;
 
         // The login brings the day's count, so the check fires only once the local date has
         // rolled over to a later day.
@@ -73,7 +73,7 @@ public class MiddleSceneItem : ADownload
 
     public void pvpBattle()
     {
-        if (UserModel.getInstance().level >= 5)
+        if (UserModel.getInstance().level >= Util.UNLOCK_PVP_LV)
             LoadScene("PvpScene");
         else
             ToastMsg("Bạn cần đạt cấp độ 5");
