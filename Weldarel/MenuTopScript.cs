@@ -114,11 +114,11 @@ public class MenuTopScript : MonoBehaviour {
 		// Exp is shown against the next level's requirement. For example 150 exp of 600 gives
 		// 150/600 and a bar value of 0.25. A requirement of 0 makes the division by zero return
 		// infinity or NaN, since these are float values.
-		int maxIndex = GGDataBase.getInstanse().getLevelNext(UserModel.getInstance().level).exp;
+		int maxExp = GGDataBase.getInstanse().getLevelNext(UserModel.getInstance().level).exp;
 		
-		exp.text = user.exp.ToString() +"/"+maxIndex;
+		exp.text = user.exp.ToString() +"/"+maxExp;
 		
-		bar.value =(float)user.exp /(float)maxIndex;
+		bar.value =(float)user.exp / maxExp;
 		
 		burst.text = user.uydanh.ToString();
 
