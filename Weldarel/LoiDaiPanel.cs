@@ -56,11 +56,11 @@ public class LoiDaiPanel : weldarel.ADownload
             }
         }
 
-        float hhh = h;
+        float totalHeight = h;
         // Scroll target sits 100 units above the player's row; for a row at h = 1470 the view
         // moves to 1370.
         posScroll -= 100;
-        Debug.Log(hhh + " " + posScroll);
+        Debug.Log(totalHeight + " " + posScroll);
         float move = posScroll - scrollView.transform.localPosition.y;
         // Only scrolls downward; if the player's row is already near the top, or absent (posScroll
         // stays 0, giving -100), the view is left as is.

@@ -86,8 +86,6 @@ public class PanelListMember : weldarel.ADownload
             }
         }
 
-        float hhh = h;
-
         // Scroll target is 185 units above the player's row and only moves downward, as on the
         // arena ladder.
         posScroll -= 185;
