@@ -83,8 +83,8 @@ public class ItemUse : ADownload {
 	{
 		CommonVector info = (CommonVector)data;
 		UnityEngine.Object pref = Resources.Load("Prefabs/NGUI/ItemUseScene/PopupGif", typeof(UnityEngine.Object));
-		GameObject father = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)pref);
-		PopupGif script = father.GetComponent<PopupGif>();
+		GameObject go = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)pref);
+		PopupGif script = go.GetComponent<PopupGif>();
 		script.fillData(info,this);
 	}
 	
@@ -94,8 +94,8 @@ public class ItemUse : ADownload {
 		if(actionId == GGMethod.ITEM_MO_HOM)
 		{
 			UnityEngine.Object pref = Resources.Load("Prefabs/NGUI/ItemUseScene/Chest_open", typeof(UnityEngine.Object));
-			GameObject father = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)pref);
-			GGAnimation script = father.GetComponent<GGAnimation>();
+			GameObject go = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)pref);
+			GGAnimation script = go.GetComponent<GGAnimation>();
 
 			var info = GGMethod.parse<CommonVector>(data);
 			script.mCallBack = new CallFunc(onOpenChest,info);
@@ -111,16 +111,16 @@ public class ItemUse : ADownload {
 			if (type == 2) {
 					int star = (int)info.aLong[2];
 					int numSoul = (int)info.aLong[3];
-					HeroModel temp = new HeroModel ();
-					temp.updateData (GGDataBase.getInstanse ().getHero (heroId));
-					temp.soul = numSoul;
-					UserModel.getInstance ().addSoulHero (temp);
+					HeroModel soulHero = new HeroModel ();
+					soulHero.updateData (GGDataBase.getInstanse ().getHero (heroId));
+					soulHero.soul = numSoul;
+					UserModel.getInstance ().addSoulHero (soulHero);
 			} else {
 				UserModel.getInstance().addHeroNew(heroId);
 			}
 			UnityEngine.Object pref = Resources.Load("Prefabs/NGUI/ItemUseScene/HeroCall", typeof(UnityEngine.Object));
-			GameObject father = NGUITools.AddChild(GameObject.Find ("Camera"),(GameObject)pref);
-			PopUpCallHero script = father.GetComponent<PopUpCallHero>();
+			GameObject go = NGUITools.AddChild(GameObject.Find ("Camera"),(GameObject)pref);
+			PopUpCallHero script = go.GetComponent<PopUpCallHero>();
 			script.initData(GGDataBase.getInstanse().getHero(heroId),type);
 			// The tutorial overlay is destroyed whatever the tutorial step is.
 			Destroy(GameObject.FindWithTag("Tutorial"));
@@ -139,8 +139,8 @@ public class ItemUse : ADownload {
 		{
 			var info = GGMethod.parse<CommonVector>(data);
 			UnityEngine.Object pref = Resources.Load("Prefabs/NGUI/ItemUseScene/PopupGif", typeof(UnityEngine.Object));
-			GameObject father = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)pref);
-			PopupGif script = father.GetComponent<PopupGif>();
+			GameObject go = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)pref);
+			PopupGif script = go.GetComponent<PopupGif>();
 			script.fillData(info,this);
 			useItemDone(id);
 		}
