@@ -157,8 +157,8 @@ public class KungFuScene : ADownload
 
     public void changeKungFu()
     {
-        GameObject go = Resources.Load("Prefabs/NGUI/EquipScene/PopupListGem", typeof(UnityEngine.Object)) as GameObject;
-        GameObject popup = NGUITools.AddChild(UICamera.currentCamera.gameObject, go);
+        GameObject prefab = Resources.Load("Prefabs/NGUI/EquipScene/PopupListGem", typeof(UnityEngine.Object)) as GameObject;
+        GameObject popup = NGUITools.AddChild(UICamera.currentCamera.gameObject, prefab);
 		popup.GetComponent<PopupListGem> ().currentType = PanelItem.TYPE_KUNGFU;
     }
 
