@@ -1040,45 +1040,45 @@ public class WorldMapScene : MonoBehaviour
         // the last cleared one in the list the boss icon.
         for (int a = 0; a < map.listMission.Count; a++)
         {
-            MissionItem mission1 = (MissionItem)content.listMission[a].GetComponent<MissionItem>();
-            mission1.id = map.listMission[a].id;
-            mission1.mapId = id;
-            if (mission1.id <= weldarel.model.UserModel.getInstance().currentMission)
+            MissionItem mission = content.listMission[a].GetComponent<MissionItem>();
+            mission.id = map.listMission[a].id;
+            mission.mapId = id;
+            if (mission.id <= weldarel.model.UserModel.getInstance().currentMission)
             {
-                mission1.isLock = false;
-                if (mission1.id == weldarel.model.UserModel.getInstance().currentMission)
+                mission.isLock = false;
+                if (mission.id == weldarel.model.UserModel.getInstance().currentMission)
                 {
-                    mission1.GetComponent<UISprite>().spriteName = "1";
+                    mission.GetComponent<UISprite>().spriteName = "1";
 
-                    UIWidget widget1 = (UIWidget)mission1.GetComponent<UIWidget>();
+                    UIWidget widget = mission.GetComponent<UIWidget>();
 
 
                     Object attacking = Resources.Load("Prefabs/NGUI/WorldMapScene/Mission_attacking", typeof(Object));
-                    NGUITools.AddChild(mission1.gameObject, (GameObject)attacking);
+                    NGUITools.AddChild(mission.gameObject, (GameObject)attacking);
 
-                    if (widget1 != null)
+                    if (widget != null)
                     {
-                        widget1.MakePixelPerfect();
+                        widget.MakePixelPerfect();
                     }
 
 
                 }
                 else if (a == map.listMission.Count - 1)
                 {
-                    mission1.GetComponent<UISprite>().spriteName = "icon_boss_1";
-                    UIWidget widget1 = (UIWidget)mission1.GetComponent<UIWidget>();
-                    if (widget1 != null)
+                    mission.GetComponent<UISprite>().spriteName = "icon_boss_1";
+                    UIWidget widget = mission.GetComponent<UIWidget>();
+                    if (widget != null)
                     {
-                        widget1.MakePixelPerfect();
+                        widget.MakePixelPerfect();
                     }
                 }
                 else
                 {
-                    mission1.GetComponent<UISprite>().spriteName = "icon_trooper_1";
-                    UIWidget widget1 = (UIWidget)mission1.GetComponent<UIWidget>();
-                    if (widget1 != null)
+                    mission.GetComponent<UISprite>().spriteName = "icon_trooper_1";
+                    UIWidget widget = mission.GetComponent<UIWidget>();
+                    if (widget != null)
                     {
-                        widget1.MakePixelPerfect();
+                        widget.MakePixelPerfect();
                     }
                 }
                 
