@@ -574,7 +574,7 @@ public class PopUpMission : weldarel.ADownload
             // Reply layout: [0] stage, [1] state (above zero means a sweep is running), [2]
             // countdown, [3] finish cost, [5]..[8] exp done, exp total, silver done, silver total.
             // Index 4 is not read.
-            int stageId = (int)commonVector.aLong[0];
+            int stage = (int)commonVector.aLong[0];
             int state = (int)commonVector.aLong[1];
 
             countDown = commonVector.aLong[2];
