@@ -64,8 +64,8 @@ public class KungFuScene : ADownload
                 {
                     if (arrId[j] > 0)
                     {
-				        KungFuModel temp = UserModel.getInstance ().getKungFu (arrId [j]);
-                        currentPercent += getKungfuUpgradeRate(mKungFuCollect.level,mKungFuCollect.type,temp.level,temp.type);
+				        KungFuModel sacrificed = UserModel.getInstance ().getKungFu (arrId [j]);
+                        currentPercent += getKungfuUpgradeRate(mKungFuCollect.level,mKungFuCollect.type,sacrificed.level,sacrificed.type);
                     }
                 }
                 if (currentPercent > 100)
@@ -102,14 +102,14 @@ public class KungFuScene : ADownload
     /// </summary>
     public static double getKungfuUpgradeRate(int upgradeLevel, int upgradeType, int kungfuLevel, int kungfuType)
     {
-        double temp = Mathf.Pow(2, Mathf.Abs(kungfuLevel - upgradeLevel));
+        double scale = Mathf.Pow(2, Mathf.Abs(kungfuLevel - upgradeLevel));
         if (kungfuLevel > upgradeLevel)
         {
-            return kungfuValue[kungfuType - 2, upgradeType - 2] * temp;
+            return kungfuValue[kungfuType - 2, upgradeType - 2] * scale;
         }
         else
         {
-            return kungfuValue[kungfuType - 2, upgradeType - 2] / temp;
+            return kungfuValue[kungfuType - 2, upgradeType - 2] / scale;
         }
     }
 
