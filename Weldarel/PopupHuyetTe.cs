@@ -228,16 +228,16 @@ public class PopupHuyetTe : ADownload {
 	/// Merges fragments of the same hero into one entry with a running count.
 	/// </summary>
 	public void addSoulHT(HeroModel mSoul) {
-		bool check = false;
+		bool found = false;
 		for (int i = 0; i < listSoulHT.Count; i++) {
 			if(mSoul.heroId == listSoulHT[i].heroId) {
 				listSoulHT[i].soul ++;
-				check = true;
+				found = true;
 				break;
 			}
 		}
 		
-		if(!check) {
+		if(!found) {
 			HeroModel hM = mSoul.ShallowCopy();
 			hM.soul = 1;
 			listSoulHT.Add(hM);
