@@ -36,7 +36,7 @@ public class QuayTrangBi : weldarel.ADownload {
 		base.downloadComplete (actionId, data);
 		if(actionId == GGMethod.KING_ITEM_STATUS)
 		{
-			CommonVector model = GGMethod.parse<CommonVector>(data) as CommonVector;
+			CommonVector model = GGMethod.parse<CommonVector>(data);
 			// The server sends six longs as three (time, gold) pairs, one per slot. Each slot's
 			// receive time is recorded so elapsed time can be measured against it.
 			UserModel.getInstance().miniQuayDo.time = new float[3];
