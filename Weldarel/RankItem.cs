@@ -32,7 +32,7 @@ public class RankItem : MonoBehaviour
         // them unset.
         rankNumber.text = string.Empty;
         iconRank.spriteName = string.Empty;
-        if (type == 1)
+        if (type == RankScene.TOP_TROPHY)
         {
             rankNumber.text = string.Empty + Util.getRankNumber(rank);
             iconRank.spriteName = "mini_" + Util.getRankIcon(rank);
