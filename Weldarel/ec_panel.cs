@@ -52,7 +52,7 @@ public class ec_panel : ADownload {
     {
         // Id 0 is the only id sent from this panel; the server reply decides which slot was
         // claimed.
-        onSendFoodReceive((int)(0));
+        onSendFoodReceive(0);
     }
 
     public void onGambleClick()
@@ -72,9 +72,9 @@ public class ec_panel : ADownload {
     /// </summary>
     private void onUpdateStatus(int iMode, Side iSide)
     {
-        GameObject lNotifyObject = ((int)iSide == 0) ? lNotify : rNotify;
-        GameObject lGetBttnObject = ((int)iSide == 0) ? lGetBttn : rGetBttn;
-        string time = (int)iSide == 0 ? "12h00 - 13h00" : "18h00 - 19h00";
+        GameObject lNotifyObject = (iSide == Side.LEFT) ? lNotify : rNotify;
+        GameObject lGetBttnObject = (iSide == Side.LEFT) ? lGetBttn : rGetBttn;
+        string time = iSide == Side.LEFT ? "12h00 - 13h00" : "18h00 - 19h00";
 
         lNotifyObject.SetActive(false);
         lGetBttnObject.SetActive(false);
@@ -151,7 +151,7 @@ public class ec_panel : ADownload {
 
                         // The reward label and the stored strength both come from element 2;
                         // element 3 is stored as the strength countdown.
-                        rPanel.reward.text = String.Format("Chiến lực : {0} Điểm", (long)apackage.aLong[2]);
+                        rPanel.reward.text = String.Format("Chiến lực : {0} Điểm", apackage.aLong[2]);
                         UserModel.getInstance().strength = (int)apackage.aLong[2];
                         UserModel.getInstance().countDownStrength = apackage.aLong[3];
 
