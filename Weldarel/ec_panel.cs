@@ -72,26 +72,26 @@ public class ec_panel : ADownload {
     /// </summary>
     private void onUpdateStatus(int iMode, Side iSide)
     {
-        GameObject lNotifyObject = (iSide == Side.LEFT) ? lNotify : rNotify;
-        GameObject lGetBttnObject = (iSide == Side.LEFT) ? lGetBttn : rGetBttn;
+        GameObject notifyObject = (iSide == Side.LEFT) ? lNotify : rNotify;
+        GameObject getBttnObject = (iSide == Side.LEFT) ? lGetBttn : rGetBttn;
         string time = iSide == Side.LEFT ? "12h00 - 13h00" : "18h00 - 19h00";
 
-        lNotifyObject.SetActive(false);
-        lGetBttnObject.SetActive(false);
+        notifyObject.SetActive(false);
+        getBttnObject.SetActive(false);
 
         if (iMode == 0)
         {
-            lNotifyObject.SetActive(true);
-            lNotifyObject.GetComponent<UILabel>().text = string.Format("Nhận vào lúc [a5cc25]" + time);
+            notifyObject.SetActive(true);
+            notifyObject.GetComponent<UILabel>().text = string.Format("Nhận vào lúc [a5cc25]" + time);
         }
         else if (iMode == 1 || iMode == 2)
         {
-            lGetBttnObject.SetActive(true);
+            getBttnObject.SetActive(true);
         }
         else if (iMode == -1 || iMode == -2)
         {
-            lNotifyObject.SetActive(true);
-            lNotifyObject.GetComponent<UILabel>().text = "Đã nhận";
+            notifyObject.SetActive(true);
+            notifyObject.GetComponent<UILabel>().text = "Đã nhận";
         }
     }
 
