@@ -55,19 +55,19 @@ public class VoCongPanel : ADownload {
 				UserModel.getInstance().miniTanChuong.listSeize[i] = null;
 			}
 
-			int temp = 0;
+			int numberIndex = 0;
 			// One name per target with three numbers each: hero id, level, rank.
 			for (int i = 0; i < vector.aString.Count; i++) {
 				UserModel.getInstance().miniTanChuong.listSeize[i] = new HeroSeize();
 				UserModel.getInstance().miniTanChuong.listSeize[i].index = i;
 				UserModel.getInstance().miniTanChuong.listSeize[i].name = vector.aString[i];
-				UserModel.getInstance().miniTanChuong.listSeize[i].heroId = (int)vector.aLong[temp];
-				UserModel.getInstance().miniTanChuong.listSeize[i].level = (int)vector.aLong[temp + 1];
-				UserModel.getInstance().miniTanChuong.listSeize[i].rank = (int)vector.aLong[temp + 2];
-				temp += 3;
+				UserModel.getInstance().miniTanChuong.listSeize[i].heroId = (int)vector.aLong[numberIndex];
+				UserModel.getInstance().miniTanChuong.listSeize[i].level = (int)vector.aLong[numberIndex + 1];
+				UserModel.getInstance().miniTanChuong.listSeize[i].rank = (int)vector.aLong[numberIndex + 2];
+				numberIndex += 3;
 			}
 
-			if(temp != 0) {
+			if(numberIndex != 0) {
 				// Forcing an invalid mode makes changeMode rebuild the raid panel even when it is
 				// already showing.
 				currentMode = -1;
@@ -100,9 +100,9 @@ public class VoCongPanel : ADownload {
 	}
 
 	public void reAtk(object data) {
-		SeizePanel pis = currentPanel.GetComponent<SeizePanel>();
+		SeizePanel seizePanel = currentPanel.GetComponent<SeizePanel>();
 		// Retries the stored target; this needs the raid panel to be current.
-		pis.listItem[UserModel.getInstance().miniTanChuong.seizeId].seizeClick();
+		seizePanel.listItem[UserModel.getInstance().miniTanChuong.seizeId].seizeClick();
 	}
 
 	void Update () {
