@@ -36,8 +36,8 @@ public class PopupTroPhyInfor : ADownload
             // Reply layout: first long is the new silver total, second is the amount just
             // received.
             UserModel.getInstance().silver = cv.aLong[0];
-            int tmp = (int)cv.aLong[1];
-            CloseMsg("Bạn nhận được " + tmp + " bạc");
+            int silverReceived = (int)cv.aLong[1];
+            CloseMsg("Bạn nhận được " + silverReceived + " bạc");
             // Collected silver is reset locally to zero so the "earned / total" line shows 0 right
             // away.
             UserModel.getInstance().silverAdded = 0;
