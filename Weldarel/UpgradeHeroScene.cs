@@ -31,8 +31,8 @@ public class UpgradeHeroScene : ADownload
     }
     public void changeHero()
     {
-        UnityEngine.Object testPrefab = Resources.Load("Prefabs/NGUI/EquipScene/PopupListHero", typeof(UnityEngine.Object));
-        GameObject mMessBox = NGUITools.AddChild(UICamera.currentCamera.gameObject, testPrefab as GameObject);
+        UnityEngine.Object prefab = Resources.Load("Prefabs/NGUI/EquipScene/PopupListHero", typeof(UnityEngine.Object));
+        GameObject popup = NGUITools.AddChild(UICamera.currentCamera.gameObject, prefab as GameObject);
     }
     public void initData()
     {
