@@ -92,8 +92,8 @@ public class eg_panel : ADownload {
 		} else if (actionId == GGMethod.KINGDOM_GEM_REWARD) {
 			// animation roi popup
 			UnityEngine.Object gifPopup = Resources.Load("Prefabs/NGUI/ItemUseScene/PopupGif");
-			GameObject PopupGif = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)gifPopup);
-			PopupGif popup = PopupGif.GetComponent<PopupGif>();
+			GameObject popupObject = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)gifPopup);
+			PopupGif popup = popupObject.GetComponent<PopupGif>();
 			popup.fillData(apackage, this);
 
 			// The button is turned off right away and the cached status dropped, so that the same

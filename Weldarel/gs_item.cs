@@ -62,9 +62,9 @@ public class gs_item : ADownload {
 	public void onGetItemInfoClick()
 	{
 		UnityEngine.Object itemInfoObject = Resources.Load("Prefabs/NGUI/EquipScene/PopupItemInfor");
-		GameObject PopupItemInfor = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)itemInfoObject);
+		GameObject popupObject = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)itemInfoObject);
 		ItemModel item = GGDataBase.getInstanse().getItem(itemId);
-		PopupItemInfor popup = PopupItemInfor.GetComponent<PopupItemInfor>();
+		PopupItemInfor popup = popupObject.GetComponent<PopupItemInfor>();
 		popup.onUpdate(item);
 	}
 	
