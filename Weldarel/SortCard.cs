@@ -96,8 +96,8 @@ public class SortCard : UIDragDropItem
 
 			// The target grid's existing child named "Avatar" is the card being displaced; a drop
 			// back onto the original parent leaves it null and no swap happens.
-			Transform avatar = mGrid.transform.FindChild ("Avatar");
-			if (avatar == null) {
+			Transform displacedAvatar = mGrid.transform.FindChild ("Avatar");
+			if (displacedAvatar == null) {
 				print("fucking null");
 			}
 			
@@ -117,15 +117,15 @@ public class SortCard : UIDragDropItem
 
 			// Moving the displaced card into the old parent completes the swap, so each slot again
 			// holds exactly one card.
-			if (avatar != null) {
-				avatar.parent = t;
-				NGUITools.MarkParentAsChanged(avatar.gameObject);
+			if (displacedAvatar != null) {
+				displacedAvatar.parent = t;
+				NGUITools.MarkParentAsChanged(displacedAvatar.gameObject);
 			}
 			if (oldTable != null) oldTable.repositionNow = true;
 			if (oldGrid != null) oldGrid.repositionNow = true;
 			
 			// Order is renumbered and marked unsaved only when an actual swap took place.
-			if (avatar != null) {
+			if (displacedAvatar != null) {
 				sceneScript.updateOrder ();
 				sceneScript.sorted = true;
 			}
