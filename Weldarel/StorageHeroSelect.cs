@@ -109,16 +109,16 @@ public class StorageHeroSelect : ADownload {
             // Must run after the branch above: it makes the picked hero current, so getCurrentHero
             // returns the incoming hero from here on.
             UserModel.getInstance().currentHeroId = heroId;
-            HeroModel data1 = UserModel.getInstance().getCurrentHero();
-            data1.number = number;
-            data1.slotNumber = slot;
-            UserModel.getInstance().getHero(data1.fate).needUpdate = true;
-            data1.isBattle = true;
+            HeroModel incomingHero = UserModel.getInstance().getCurrentHero();
+            incomingHero.number = number;
+            incomingHero.slotNumber = slot;
+            UserModel.getInstance().getHero(incomingHero.fate).needUpdate = true;
+            incomingHero.isBattle = true;
             PbHero pbHero = GGMethod.parse<PbHero>(data);
-            data1.updateData(pbHero);
+            incomingHero.updateData(pbHero);
             // Set after updateData so the hero just filled from the server reply is not refreshed
             // again.
-            data1.needUpdate = false;
+            incomingHero.needUpdate = false;
             if (checkScene("EquipScene")) {
                 GameObject.Find("Script").GetComponent<EquipScene>().onUpdateCard();
             } else if (checkScene("SortHeroCard")) {
