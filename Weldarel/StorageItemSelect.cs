@@ -89,11 +89,11 @@ public class StorageItemSelect : ADownload {
             long atk = dataPb.aLong[1];
             long def = dataPb.aLong[2];
             long anger = dataPb.aLong[3];
-            HeroModel data1 = UserModel.getInstance().getCurrentHero();
-            data1.health = (int) health;
-            data1.atk = (int) atk;
-            data1.def = (int) def;
-            data1.anger = (int) anger;
+            HeroModel currentHero = UserModel.getInstance().getCurrentHero();
+            currentHero.health = (int) health;
+            currentHero.atk = (int) atk;
+            currentHero.def = (int) def;
+            currentHero.anger = (int) anger;
             if (currentType == PanelItem.TYPE_KUNGFU) {
                 KungFuModel model = UserModel.getInstance().getKungFu(id);
                 // A hero that previously wore this piece loses it, so it is flagged for a refresh.
@@ -105,19 +105,19 @@ public class StorageItemSelect : ADownload {
                 // overwritten. Doing it in the other order would leave no way to find that old
                 // piece. This assumes the slot already held an item. It comes before the new piece
                 // is marked worn, so the piece already in this slot, picked again, stays worn.
-                UserModel.getInstance().getKungFu(data1.listKungfu[slotItem].id).heroId = 0;
+                UserModel.getInstance().getKungFu(currentHero.listKungfu[slotItem].id).heroId = 0;
                 //update current hero
                 model.heroId = heroId;
-                data1.listKungfu[slotItem] = model;
+                currentHero.listKungfu[slotItem] = model;
             } else {
                 ItemModel model = UserModel.getInstance().getItem(id);
                 if (model.heroId > 0 && model.heroId != heroId) {
                     UserModel.getInstance().getHero(model.heroId).needUpdate = true;
                 }
-                UserModel.getInstance().getItem(data1.listItems[slotItem].id).heroId = 0;
+                UserModel.getInstance().getItem(currentHero.listItems[slotItem].id).heroId = 0;
                 //update current hero
                 model.heroId = heroId;
-                data1.listItems[slotItem] = model;
+                currentHero.listItems[slotItem] = model;
             }
             // Assumes the EquipScene is loaded, since this path is only reached from an equip
             // request.
