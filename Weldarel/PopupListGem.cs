@@ -116,15 +116,15 @@ public class PopupListGem : MonoBehaviour
 			var sort = from o in UserModel.getInstance().listKungfu
 					   orderby o.point_type descending
 					   select o;
-			List<KungFuModel> itemModel1 = sort.ToList<KungFuModel>();
+			List<KungFuModel> sortedKungfu = sort.ToList<KungFuModel>();
 			List<KungFuModel> lstItemModel = new List<KungFuModel>();
-			for (int i = 0; i < itemModel1.Count; i++)
+			for (int i = 0; i < sortedKungfu.Count; i++)
 			{
 				// Entries on the current hero are hidden unless the list opens from the martial
 				// skill upgrade scene, where they stay selectable.
-				if (itemModel1[i].heroId != UserModel.getInstance().currentHeroId || Application.loadedLevelName.Equals("KungFuScene"))
+				if (sortedKungfu[i].heroId != UserModel.getInstance().currentHeroId || Application.loadedLevelName.Equals("KungFuScene"))
 				{
-					lstItemModel.Add(itemModel1[i]);
+					lstItemModel.Add(sortedKungfu[i]);
 				}
 			}
 			List<ItemEquipModel> lstItemView = new List<ItemEquipModel>();
@@ -141,14 +141,14 @@ public class PopupListGem : MonoBehaviour
 			var sort = from o in UserModel.getInstance().listGems
 					   orderby o.point_type descending
 					   select o;
-			List<GemModel> listGemModel1 = sort.ToList<GemModel>();
+			List<GemModel> sortedGems = sort.ToList<GemModel>();
 			List<GemModel> listGemModel = new List<GemModel>();
-			for (int i = 0; i < listGemModel1.Count; i++)
+			for (int i = 0; i < sortedGems.Count; i++)
 			{
 				// Same rule for gems: the gem upgrade scene also lists gems on the current hero.
-				if (listGemModel1[i].heroId != UserModel.getInstance().currentHeroId || Application.loadedLevelName.Equals("GemScene"))
+				if (sortedGems[i].heroId != UserModel.getInstance().currentHeroId || Application.loadedLevelName.Equals("GemScene"))
 				{
-					listGemModel.Add(listGemModel1[i]);
+					listGemModel.Add(sortedGems[i]);
 				}
 			}
 			List<ItemEquipModel> lstItemView = new List<ItemEquipModel>();
