@@ -42,8 +42,8 @@ public class SortHeroScene : ADownload {
 	{
 		int count = UserModel.getInstance().getHeroBattle().Length;
 
-		foreach (var slots in  GameObject.FindGameObjectsWithTag ("CardSlot")) {
-			cardSlots.Add (slots.transform);
+		foreach (var slot in  GameObject.FindGameObjectsWithTag ("CardSlot")) {
+			cardSlots.Add (slot.transform);
 		}
 
 		//sort list
