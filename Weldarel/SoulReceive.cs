@@ -18,8 +18,7 @@ public class SoulReceive : MonoBehaviour
 	{
 		// More hero ids than prepared slots will throw; the slots start hidden and are turned on
 		// one by one.
-		int num = arrHero.Length;
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < arrHero.Length; i++)
 		{
 			this.soul[i].SetActive(true);
 			this.iconHero[i].sprite2D = Util.createSpriteHeroHead(arrHero[i]);
