@@ -14,8 +14,7 @@ public class StoryScene : ADownload {
 		if (firstTime) {
 			firstTime = false;
 		} else {
-			Animator tmpAni = story.GetComponent<Animator>();
-			tmpAni.Play("Story2");
+			story.GetComponent<Animator>().Play("Story2");
 			firstTime = true;
 		}
 	}
