@@ -146,9 +146,9 @@ public abstract class SVIPool<T, E> where T: UnityEngine.Object
 			// at 3 per line gives 1 row.
 			iSize = Math.Min (itemPerLine, ((weldarel.iSVIPool)this.uItemList[0]).svItemIndex);
 		} else if (iType == SpawnItemType.BOTTOM) {
-			// This local shadows the field; it is the data index after the last used row.
-			int fIndex = this.uItemList.Count == 0 ? 0 : ((weldarel.iSVIPool)this.uItemList[this.uItemList.Count - 1]).svItemIndex + 1;
-			iSize = Math.Min (itemPerLine, this.dItemList.Count - fIndex);
+			// The data index after the last used row.
+			int nextIndex = this.uItemList.Count == 0 ? 0 : ((weldarel.iSVIPool)this.uItemList[this.uItemList.Count - 1]).svItemIndex + 1;
+			iSize = Math.Min (itemPerLine, this.dItemList.Count - nextIndex);
 		} 
 		
 		//calculate what is the size for spawning
