@@ -28,18 +28,18 @@ public class SlotHero : MonoBehaviour {
 	public void initData(int heroId) {
 		this.heroId = heroId;
 		iconHero.sprite2D = Util.createSpriteHeroCard (heroId);
-		HeroModel tmpHero = GGDataBase.getInstanse().getHero(heroId);
-		labelName.text = tmpHero.heroName;
-		heroClass.spriteName =  "class_"+ tmpHero.heroType;
+		HeroModel heroData = GGDataBase.getInstanse().getHero(heroId);
+		labelName.text = heroData.heroName;
+		heroClass.spriteName =  "class_"+ heroData.heroType;
 		bool soul = false;
-		bool heroExit = false;
+		bool heroExists = false;
 		
 		HeroModel soulHero = UserModel.getInstance().getSoulHero(heroId);
-		HeroModel heroTmp = UserModel.getInstance().getHero(heroId);
+		HeroModel ownedHero = UserModel.getInstance().getHero(heroId);
 		
 		// A heroId of 0 or less means not owned; both lookups must return an object, never null.
-		if (heroTmp.heroId > 0 && !heroTmp.isBattle) {
-			heroExit = true;
+		if (ownedHero.heroId > 0 && !ownedHero.isBattle) {
+			heroExists = true;
 		}
 		if (soulHero.heroId > 0 && soulHero.soul >= heroSoul) {
 			soul = true;
@@ -53,7 +53,7 @@ public class SlotHero : MonoBehaviour {
 			labelInfor.text = "Tàn hồn: "+soulHero.soul+"/"+heroSoul;
 			type = 2;
 			isDone = true;
-		} else if (heroExit) {
+		} else if (heroExists) {
 			bgSlot.spriteName = "slot_on";
 			labelInfor.text = "Tướng: 1/1";
 			type = 1;
