@@ -24,8 +24,8 @@ namespace weldarel
 
 		public 	void ToastMsg(string msg)
 		{
-			Object Msdkcss = Resources.Load("Prefabs/NGUI/Toast" , typeof(Object));
-			GameObject toast = (GameObject)NGUITools.AddChild(GameObject.Find("Camera"), (GameObject)Msdkcss);
+			Object prefab = Resources.Load("Prefabs/NGUI/Toast" , typeof(Object));
+			GameObject toast = NGUITools.AddChild(GameObject.Find("Camera"), (GameObject)prefab);
 			UILabel lbToast = toast.GetComponentInChildren<UILabel>();
 
 			lbToast.text = msg;
@@ -172,8 +172,8 @@ namespace weldarel
 
 		public GameObject createInputForm()
 		{
-					Object	createsk = (Object)Resources.Load("Prefabs/NGUI/KingdomScene/kd_lastMsg");
-					GameObject obj = (GameObject)NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)createsk);
+					Object	prefab = Resources.Load("Prefabs/NGUI/KingdomScene/kd_lastMsg");
+					GameObject obj = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)prefab);
 
 			kd_lastmsg rgt = obj.GetComponent< kd_lastmsg>();
 			rgt.title.text= "Nội dung xin hỗ trợ";
@@ -188,8 +188,8 @@ namespace weldarel
 			{
 				ActivityLog log = UserModel.getInstance().logChienBao;
 
-				Object	Msdkcss = (Object)Resources.Load("Prefabs/NGUI/PvpScene/PopupChienBao");
-				GameObject popup = (GameObject)NGUITools.AddChild( GameObject.Find("Camera"),(GameObject)Msdkcss);
+				Object	prefab = Resources.Load("Prefabs/NGUI/PvpScene/PopupChienBao");
+				GameObject popup = NGUITools.AddChild( GameObject.Find("Camera"),(GameObject)prefab);
 				PopupChienBao chienbao = popup.GetComponent<PopupChienBao>();
 				chienbao.initData(log);
 			}
@@ -197,14 +197,14 @@ namespace weldarel
 
 		public void showHelpStart()
 		{
-				Object	Msdkcss = (Object)Resources.Load("Prefabs/NGUI/EquipScene/PopUpInforStart");
-				GameObject popup = (GameObject)NGUITools.AddChild( GameObject.Find("Camera"),(GameObject)Msdkcss);
+				Object	prefab = Resources.Load("Prefabs/NGUI/EquipScene/PopUpInforStart");
+				GameObject popup = NGUITools.AddChild( GameObject.Find("Camera"),(GameObject)prefab);
 		}
 		
 		public void CloseMsg(string msg)
 		{
-					Object	Msdkcss = (Object)Resources.Load("Prefabs/NGUI/Popup_Close");
-					GameObject close = (GameObject)NGUITools.AddChild(GameObject.Find("Camera"), (GameObject)Msdkcss);
+					Object	prefab = Resources.Load("Prefabs/NGUI/Popup_Close");
+					GameObject close = NGUITools.AddChild(GameObject.Find("Camera"), (GameObject)prefab);
 					UILabel lbClose = close.GetComponentInChildren<UILabel>();
 
 					lbClose.text = msg;
@@ -217,8 +217,8 @@ namespace weldarel
 			
 			public PopupConfirm ConfirmMsg(string msg)
 			{
-					Object	Msdkcss = (Object)Resources.Load("Prefabs/NGUI/Popup_Confirm");
-					GameObject confirm = (GameObject)NGUITools.AddChild(GameObject.Find("Camera"), (GameObject)Msdkcss);
+					Object	prefab = Resources.Load("Prefabs/NGUI/Popup_Confirm");
+					GameObject confirm = NGUITools.AddChild(GameObject.Find("Camera"), (GameObject)prefab);
 					PopupConfirm pop = confirm.GetComponent< PopupConfirm>();
 
 					pop.label.text = msg;
@@ -234,10 +234,10 @@ namespace weldarel
 			
 			public bool ShowLoading()
 			{
-				Object	Msdkcss = (Object)Resources.Load("Prefabs/NGUI/Loading");
+				Object	prefab = Resources.Load("Prefabs/NGUI/Loading");
 				// Only the last loading screen is tracked; calling this twice leaves the first one
 				// that HiddenLoading cannot remove.
-				loading = (GameObject)NGUITools.AddChild(GameObject.Find("Camera"), (GameObject)Msdkcss);
+				loading = NGUITools.AddChild(GameObject.Find("Camera"), (GameObject)prefab);
 				return true;
 			}
 			
@@ -300,9 +300,9 @@ namespace weldarel
 
 			public void showPopChienLuc()
 			{
-						Object	Msdkcss = (Object)Resources.Load("Prefabs/NGUI/ShopScene/PopNapGold");
-				GameObject PopMsdkcss = (GameObject)NGUITools.AddChild(GameObject.Find("Camera"), (GameObject)Msdkcss);
-				PopupNapGold popNapgold = PopMsdkcss.GetComponent< PopupNapGold>();
+						Object	prefab = Resources.Load("Prefabs/NGUI/ShopScene/PopNapGold");
+				GameObject popup = NGUITools.AddChild(GameObject.Find("Camera"), (GameObject)prefab);
+				PopupNapGold popNapgold = popup.GetComponent< PopupNapGold>();
 				popNapgold.title.text = "Bạn đã hết chiến lực, hãy đợi chiến lực hồi lại (15 phút/1 chiến lực) hoặc mua rượu uống để tăng chiến lực.";
 				popNapgold.labelBtn.text = "Shop";
 			}
