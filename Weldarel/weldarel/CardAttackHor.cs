@@ -23,22 +23,22 @@ namespace weldarel
 
 		public override void Skill()
 		{
-			GameObject gameObject = Resources.Load(cardAction.skill) as GameObject;
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject, cardAction.cardSkill.transform.position, cardAction.cardSkill.transform.rotation) as GameObject;
-			gameObject2.GetComponent<Animator>().Play("Hit");
-			GGSkillHor gGSkillHor = gameObject2.GetComponent<GGSkillHor>();
-			gGSkillHor.mCallBack = new CallFunc(skillDone, null);
-			gGSkillHor.mEffectHit1 = new CallFunc(onHit1, null);
-			gGSkillHor.mEffectHit2 = new CallFunc(onHit2, null);
-			gGSkillHor.mEffectHit3 = new CallFunc(onHit3, null);
-			gGSkillHor.mEffectCall = new CallFunc(onCastFinish, null);
-			gGSkillHor.playSoundEff();
+			GameObject prefab = Resources.Load(cardAction.skill) as GameObject;
+			GameObject newObjSkill = UnityEngine.Object.Instantiate(prefab, cardAction.cardSkill.transform.position, cardAction.cardSkill.transform.rotation) as GameObject;
+			newObjSkill.GetComponent<Animator>().Play("Hit");
+			GGSkillHor skill = newObjSkill.GetComponent<GGSkillHor>();
+			skill.mCallBack = new CallFunc(skillDone, null);
+			skill.mEffectHit1 = new CallFunc(onHit1, null);
+			skill.mEffectHit2 = new CallFunc(onHit2, null);
+			skill.mEffectHit3 = new CallFunc(onHit3, null);
+			skill.mEffectCall = new CallFunc(onCastFinish, null);
+			skill.playSoundEff();
 			// Cards whose name contains "enemy" face the other way, so the effect is mirrored by
 			// negating both x and y scale.
 			if (cardAction.cardSkill.name.IndexOf("enemy") >= 0)
 			{
-				Vector3 scaleBy = new Vector3(0f - gameObject2.transform.localScale.x, 0f - gameObject2.transform.localScale.y);
-				gameObject2.transform.localScale = scaleBy;
+				Vector3 scaleBy = new Vector3(0f - newObjSkill.transform.localScale.x, 0f - newObjSkill.transform.localScale.y);
+				newObjSkill.transform.localScale = scaleBy;
 			}
 		}
 
@@ -83,8 +83,8 @@ namespace weldarel
 		/// </summary>
 		public override void onMoveFinish()
 		{
-			GameObject gameObject = Resources.Load(cardAction.skill) as GameObject;
-			skillCast = (UnityEngine.Object.Instantiate(gameObject, cardAction.cardSkill.transform.position, cardAction.cardSkill.transform.rotation) as GameObject);
+			GameObject prefab = Resources.Load(cardAction.skill) as GameObject;
+			skillCast = (UnityEngine.Object.Instantiate(prefab, cardAction.cardSkill.transform.position, cardAction.cardSkill.transform.rotation) as GameObject);
 			skillCast.GetComponent<Animator>().Play("Cast");
 			GGSkillHor component = skillCast.GetComponent<GGSkillHor>();
 			countHit = component.countHit;

@@ -21,7 +21,7 @@ namespace weldarel
 
 		public override void Skill()
 		{
-			GameObject gameObject = Resources.Load(cardAction.skill) as GameObject;
+			GameObject prefab = Resources.Load(cardAction.skill) as GameObject;
 			if (cardAction.cardSkill.name.IndexOf("enemy") >= 0)
 			{
 				// skillCast is created in onMoveFinish, which execute calls before this, so it is
@@ -30,11 +30,11 @@ namespace weldarel
 				{
 					// Effects with isTransform are placed lower for an enemy caster instead of
 					// being mirrored.
-					mSkill = (UnityEngine.Object.Instantiate(gameObject, new Vector3(0f, -5.7f), default(Quaternion)) as GameObject);
+					mSkill = (UnityEngine.Object.Instantiate(prefab, new Vector3(0f, -5.7f), default(Quaternion)) as GameObject);
 				}
 				else
 				{
-					mSkill = (UnityEngine.Object.Instantiate(gameObject, new Vector3(0f, 0f, 0f), default(Quaternion)) as GameObject);
+					mSkill = (UnityEngine.Object.Instantiate(prefab, new Vector3(0f, 0f, 0f), default(Quaternion)) as GameObject);
 					if (skillCast.GetComponent<GGSkill>().isFlip)
 					{
 						Vector3 scaleBy = new Vector3(0f - mSkill.transform.localScale.x, 0f - mSkill.transform.localScale.y);
@@ -44,7 +44,7 @@ namespace weldarel
 			}
 			else
 			{
-				mSkill = (UnityEngine.Object.Instantiate(gameObject, new Vector3(0f, 0f, 0f), cardAction.cardSkill.transform.rotation) as GameObject);
+				mSkill = (UnityEngine.Object.Instantiate(prefab, new Vector3(0f, 0f, 0f), cardAction.cardSkill.transform.rotation) as GameObject);
 			}
 			mSkill.GetComponent<Animator>().Play("Effect");
 			GGSkill component = mSkill.GetComponent<GGSkill>();

@@ -30,10 +30,10 @@ namespace weldarel
 
 		public override void Skill()
 		{
-			GameObject gameObject = Resources.Load(cardAction.skill) as GameObject;
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject, cardAction.cardSkill.transform.position, cardAction.cardSkill.transform.rotation) as GameObject;
-			gameObject2.GetComponent<Animator>().Play("Hit");
-			GGSkill component = gameObject2.GetComponent<GGSkill>();
+			GameObject prefab = Resources.Load(cardAction.skill) as GameObject;
+			GameObject newObjSkill = UnityEngine.Object.Instantiate(prefab, cardAction.cardSkill.transform.position, cardAction.cardSkill.transform.rotation) as GameObject;
+			newObjSkill.GetComponent<Animator>().Play("Hit");
+			GGSkill component = newObjSkill.GetComponent<GGSkill>();
 			component.mCallBack = new CallFunc(skillDone, null);
 			component.mEffectHit = new CallFunc(onHit, null);
 			component.mEffectCall = new CallFunc(onCastFinish, null);
@@ -41,8 +41,8 @@ namespace weldarel
 			GGSoundManger.PlaySFX(component.HitClip);
 			if (cardAction.cardSkill.name.IndexOf("enemy") >= 0)
 			{
-				Vector3 scaleBy = new Vector3(0f - gameObject2.transform.localScale.x, 0f - gameObject2.transform.localScale.y);
-				gameObject2.transform.localScale = scaleBy;
+				Vector3 scaleBy = new Vector3(0f - newObjSkill.transform.localScale.x, 0f - newObjSkill.transform.localScale.y);
+				newObjSkill.transform.localScale = scaleBy;
 			}
 		}
 

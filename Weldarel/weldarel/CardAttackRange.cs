@@ -39,9 +39,9 @@ namespace weldarel
 			{
 				component = cardHit.cardHit.GetComponent<Animator>();
 				component.Play("Hit");
-				UnityEngine.Object original = Resources.Load("Prefabs/Unity/Health", typeof(UnityEngine.Object));
-				GameObject gameObject = UnityEngine.Object.Instantiate(original, cardHit.cardHit.transform.position, cardHit.cardHit.transform.rotation) as GameObject;
-				GUIText mText = gameObject.GetComponentInChildren<GUIText>();
+				UnityEngine.Object objHealth = Resources.Load("Prefabs/Unity/Health", typeof(UnityEngine.Object));
+				GameObject newObj = UnityEngine.Object.Instantiate(objHealth, cardHit.cardHit.transform.position, cardHit.cardHit.transform.rotation) as GameObject;
+				GUIText mText = newObj.GetComponentInChildren<GUIText>();
 				if (mText != null)
 				{
 					mText.text = string.Empty + cardHit.mHit.effHealth;
@@ -85,13 +85,13 @@ namespace weldarel
 			{
 				// 57.29578 turns radians into degrees. Atan2(x, y) is measured from the up axis,
 				// so the projectile points along its path.
-				float num = Mathf.Atan2(vector.x, vector.y) * 57.29578f;
-				mSkill.transform.rotation = Quaternion.Euler(0f, 0f, 0f - num);
+				float angle = Mathf.Atan2(vector.x, vector.y) * 57.29578f;
+				mSkill.transform.rotation = Quaternion.Euler(0f, 0f, 0f - angle);
 			}
 			// The flight takes distance / 20 / game speed, e.g. 8 units at speed 1 is 0.4 s.
-			float num2 = Vector3.Distance(cardAction.cardSkill.transform.position, cardHit.cardHit.transform.position) / 20f;
-			num2 /= model.UserModel.getInstance().speedGame;
-			TweenPosition tweenPosition = TweenPosition.Begin(mSkill, num2, cardHit.cardHit.transform.position);
+			float timeMove = Vector3.Distance(cardAction.cardSkill.transform.position, cardHit.cardHit.transform.position) / 20f;
+			timeMove /= model.UserModel.getInstance().speedGame;
+			TweenPosition tweenPosition = TweenPosition.Begin(mSkill, timeMove, cardHit.cardHit.transform.position);
 			tweenPosition.onFinished.Add(new EventDelegate(onMoveFinish));
 		}
 
@@ -99,8 +99,8 @@ namespace weldarel
 		{
 			base.execute();
 			ChangeOrderSkill(cardAction.cardSkill);
-			GameObject gameObject = Resources.Load(cardAction.skill) as GameObject;
-			mSkill = (UnityEngine.Object.Instantiate(gameObject, cardAction.cardSkill.transform.position, cardAction.cardSkill.transform.rotation) as GameObject);
+			GameObject prefab = Resources.Load(cardAction.skill) as GameObject;
+			mSkill = (UnityEngine.Object.Instantiate(prefab, cardAction.cardSkill.transform.position, cardAction.cardSkill.transform.rotation) as GameObject);
 			Animator component = mSkill.GetComponentInChildren<Animator>();
 			GGSkill component2 = mSkill.GetComponentInChildren<GGSkill>();
 			component2.mCallBack = new CallFunc(skillDone, null);

@@ -43,7 +43,7 @@ namespace weldarel
 
 		public void skillDone(object obj)
 		{
-			GameObject gameObject = Resources.Load(cardAction.skill) as GameObject;
+			GameObject prefab = Resources.Load(cardAction.skill) as GameObject;
 			// The last entry with a card carries the callback that ends the action.
 			int last = cardHit.Length - 1;
 			while (last >= 0 && cardHit[last].cardHit == null)
@@ -63,7 +63,7 @@ namespace weldarel
 					// The effect is created off screen and only then moved onto the ally, so it
 					// does not show up at the wrong place for a frame.
 					Vector3 position = new Vector3(1000f, 0f);
-					mSkill = (UnityEngine.Object.Instantiate(gameObject, position, cardHit[i].cardHit.transform.rotation) as GameObject);
+					mSkill = (UnityEngine.Object.Instantiate(prefab, position, cardHit[i].cardHit.transform.rotation) as GameObject);
 					Animator component = mSkill.GetComponent<Animator>();
 					component.Play("Hit");
 					mSkill.transform.position = cardHit[i].cardHit.transform.position;
@@ -77,9 +77,9 @@ namespace weldarel
 					// Only a health gain shows a "+" number; zero or a loss shows nothing.
 					if (cardHit[i].mHit.effHealth > 0)
 					{
-						UnityEngine.Object original = Resources.Load("Prefabs/Unity/BuffHealth", typeof(UnityEngine.Object));
-						GameObject gameObject2 = UnityEngine.Object.Instantiate(original, cardHit[i].cardHit.transform.position, cardHit[i].cardHit.transform.rotation) as GameObject;
-						GUIText mText = gameObject2.GetComponentInChildren<GUIText>();
+						UnityEngine.Object objHealth = Resources.Load("Prefabs/Unity/BuffHealth", typeof(UnityEngine.Object));
+						GameObject newObj = UnityEngine.Object.Instantiate(objHealth, cardHit[i].cardHit.transform.position, cardHit[i].cardHit.transform.rotation) as GameObject;
+						GUIText mText = newObj.GetComponentInChildren<GUIText>();
 						if (mText != null)
 						{
 							mText.text = "+" + cardHit[i].mHit.effHealth;
@@ -96,11 +96,11 @@ namespace weldarel
 		{
 			base.execute();
 			ChangeOrderSkill(cardAction.cardSkill);
-			GameObject gameObject = Resources.Load(cardAction.skill) as GameObject;
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject, cardAction.cardSkill.transform.position, cardAction.cardSkill.transform.rotation) as GameObject;
-			Animator componentInChildren = gameObject2.GetComponentInChildren<Animator>();
+			GameObject prefab = Resources.Load(cardAction.skill) as GameObject;
+			GameObject newObj = UnityEngine.Object.Instantiate(prefab, cardAction.cardSkill.transform.position, cardAction.cardSkill.transform.rotation) as GameObject;
+			Animator componentInChildren = newObj.GetComponentInChildren<Animator>();
 			componentInChildren.Play("Cast");
-			GGSkill component = gameObject2.GetComponent<GGSkill>();
+			GGSkill component = newObj.GetComponent<GGSkill>();
 			component.mCallBack = new CallFunc(skillDone, null);
 			component.mEffectCall = new CallFunc(onCastFinish, null);
 			component.playSoundEff();

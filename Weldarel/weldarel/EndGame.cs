@@ -111,10 +111,10 @@ namespace weldarel
 		public override void execute()
 		{
 			base.execute();
-			UnityEngine.Object original = Resources.Load("Prefabs/Unity/BattlePoint", typeof(UnityEngine.Object));
-			GameObject gameObject = UnityEngine.Object.Instantiate(original, go.transform.position, go.transform.rotation) as GameObject;
-			battlePoint = gameObject.GetComponent<BattlePoint>();
-			mAnimator = gameObject.GetComponent<Animator>();
+			UnityEngine.Object prefab = Resources.Load("Prefabs/Unity/BattlePoint", typeof(UnityEngine.Object));
+			GameObject newObj = UnityEngine.Object.Instantiate(prefab, go.transform.position, go.transform.rotation) as GameObject;
+			battlePoint = newObj.GetComponent<BattlePoint>();
+			mAnimator = newObj.GetComponent<Animator>();
 			// BattlePoint uses this to call back into nextMe and nextEnemy.
 			battlePoint.mGame = this;
 			if (model.BattleModel.getInstance().isDoSuc)
@@ -122,18 +122,18 @@ namespace weldarel
 				mAnimator.Play("BattlePoint");
 				// The totals are shown straight away; the step-by-step calls only animate each
 				// card.
-				int num = 0;
-				int num2 = 0;
+				int totalMe = 0;
+				int totalEnemy = 0;
 				for (int i = 0; i < model.BattleModel.getInstance().lstTeam1Point.Count; i++)
 				{
-					num += model.BattleModel.getInstance().lstTeam1Point[i].point;
+					totalMe += model.BattleModel.getInstance().lstTeam1Point[i].point;
 				}
 				for (int j = 0; j < model.BattleModel.getInstance().lstTeam2Point.Count; j++)
 				{
-					num2 += model.BattleModel.getInstance().lstTeam2Point[j].point;
+					totalEnemy += model.BattleModel.getInstance().lstTeam2Point[j].point;
 				}
-				battlePoint.pointMe.text = string.Empty + num;
-				battlePoint.pointEnemy.text = string.Empty + num2;
+				battlePoint.pointMe.text = string.Empty + totalMe;
+				battlePoint.pointEnemy.text = string.Empty + totalEnemy;
 				if (!model.BattleModel.getInstance().isWin || model.BattleModel.getInstance().attackerId != model.UserModel.getInstance().id)
 				{
 					battlePoint.iconStatus.sprite = battlePoint.spriteLose;
