@@ -69,7 +69,7 @@ namespace weldarel
 			skillCast = Object.Instantiate(obj, cardAction.cardSkill.transform.position, cardAction.cardSkill.transform.rotation) as GameObject;
 			skillCast.GetComponent<Animator>().Play("Cast");
 			
-			GGSkill ggSkill = skillCast.GetComponent<GGSkill>() as GGSkill;
+			GGSkill ggSkill = skillCast.GetComponent<GGSkill>();
 			// Taken from the cast prefab; onCardHit divides the damage by it for each hit shown.
 			countHit = ggSkill.countHit;
 			if(ggSkill.isSpecial)
@@ -89,11 +89,11 @@ namespace weldarel
 			TweenSleep sleep = TweenSleep.Begin(skillCast, (2  - 0.6f) / UserModel.getInstance().speedGame);
 			sleep.onFinished.Add( new EventDelegate(Skill));
 			
-			Object objSpecial = Resources.Load("Prefabs/Unity/SpecialSkill") as Object;
+			Object objSpecial = Resources.Load("Prefabs/Unity/SpecialSkill");
 			GameObject newSpecial = Object.Instantiate(objSpecial, default(Vector3), card.cardSkill.transform.rotation) as GameObject;
-			SpecialSkill specialSkill = newSpecial.GetComponent<SpecialSkill>() as SpecialSkill;
+			SpecialSkill specialSkill = newSpecial.GetComponent<SpecialSkill>();
 			
-			CardHero card2 = card.cardSkill.GetComponent<CardHero>() as CardHero;
+			CardHero card2 = card.cardSkill.GetComponent<CardHero>();
 			// Cards whose object name contains "enemy" belong to the opposing side.
 			if((card.cardSkill).name.IndexOf("enemy")>=0)
 			{
@@ -113,7 +113,7 @@ namespace weldarel
 			{
 			Animator ani = data.cardHit.GetComponent<Animator>();
 			ani.Play("Hit");
-			Object objHealth = Resources.Load("Prefabs/Unity/Health") as Object;
+			Object objHealth = Resources.Load("Prefabs/Unity/Health");
 			GameObject newObj = Object.Instantiate(objHealth,data.cardHit.transform.position, data.cardHit.transform.rotation) as GameObject;
 			GUIText guiText =  newObj.GetComponentInChildren<GUIText>();
 			if(guiText != null)
@@ -128,7 +128,7 @@ namespace weldarel
 			
 			if(cardHit.mHit.typeHit != HeroHitModel.HIT_NORMAL)
 			{
-				Object objTextFloat = Resources.Load("Prefabs/Unity/TextFloat") as Object;
+				Object objTextFloat = Resources.Load("Prefabs/Unity/TextFloat");
 				GameObject newObj = Object.Instantiate(objTextFloat, cardHit.cardHit.transform.position, cardHit.cardHit.transform.rotation) as GameObject;
 				SpriteRenderer sp = newObj.GetComponentInChildren<SpriteRenderer>();
 				// typeHit indexes this array: 1 is miss, 2 is critical. Other non-normal values go
@@ -140,7 +140,7 @@ namespace weldarel
 			}
 			// set stamina
 			
-			CardHero card = cardHit.cardHit.GetComponent<CardHero>() as CardHero;
+			CardHero card = cardHit.cardHit.GetComponent<CardHero>();
 			card.setHealth(cardHit.mHit.currentHealth);
 			card.setStamina(cardHit.mHit.stamina);
 			if(cardHit.mHit.typeEffect != HeroHitModel.EFF_NORMAL)

@@ -16,10 +16,10 @@ namespace weldarel {
 		public override void execute()
 		{
 			base.execute ();
-			Object objSpecial = Resources.Load ("Prefabs/Unity/SpecialSkill") as Object;
+			Object objSpecial = Resources.Load ("Prefabs/Unity/SpecialSkill");
 			GameObject newSpecial = Object.Instantiate (objSpecial, card.cardSkill.transform.position, card.cardSkill.transform.rotation) as GameObject;
 			
-			Animator ani = card.cardSkill.GetComponent<Animator> () as Animator;
+			Animator ani = card.cardSkill.GetComponent<Animator> ();
 			if((card.cardSkill).name.IndexOf ("enemy") >= 0) 
 			{
 				ani.Play ("SpecialSkillEnemy");

@@ -48,7 +48,7 @@ namespace weldarel
 			{
 				newObjSkill = Object.Instantiate(obj, cardAction.cardSkill.transform.position, cardAction.cardSkill.transform.rotation) as GameObject;
 			}
-			GGSkill skill = newObjSkill.GetComponent<GGSkill>() as GGSkill;
+			GGSkill skill = newObjSkill.GetComponent<GGSkill>();
 			
 			newObjSkill.GetComponent<Animator>().Play("Hit");
 				
@@ -82,7 +82,7 @@ namespace weldarel
 				CardHitEffect(cardHit[i]);
 			}
 			
-			CardHero card = cardAction.cardSkill.GetComponent<CardHero>() as CardHero;
+			CardHero card = cardAction.cardSkill.GetComponent<CardHero>();
 			
 			// The attacker's stamina is updated only after all targets get their effects.
 			card.setStamina(cardAction.mAttack.stamina);
