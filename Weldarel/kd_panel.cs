@@ -169,9 +169,9 @@ public class kd_panel : weldarel.ADownload
 		{
 			Object confirmPopup = Resources.Load("Prefabs/NGUI/ClanScene/PopupConfirm",typeof(Object));
 			GameObject confirm = NGUITools.AddChild(UICamera.currentCamera.gameObject, (GameObject)confirmPopup);
-			Clan_PopupConfirm tmp = confirm.GetComponent<Clan_PopupConfirm>();
-			tmp.callback = ptFeeConfirmCallback;
-			tmp.title.text = "Ngày hôm nay bạn đã thủ thành 5 lần miễn phí rồi, nếu bạn muốn tiếp tục thủ thành thì phí tốn là 20 vàng";
+			Clan_PopupConfirm popupConfirmScript = confirm.GetComponent<Clan_PopupConfirm>();
+			popupConfirmScript.callback = ptFeeConfirmCallback;
+			popupConfirmScript.title.text = "Ngày hôm nay bạn đã thủ thành 5 lần miễn phí rồi, nếu bạn muốn tiếp tục thủ thành thì phí tốn là 20 vàng";
 		}
 	}
 	
