@@ -24,7 +24,7 @@ public class kd_defPanel : ADownload
             // labelSilver must be at least as long as labelTime, and the cached arrays must cover
             // each index.
             labelTime[i].text = UserModel.getInstance().miniThuThanh.timeDef[i] + " phút";
-            labelSilver[i].text = UserModel.getInstance().miniThuThanh.silverDef[i] + "" + string.Empty;
+            labelSilver[i].text = UserModel.getInstance().miniThuThanh.silverDef[i] + "";
         }
     }
 
