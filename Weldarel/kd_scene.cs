@@ -127,7 +127,6 @@ public class kd_scene : weldarel.ADownload
 				break;
 		}
 		// An unknown type is skipped as three values, with an empty line.
-		string iStr = result + "\n" + parseRewardItem(iData, iIndex);
-		return iStr;
+		return result + "\n" + parseRewardItem(iData, iIndex);
 	}
 }
