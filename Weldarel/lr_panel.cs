@@ -306,8 +306,8 @@ public class lr_panel : ADownload
             }
 
             UserModel.getInstance().gold -= wrapObject.aLong[0];
-            System.Random rnd2 = new System.Random();
-            int index = rnd2.Next(0, rewardList[(int)wrapObject.aLong[1]].Count);
+            System.Random random = new System.Random();
+            int index = random.Next(0, rewardList[(int)wrapObject.aLong[1]].Count);
 
             inputStopPoint = rewardList[(int)wrapObject.aLong[1]][index];
             calculatingData();
@@ -316,11 +316,11 @@ public class lr_panel : ADownload
             // reward data is passed on to the popup.
             wrapObject.aLong.RemoveAt(1);
             wrapObject.aLong.RemoveAt(0);
-            melrano.CommonVector data_2 = new melrano.CommonVector();
+            melrano.CommonVector rewardData = new melrano.CommonVector();
             foreach (long item in wrapObject.aLong) {
-                data_2.aLong.Add(item);
+                rewardData.aLong.Add(item);
             }
-            recieveData = data_2;
+            recieveData = rewardData;
 
             StartCoroutine(startRolling());
 
