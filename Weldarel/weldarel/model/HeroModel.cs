@@ -132,9 +132,9 @@ public class HeroModel : AModel{
 			listItems.Add(mItemM);
 			// A matching item already held by the user is tagged with this hero; itemId 0 marks no
 			// match.
-			ItemModel aaa = weldarel.model.UserModel.getInstance().getItem(mItem.id);
-			if(aaa.itemId>0){
-				aaa.heroId = heroId;	
+			ItemModel userItem = weldarel.model.UserModel.getInstance().getItem(mItem.id);
+			if(userItem.itemId>0){
+				userItem.heroId = heroId;	
 			}
 			// Only the player's own heroes add their equipment to the user's inventory.
 			if(isMe){
@@ -149,9 +149,9 @@ public class HeroModel : AModel{
 			gem.level = mGem.level;
 			gem.userId = mGem.id;
 			listGems.Add(gem);
-			GemModel gem2 =	weldarel.model.UserModel.getInstance().getGem(mGem.id);
-			if(gem2.gemId > 0){
-				gem2.heroId = heroId;
+			GemModel userGem =	weldarel.model.UserModel.getInstance().getGem(mGem.id);
+			if(userGem.gemId > 0){
+				userGem.heroId = heroId;
 			}
 			if(isMe){
 				weldarel.model.UserModel.getInstance().addGem(gem);	
@@ -168,9 +168,9 @@ public class HeroModel : AModel{
 				kungfuDB.level = mkungfu.level;
 				kungfuDB.id = mkungfu.id;
 				listKungfu.Add(kungfuDB);
-				KungFuModel kamg = weldarel.model.UserModel.getInstance().getKungFu(mkungfu.id);
-				if(kamg.kungfu_id > 0){
-					kamg.heroId = heroId; 
+				KungFuModel userKungfu = weldarel.model.UserModel.getInstance().getKungFu(mkungfu.id);
+				if(userKungfu.kungfu_id > 0){
+					userKungfu.heroId = heroId; 
 				}
 				if(isMe){
 					kungfuDB.heroId = heroId;
