@@ -174,12 +174,12 @@ public class UserModel {
 	/// Gives the hero from the catalogue, or returns the one already held. Its equipment is not
 	/// known yet, so it is marked needUpdate.
 	/// </summary>
-	public HeroModel addHeroNew(int currentHeroId){
-		HeroModel hero = getHero(currentHeroId);
+	public HeroModel addHeroNew(int heroId){
+		HeroModel hero = getHero(heroId);
 		if(hero.heroId > 0){
 			return hero;
 		}
-		hero.updateData(GGDataBase.getInstanse().getHero(currentHeroId));
+		hero.updateData(GGDataBase.getInstanse().getHero(heroId));
 		hero.needUpdate = true;
 		listHeros.Add(hero);
 		return hero;
@@ -257,12 +257,12 @@ public class UserModel {
 		return new HeroModel();
 	}
 
-	public void addSoulKungfu(KungFuModel kungFuModel2){
-		KungFuModel soul = getKungFuSoul(kungFuModel2.kungfu_id);
+	public void addSoulKungfu(KungFuModel kungFuModel){
+		KungFuModel soul = getKungFuSoul(kungFuModel.kungfu_id);
 		if(soul.kungfu_id > 0){
-			soul.numberSoul += kungFuModel2.numberSoul;
+			soul.numberSoul += kungFuModel.numberSoul;
 		}else{
-			listKunfuSoul.Add(kungFuModel2);
+			listKunfuSoul.Add(kungFuModel);
 		}
 	}
 
@@ -379,9 +379,9 @@ public class UserModel {
 		itemUse.count += itemUseCount;
 	}
 
-	public ItemUseModel getItemUse(int lOA){
+	public ItemUseModel getItemUse(int itemUseId){
 		for(int i = 0; i < listItemUse.Count; i++){
-			if(listItemUse[i].idItem == lOA){
+			if(listItemUse[i].idItem == itemUseId){
 				return listItemUse[i];
 			}
 		}
