@@ -20,8 +20,7 @@ public class GemDataBase {
 	public double getGemPercent(int upgradeLevel, int gemLevel){
 		double defaultValue = 33.34f;
 		double pow = Math.Pow(2,Math.Abs(gemLevel-upgradeLevel));
-		bool  have = gemLevel>upgradeLevel;
-		return have?defaultValue*pow:defaultValue/pow;
+		return gemLevel>upgradeLevel?defaultValue*pow:defaultValue/pow;
 	}
 
 	/// <summary>
