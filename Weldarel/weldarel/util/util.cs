@@ -412,11 +412,11 @@ namespace weldarel.util{
 		public static int calculatingTimePass(DateTime  iDate){
 			// The result is seconds elapsed since iDate, measured against local now. It is
 			// negative if iDate is in the future.
-			long check = DateTime.Now.Ticks - iDate.Ticks ;
+			long elapsedTicks = DateTime.Now.Ticks - iDate.Ticks ;
 			
-			int remainSeconds = (int)TimeSpan.FromTicks(check).TotalSeconds;
+			int elapsedSeconds = (int)TimeSpan.FromTicks(elapsedTicks).TotalSeconds;
 			
-			return remainSeconds;
+			return elapsedSeconds;
 		}
 
 		public static string calculatingTimeDisplay(int remainSeconds, string format){
@@ -486,22 +486,22 @@ namespace weldarel.util{
 
 		public static Clan_PopupConfirm createConfirmPopup(GameObject iGo){
 
-			UnityEngine.Object popup = Resources.Load("Prefabs/NGUI/ClanScene/"+"PopupConfirm", typeof(UnityEngine.Object));
+			UnityEngine.Object prefab = Resources.Load("Prefabs/NGUI/ClanScene/"+"PopupConfirm", typeof(UnityEngine.Object));
 			
-			GameObject popupTemp = NGUITools.AddChild(iGo, (GameObject)popup); 
+			GameObject popup = NGUITools.AddChild(iGo, (GameObject)prefab); 
 			
-			Clan_PopupConfirm confirm = popupTemp.GetComponent<Clan_PopupConfirm>();
+			Clan_PopupConfirm confirm = popup.GetComponent<Clan_PopupConfirm>();
 
 			return confirm;
 		}
 
 		public static PopupInfoMsg createInfoPopup(GameObject iGo , string iData , int iHeight){
 			
-			UnityEngine.Object popup = Resources.Load("Prefabs/NGUI/ShareUI/"+"PopupInfoMsg", typeof(UnityEngine.Object));
+			UnityEngine.Object prefab = Resources.Load("Prefabs/NGUI/ShareUI/"+"PopupInfoMsg", typeof(UnityEngine.Object));
 			
-			GameObject popupTemp = NGUITools.AddChild(iGo, (GameObject)popup); 
+			GameObject popup = NGUITools.AddChild(iGo, (GameObject)prefab); 
 			
-			PopupInfoMsg confirm = popupTemp.GetComponent<PopupInfoMsg>();
+			PopupInfoMsg confirm = popup.GetComponent<PopupInfoMsg>();
 
 			// The height and text are applied right after creation, so the popup is never shown
 			// without them.
