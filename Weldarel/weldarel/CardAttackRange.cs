@@ -30,15 +30,15 @@ namespace weldarel
 		/// </summary>
 		public void onMoveFinish()
 		{
-			Animator component = mSkill.GetComponentInChildren<Animator>();
-			GGSkill component2 = mSkill.GetComponentInChildren<GGSkill>();
-			GGSoundManger.PlaySFX(component2.HitClip);
-			component.Play("Hit");
+			Animator ani = mSkill.GetComponentInChildren<Animator>();
+			GGSkill skill = mSkill.GetComponentInChildren<GGSkill>();
+			GGSoundManger.PlaySFX(skill.HitClip);
+			ani.Play("Hit");
 			// A health change of zero skips both the target's hit animation and the number shown.
 			if (cardHit.mHit.effHealth != 0)
 			{
-				component = cardHit.cardHit.GetComponent<Animator>();
-				component.Play("Hit");
+				ani = cardHit.cardHit.GetComponent<Animator>();
+				ani.Play("Hit");
 				UnityEngine.Object objHealth = Resources.Load("Prefabs/Unity/Health", typeof(UnityEngine.Object));
 				GameObject newObj = UnityEngine.Object.Instantiate(objHealth, cardHit.cardHit.transform.position, cardHit.cardHit.transform.rotation) as GameObject;
 				GUIText mText = newObj.GetComponentInChildren<GUIText>();
@@ -48,8 +48,8 @@ namespace weldarel
 				}
 			}
 			CardHitEffect(cardHit);
-			CardHero component3 = cardAction.cardSkill.GetComponent<CardHero>();
-			component3.setStamina(cardAction.mAttack.stamina);
+			CardHero card = cardAction.cardSkill.GetComponent<CardHero>();
+			card.setStamina(cardAction.mAttack.stamina);
 		}
 
 		public void skillDone(object data)
@@ -74,10 +74,10 @@ namespace weldarel
 
 		public void onCastFinish(object data)
 		{
-			Animator component = cardAction.cardSkill.GetComponent<Animator>();
-			component.Play("Attack");
-			component = mSkill.GetComponent<Animator>();
-			component.Play("Ball");
+			Animator ani = cardAction.cardSkill.GetComponent<Animator>();
+			ani.Play("Attack");
+			ani = mSkill.GetComponent<Animator>();
+			ani.Play("Ball");
 			Vector3 position = cardAction.cardSkill.transform.position;
 			Vector3 position2 = cardHit.cardHit.transform.position;
 			Vector3 vector = position2 - position;
@@ -101,12 +101,12 @@ namespace weldarel
 			ChangeOrderSkill(cardAction.cardSkill);
 			GameObject prefab = Resources.Load(cardAction.skill) as GameObject;
 			mSkill = (UnityEngine.Object.Instantiate(prefab, cardAction.cardSkill.transform.position, cardAction.cardSkill.transform.rotation) as GameObject);
-			Animator component = mSkill.GetComponentInChildren<Animator>();
-			GGSkill component2 = mSkill.GetComponentInChildren<GGSkill>();
-			component2.mCallBack = new CallFunc(skillDone, null);
+			Animator ani = mSkill.GetComponentInChildren<Animator>();
+			GGSkill skill = mSkill.GetComponentInChildren<GGSkill>();
+			skill.mCallBack = new CallFunc(skillDone, null);
 			// The animation's end calls skillDone and its cast event calls onCastFinish, which
 			// fires the projectile.
-			component2.mEffectCall = new CallFunc(onCastFinish, null);
+			skill.mEffectCall = new CallFunc(onCastFinish, null);
 		}
 	}
 }

@@ -70,9 +70,9 @@ namespace weldarel
 					// Only the last card's effect is given the callback that ends the action.
 					if (i == last)
 					{
-						GGSkill componentInChildren = mSkill.GetComponentInChildren<GGSkill>();
-						componentInChildren.mCallBack = new CallFunc(Done, null);
-						componentInChildren.hit();
+						GGSkill skill = mSkill.GetComponentInChildren<GGSkill>();
+						skill.mCallBack = new CallFunc(Done, null);
+						skill.hit();
 					}
 					// Only a health gain shows a "+" number; zero or a loss shows nothing.
 					if (cardHit[i].mHit.effHealth > 0)
@@ -88,8 +88,8 @@ namespace weldarel
 					CardHitEffect(cardHit[i]);
 				}
 			}
-			CardHero component2 = cardAction.cardSkill.GetComponent<CardHero>();
-			component2.setStamina(cardAction.mAttack.stamina);
+			CardHero card = cardAction.cardSkill.GetComponent<CardHero>();
+			card.setStamina(cardAction.mAttack.stamina);
 		}
 
 		public override void execute()
@@ -98,8 +98,8 @@ namespace weldarel
 			ChangeOrderSkill(cardAction.cardSkill);
 			GameObject prefab = Resources.Load(cardAction.skill) as GameObject;
 			GameObject newObj = UnityEngine.Object.Instantiate(prefab, cardAction.cardSkill.transform.position, cardAction.cardSkill.transform.rotation) as GameObject;
-			Animator componentInChildren = newObj.GetComponentInChildren<Animator>();
-			componentInChildren.Play("Cast");
+			Animator ani = newObj.GetComponentInChildren<Animator>();
+			ani.Play("Cast");
 			GGSkill component = newObj.GetComponent<GGSkill>();
 			component.mCallBack = new CallFunc(skillDone, null);
 			component.mEffectCall = new CallFunc(onCastFinish, null);

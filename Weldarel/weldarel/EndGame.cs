@@ -68,8 +68,8 @@ namespace weldarel
 						CardHero component = listCardMe[i].GetComponent<CardHero>();
 						if (model.BattleModel.getInstance().lstTeam1Point[currentMe].slot == component.mHero.slotNumber)
 						{
-							Animator component2 = listCardMe[i].GetComponent<Animator>();
-							component2.Play("EndGame");
+							Animator ani = listCardMe[i].GetComponent<Animator>();
+							ani.Play("EndGame");
 							battlePoint.updatePointMe(model.BattleModel.getInstance().lstTeam1Point[currentMe].point);
 							break;
 						}
@@ -94,8 +94,8 @@ namespace weldarel
 						CardHero component = listCardEnemy[i].GetComponent<CardHero>();
 						if (model.BattleModel.getInstance().lstTeam2Point[currentEnemy].slot == component.mHero.slotNumber)
 						{
-							Animator component2 = listCardEnemy[i].GetComponent<Animator>();
-							component2.Play("EndGame");
+							Animator ani = listCardEnemy[i].GetComponent<Animator>();
+							ani.Play("EndGame");
 							battlePoint.updatePointEnemy(model.BattleModel.getInstance().lstTeam2Point[currentEnemy].point);
 							break;
 						}
