@@ -30,26 +30,26 @@ namespace weldarel
 		/// </summary>
 		public void onMoveFinish()
 		{
-			Animator component = mSkill.GetComponentInChildren<Animator>();
-			GGSkill component2 = mSkill.GetComponentInChildren<GGSkill>();
-			GGSoundManger.PlaySFX(component2.HitClip);
-			component.Play("Hit");
+			Animator ani = mSkill.GetComponentInChildren<Animator>();
+			GGSkill skill = mSkill.GetComponentInChildren<GGSkill>();
+			GGSoundManger.PlaySFX(skill.HitClip);
+			ani.Play("Hit");
 			// A health change of zero skips both the target's hit animation and the number shown.
 			if (cardHit.mHit.effHealth != 0)
 			{
-				component = cardHit.cardHit.GetComponent<Animator>();
-				component.Play("Hit");
-				UnityEngine.Object original = Resources.Load("Prefabs/Unity/Health", typeof(UnityEngine.Object));
-				GameObject gameObject = UnityEngine.Object.Instantiate(original, cardHit.cardHit.transform.position, cardHit.cardHit.transform.rotation) as GameObject;
-				GUIText mText = gameObject.GetComponentInChildren<GUIText>();
+				ani = cardHit.cardHit.GetComponent<Animator>();
+				ani.Play("Hit");
+				UnityEngine.Object objHealth = Resources.Load("Prefabs/Unity/Health", typeof(UnityEngine.Object));
+				GameObject newObj = UnityEngine.Object.Instantiate(objHealth, cardHit.cardHit.transform.position, cardHit.cardHit.transform.rotation) as GameObject;
+				GUIText mText = newObj.GetComponentInChildren<GUIText>();
 				if (mText != null)
 				{
 					mText.text = string.Empty + cardHit.mHit.effHealth;
 				}
 			}
 			CardHitEffect(cardHit);
-			CardHero component3 = cardAction.cardSkill.GetComponent<CardHero>();
-			component3.setStamina(cardAction.mAttack.stamina);
+			CardHero card = cardAction.cardSkill.GetComponent<CardHero>();
+			card.setStamina(cardAction.mAttack.stamina);
 		}
 
 		public void skillDone(object data)
@@ -74,10 +74,10 @@ namespace weldarel
 
 		public void onCastFinish(object data)
 		{
-			Animator component = cardAction.cardSkill.GetComponent<Animator>();
-			component.Play("Attack");
-			component = mSkill.GetComponent<Animator>();
-			component.Play("Ball");
+			Animator ani = cardAction.cardSkill.GetComponent<Animator>();
+			ani.Play("Attack");
+			ani = mSkill.GetComponent<Animator>();
+			ani.Play("Ball");
 			Vector3 position = cardAction.cardSkill.transform.position;
 			Vector3 position2 = cardHit.cardHit.transform.position;
 			Vector3 vector = position2 - position;
@@ -85,13 +85,13 @@ namespace weldarel
 			{
 				// 57.29578 turns radians into degrees. Atan2(x, y) is measured from the up axis,
 				// so the projectile points along its path.
-				float num = Mathf.Atan2(vector.x, vector.y) * 57.29578f;
-				mSkill.transform.rotation = Quaternion.Euler(0f, 0f, 0f - num);
+				float angle = Mathf.Atan2(vector.x, vector.y) * 57.29578f;
+				mSkill.transform.rotation = Quaternion.Euler(0f, 0f, 0f - angle);
 			}
 			// The flight takes distance / 20 / game speed, e.g. 8 units at speed 1 is 0.4 s.
-			float num2 = Vector3.Distance(cardAction.cardSkill.transform.position, cardHit.cardHit.transform.position) / 20f;
-			num2 /= model.UserModel.getInstance().speedGame;
-			TweenPosition tweenPosition = TweenPosition.Begin(mSkill, num2, cardHit.cardHit.transform.position);
+			float timeMove = Vector3.Distance(cardAction.cardSkill.transform.position, cardHit.cardHit.transform.position) / 20f;
+			timeMove /= model.UserModel.getInstance().speedGame;
+			TweenPosition tweenPosition = TweenPosition.Begin(mSkill, timeMove, cardHit.cardHit.transform.position);
 			tweenPosition.onFinished.Add(new EventDelegate(onMoveFinish));
 		}
 
@@ -99,14 +99,14 @@ namespace weldarel
 		{
 			base.execute();
 			ChangeOrderSkill(cardAction.cardSkill);
-			GameObject gameObject = Resources.Load(cardAction.skill) as GameObject;
-			mSkill = (UnityEngine.Object.Instantiate(gameObject, cardAction.cardSkill.transform.position, cardAction.cardSkill.transform.rotation) as GameObject);
-			Animator component = mSkill.GetComponentInChildren<Animator>();
-			GGSkill component2 = mSkill.GetComponentInChildren<GGSkill>();
-			component2.mCallBack = new CallFunc(skillDone, null);
+			GameObject prefab = Resources.Load(cardAction.skill) as GameObject;
+			mSkill = (UnityEngine.Object.Instantiate(prefab, cardAction.cardSkill.transform.position, cardAction.cardSkill.transform.rotation) as GameObject);
+			Animator ani = mSkill.GetComponentInChildren<Animator>();
+			GGSkill skill = mSkill.GetComponentInChildren<GGSkill>();
+			skill.mCallBack = new CallFunc(skillDone, null);
 			// The animation's end calls skillDone and its cast event calls onCastFinish, which
 			// fires the projectile.
-			component2.mEffectCall = new CallFunc(onCastFinish, null);
+			skill.mEffectCall = new CallFunc(onCastFinish, null);
 		}
 	}
 }

@@ -43,7 +43,7 @@ namespace weldarel
 
 		public void skillDone(object obj)
 		{
-			GameObject gameObject = Resources.Load(cardAction.skill) as GameObject;
+			GameObject prefab = Resources.Load(cardAction.skill) as GameObject;
 			// The last entry with a card carries the callback that ends the action.
 			int last = cardHit.Length - 1;
 			while (last >= 0 && cardHit[last].cardHit == null)
@@ -63,23 +63,23 @@ namespace weldarel
 					// The effect is created off screen and only then moved onto the ally, so it
 					// does not show up at the wrong place for a frame.
 					Vector3 position = new Vector3(1000f, 0f);
-					mSkill = (UnityEngine.Object.Instantiate(gameObject, position, cardHit[i].cardHit.transform.rotation) as GameObject);
+					mSkill = (UnityEngine.Object.Instantiate(prefab, position, cardHit[i].cardHit.transform.rotation) as GameObject);
 					Animator component = mSkill.GetComponent<Animator>();
 					component.Play("Hit");
 					mSkill.transform.position = cardHit[i].cardHit.transform.position;
 					// Only the last card's effect is given the callback that ends the action.
 					if (i == last)
 					{
-						GGSkill componentInChildren = mSkill.GetComponentInChildren<GGSkill>();
-						componentInChildren.mCallBack = new CallFunc(Done, null);
-						componentInChildren.hit();
+						GGSkill skill = mSkill.GetComponentInChildren<GGSkill>();
+						skill.mCallBack = new CallFunc(Done, null);
+						skill.hit();
 					}
 					// Only a health gain shows a "+" number; zero or a loss shows nothing.
 					if (cardHit[i].mHit.effHealth > 0)
 					{
-						UnityEngine.Object original = Resources.Load("Prefabs/Unity/BuffHealth", typeof(UnityEngine.Object));
-						GameObject gameObject2 = UnityEngine.Object.Instantiate(original, cardHit[i].cardHit.transform.position, cardHit[i].cardHit.transform.rotation) as GameObject;
-						GUIText mText = gameObject2.GetComponentInChildren<GUIText>();
+						UnityEngine.Object objHealth = Resources.Load("Prefabs/Unity/BuffHealth", typeof(UnityEngine.Object));
+						GameObject newObj = UnityEngine.Object.Instantiate(objHealth, cardHit[i].cardHit.transform.position, cardHit[i].cardHit.transform.rotation) as GameObject;
+						GUIText mText = newObj.GetComponentInChildren<GUIText>();
 						if (mText != null)
 						{
 							mText.text = "+" + cardHit[i].mHit.effHealth;
@@ -88,19 +88,19 @@ namespace weldarel
 					CardHitEffect(cardHit[i]);
 				}
 			}
-			CardHero component2 = cardAction.cardSkill.GetComponent<CardHero>();
-			component2.setStamina(cardAction.mAttack.stamina);
+			CardHero card = cardAction.cardSkill.GetComponent<CardHero>();
+			card.setStamina(cardAction.mAttack.stamina);
 		}
 
 		public override void execute()
 		{
 			base.execute();
 			ChangeOrderSkill(cardAction.cardSkill);
-			GameObject gameObject = Resources.Load(cardAction.skill) as GameObject;
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject, cardAction.cardSkill.transform.position, cardAction.cardSkill.transform.rotation) as GameObject;
-			Animator componentInChildren = gameObject2.GetComponentInChildren<Animator>();
-			componentInChildren.Play("Cast");
-			GGSkill component = gameObject2.GetComponent<GGSkill>();
+			GameObject prefab = Resources.Load(cardAction.skill) as GameObject;
+			GameObject newObj = UnityEngine.Object.Instantiate(prefab, cardAction.cardSkill.transform.position, cardAction.cardSkill.transform.rotation) as GameObject;
+			Animator ani = newObj.GetComponentInChildren<Animator>();
+			ani.Play("Cast");
+			GGSkill component = newObj.GetComponent<GGSkill>();
 			component.mCallBack = new CallFunc(skillDone, null);
 			component.mEffectCall = new CallFunc(onCastFinish, null);
 			component.playSoundEff();
