@@ -173,13 +173,13 @@ public class ShopScene : weldarel.ADownload
 				List<ShopItemModel> list = GGDataBase.getInstanse ().listItemShop;
 				int count = 0;
 				
-				int idShress = 0;
+				int shopType = 0;
 				if (currentTab == TAB_VANG) {
-						idShress = ShopItemModel.SHOP_1;
+						shopType = ShopItemModel.SHOP_1;
 				} else if (currentTab == TAB_SAO) {
-						idShress = ShopItemModel.SHOP_2;
+						shopType = ShopItemModel.SHOP_2;
 				} else if (currentTab == TAB_VIP) {
-						idShress = ShopItemModel.SHOP_3;
+						shopType = ShopItemModel.SHOP_3;
 				}
 
 				// Old rows are destroyed before new ones are added. Destroy is deferred to the end
@@ -189,8 +189,8 @@ public class ShopScene : weldarel.ADownload
 			
 				}
 				for (int i = 0; i < list.Count; i++) {
-						if (list [i].shop_type == idShress) {
-								if (idShress == ShopItemModel.SHOP_3) {
+						if (list [i].shop_type == shopType) {
+								if (shopType == ShopItemModel.SHOP_3) {
 										Object obj = Resources.Load ("Prefabs/NGUI/ShopScene/ItemShopVip", typeof(Object));
 										GameObject box = NGUITools.AddChild (gridShop.gameObject, obj as GameObject); 
 										ItemShopVip item = box.GetComponent<ItemShopVip> ();
@@ -253,7 +253,7 @@ public class ShopScene : weldarel.ADownload
 		{
 				base.downloadComplete (actionId, data);
 				if (actionId == GGMethod.GET_SHOP) {
-						CommonVector model = GGMethod.parse<CommonVector> (data) as CommonVector;
+						CommonVector model = GGMethod.parse<CommonVector> (data);
 						// Each item takes six longs: shop_type, class_id, item_id, shopId, price,
 						// price_type. A count that is not a multiple of six would index past the
 						// end.
