@@ -71,13 +71,13 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     if (a.GetType() != typeof(melrano.Action))
         ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.Action), a.GetType());
     {
-      int h = a.actionId;
+      int val = a.actionId;
       // Zero is never written. On reading, an absent field leaves the value the new instance
       // starts with.
-      if (h != 0)
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     // For a non-empty array the field costs one header byte (0x12), a length varint and the bytes
@@ -156,19 +156,19 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     if (a.GetType() != typeof(melrano.ActivityLog))
         ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ActivityLog), a.GetType());
     {
-      int h = a.id;
-      if (h != 0)
+      int val = a.id;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.oppId;
-      if (h != 0)
+      int val = a.oppId;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     // Null and empty strings are both left out, so after a round trip an empty name cannot be told
@@ -201,53 +201,53 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
       }
     }
     {
-      int h = a.trophy;
-      if (h != 0)
+      int val = a.trophy;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.silver;
-      if (h != 0)
+      int val = a.silver;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.hornor;
-      if (h != 0)
+      int val = a.hornor;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.revenge;
-      if (h != 0)
+      int val = a.revenge;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.type;
-      if (h != 0)
+      int val = a.type;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
       // Time is 64-bit on both sides: WriteInt64 here and ReadInt64 in case 11. Narrowing either
       // side would cut off large values.
-      long h = a.time;
-      if (h != 0L)
+      long val = a.time;
+      if (val != 0L)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt64(h, b);
+        ProtoBuf.ProtoWriter.WriteInt64(val, b);
       }
     }
     {
@@ -261,11 +261,11 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
       }
     }
     {
-      int h = a.aevent;
-      if (h != 0)
+      int val = a.aevent;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
@@ -457,35 +457,35 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     if (a.GetType() != typeof(melrano.Attack))
         ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.Attack), a.GetType());
     {
-      int h = a.team;
-      if (h != 0)
+      int val = a.team;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.pos;
-      if (h != 0)
+      int val = a.pos;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.actionId;
-      if (h != 0)
+      int val = a.actionId;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.anger;
-      if (h != 0)
+      int val = a.anger;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     // A null list and an empty list both produce no bytes, and a reader sees no difference between
@@ -707,35 +707,35 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
       ProtoBuf.ProtoWriter.WriteInt32(a.star, b);
     }
     {
-      int h = a.exp;
-      if (h != 0)
+      int val = a.exp;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.silver;
-      if (h != 0)
+      int val = a.silver;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.heroSppTeam1;
-      if (h != 0)
+      int val = a.heroSppTeam1;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.heroSppTeam2;
-      if (h != 0)
+      int val = a.heroSppTeam2;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     if (a.team1Value != null)
@@ -763,11 +763,11 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
       }
     }
     {
-      int h = a.attackerId;
-      if (h != 0)
+      int val = a.attackerId;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
@@ -1094,19 +1094,19 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     {
       // A 64-bit varint can take up to ten bytes. A zero time takes none, because it is not
       // written.
-      long h = a.reqTime;
-      if (h != 0L)
+      long val = a.reqTime;
+      if (val != 0L)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt64(h, b);
+        ProtoBuf.ProtoWriter.WriteInt64(val, b);
       }
     }
     {
-      int h = a.userId;
-      if (h != 0)
+      int val = a.userId;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     if (a.screenName != null && a.screenName != "")
@@ -1120,11 +1120,11 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
       ProtoBuf.ProtoWriter.WriteString(a.message, b);
     }
     {
-      int h = a.type;
-      if (h != 0)
+      int val = a.type;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
@@ -1212,11 +1212,11 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     if (a.GetType() != typeof(melrano.ClanInfor))
         ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ClanInfor), a.GetType());
     {
-      int h = a.id;
-      if (h != 0)
+      int val = a.id;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     if (a.name != null && a.name != "")
@@ -1235,43 +1235,43 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
       ProtoBuf.ProtoWriter.WriteString(a.ownerName, b);
     }
     {
-      int h = a.numberMember;
-      if (h != 0)
+      int val = a.numberMember;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.maxMember;
-      if (h != 0)
+      int val = a.maxMember;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.trophy;
-      if (h != 0)
+      int val = a.trophy;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.joinRule;
-      if (h != 0)
+      int val = a.joinRule;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.joinTrophy;
-      if (h != 0)
+      int val = a.joinTrophy;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     // Members are written in list order. The reader adds them in the order they arrive, so the
@@ -1549,11 +1549,11 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     if (a.GetType() != typeof(melrano.ClanMember))
         ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.ClanMember), a.GetType());
     {
-      int h = a.id;
-      if (h != 0)
+      int val = a.id;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     if (a.name != null && a.name != "")
@@ -1562,43 +1562,43 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
       ProtoBuf.ProtoWriter.WriteString(a.name, b);
     }
     {
-      int h = a.trophy;
-      if (h != 0)
+      int val = a.trophy;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.warPoint;
-      if (h != 0)
+      int val = a.warPoint;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.level;
-      if (h != 0)
+      int val = a.level;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.receiveTroop;
-      if (h != 0)
+      int val = a.receiveTroop;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.sendTroop;
-      if (h != 0)
+      int val = a.sendTroop;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
@@ -1823,11 +1823,11 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
       ProtoBuf.ProtoWriter.WriteString(a.screenname, b);
     }
     {
-      long h = a.silver;
-      if (h != 0L)
+      long val = a.silver;
+      if (val != 0L)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt64(h, b);
+        ProtoBuf.ProtoWriter.WriteInt64(val, b);
       }
     }
     if (a.message != null && a.message != "")
@@ -1836,11 +1836,11 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
       ProtoBuf.ProtoWriter.WriteString(a.message, b);
     }
     {
-      long h = a.time;
-      if (h != 0L)
+      long val = a.time;
+      if (val != 0L)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt64(h, b);
+        ProtoBuf.ProtoWriter.WriteInt64(val, b);
       }
     }
     ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
@@ -2062,11 +2062,11 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     if (a.GetType() != typeof(melrano.KingdomMember))
         ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.KingdomMember), a.GetType());
     {
-      int h = a.userId;
-      if (h != 0)
+      int val = a.userId;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     if (a.username != null && a.username != "")
@@ -2080,51 +2080,51 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
       ProtoBuf.ProtoWriter.WriteString(a.screenname, b);
     }
     {
-      int h = a.rankTrophy;
-      if (h != 0)
+      int val = a.rankTrophy;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.heroId;
-      if (h != 0)
+      int val = a.heroId;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.point;
-      if (h != 0)
+      int val = a.point;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.stealPoint;
-      if (h != 0)
+      int val = a.stealPoint;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.rankGame;
-      if (h != 0)
+      int val = a.rankGame;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.level;
-      if (h != 0)
+      int val = a.level;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     if (a.kingdom != null && a.kingdom != "")
@@ -2946,11 +2946,11 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     if (a.GetType() != typeof(melrano.MsgLog))
         ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.MsgLog), a.GetType());
     {
-      int h = a.id;
-      if (h != 0)
+      int val = a.id;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     if (a.message != null && a.message != "")
@@ -2959,11 +2959,11 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
       ProtoBuf.ProtoWriter.WriteString(a.message, b);
     }
     {
-      long h = a.time;
-      if (h != 0L)
+      long val = a.time;
+      if (val != 0L)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt64(h, b);
+        ProtoBuf.ProtoWriter.WriteInt64(val, b);
       }
     }
     ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
@@ -3030,43 +3030,43 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     if (a.GetType() != typeof(melrano.PbGem))
         ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.PbGem), a.GetType());
     {
-      int h = a.id;
-      if (h != 0)
+      int val = a.id;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.gemId;
-      if (h != 0)
+      int val = a.gemId;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.heroId;
-      if (h != 0)
+      int val = a.heroId;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.level;
-      if (h != 0)
+      int val = a.level;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.point;
-      if (h != 0)
+      int val = a.point;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
@@ -3155,51 +3155,51 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
       ProtoBuf.ProtoWriter.WriteInt32(heroId, b);
     }
     {
-      int h = a.position;
-      if (h != 0)
+      int val = a.position;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.hp;
-      if (h != 0)
+      int val = a.hp;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.attack;
-      if (h != 0)
+      int val = a.attack;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.defense;
-      if (h != 0)
+      int val = a.defense;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.anger;
-      if (h != 0)
+      int val = a.anger;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.star;
-      if (h != 0)
+      int val = a.star;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     // The three nested lists are written one after another. A reader may still see their fields in
@@ -3396,59 +3396,59 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     if (a.GetType() != typeof(melrano.PbItem))
         ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.PbItem), a.GetType());
     {
-      int h = a.id;
-      if (h != 0)
+      int val = a.id;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.itemId;
-      if (h != 0)
+      int val = a.itemId;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.heroId;
-      if (h != 0)
+      int val = a.heroId;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.level;
-      if (h != 0)
+      int val = a.level;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.point;
-      if (h != 0)
+      int val = a.point;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.type;
-      if (h != 0)
+      int val = a.type;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.value;
-      if (h != 0)
+      int val = a.value;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
@@ -3544,35 +3544,35 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     if (a.GetType() != typeof(melrano.PbKungfu))
         ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.PbKungfu), a.GetType());
     {
-      int h = a.id;
-      if (h != 0)
+      int val = a.id;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.kungfuId;
-      if (h != 0)
+      int val = a.kungfuId;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.heroId;
-      if (h != 0)
+      int val = a.heroId;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.level;
-      if (h != 0)
+      int val = a.level;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
@@ -3644,27 +3644,27 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     if (a.GetType() != typeof(melrano.PbKungfuSoul))
         ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.PbKungfuSoul), a.GetType());
     {
-      int h = a.userId;
-      if (h != 0)
+      int val = a.userId;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.kungfuId;
-      if (h != 0)
+      int val = a.kungfuId;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.number;
-      if (h != 0)
+      int val = a.number;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
@@ -4075,11 +4075,11 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     if (a.GetType() != typeof(melrano.TopBattle))
         ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.TopBattle), a.GetType());
     {
-      int h = a.userId;
-      if (h != 0)
+      int val = a.userId;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     if (a.screenname != null && a.screenname != "")
@@ -4088,35 +4088,35 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
       ProtoBuf.ProtoWriter.WriteString(a.screenname, b);
     }
     {
-      int h = a.rank;
-      if (h != 0)
+      int val = a.rank;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.level;
-      if (h != 0)
+      int val = a.level;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.trophy;
-      if (h != 0)
+      int val = a.trophy;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.stealTrophy;
-      if (h != 0)
+      int val = a.stealTrophy;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
@@ -4208,19 +4208,19 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     if (a.GetType() != typeof(melrano.Tower))
         ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.Tower), a.GetType());
     {
-      int h = a.id;
-      if (h != 0)
+      int val = a.id;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.type;
-      if (h != 0)
+      int val = a.type;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     if (a.username != null && a.username != "")
@@ -4229,27 +4229,27 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
       ProtoBuf.ProtoWriter.WriteString(a.username, b);
     }
     {
-      int h = a.level;
-      if (h != 0)
+      int val = a.level;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      long h = a.silver;
-      if (h != 0L)
+      long val = a.silver;
+      if (val != 0L)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt64(h, b);
+        ProtoBuf.ProtoWriter.WriteInt64(val, b);
       }
     }
     {
-      int h = a.countdown;
-      if (h != 0)
+      int val = a.countdown;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     // The attacker entries are sub-items, so each one has its own length prefix around its 64-bit
@@ -4376,11 +4376,11 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     if (a.GetType() != typeof(melrano.User))
         ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(melrano.User), a.GetType());
     {
-      int h = a.id;
-      if (h != 0)
+      int val = a.id;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     if (a.username != null && a.username != "")
@@ -4394,91 +4394,91 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
       ProtoBuf.ProtoWriter.WriteString(a.screenname, b);
     }
     {
-      int h = a.gold;
-      if (h != 0)
+      int val = a.gold;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      long h = a.silver;
-      if (h != 0L)
+      long val = a.silver;
+      if (val != 0L)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt64(h, b);
+        ProtoBuf.ProtoWriter.WriteInt64(val, b);
       }
     }
     {
-      int h = a.strength;
-      if (h != 0)
+      int val = a.strength;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.trophy;
-      if (h != 0)
+      int val = a.trophy;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.hornor;
-      if (h != 0)
+      int val = a.hornor;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.exp;
-      if (h != 0)
+      int val = a.exp;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.level;
-      if (h != 0)
+      int val = a.level;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.currentMap;
-      if (h != 0)
+      int val = a.currentMap;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.strCountdown;
-      if (h != 0)
+      int val = a.strCountdown;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.shieldCountdown;
-      if (h != 0)
+      int val = a.shieldCountdown;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.clanId;
-      if (h != 0)
+      int val = a.clanId;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     if (a.clanName != null && a.clanName != "")
@@ -4489,35 +4489,35 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
     {
       // From field 16 on, a header no longer fits in one byte: 16 × 8 = 128 encodes as 80 01. A
       // 21-element rank list therefore spends 42 bytes on headers alone.
-      int h = a.firstHeroId;
-      if (h != 0)
+      int val = a.firstHeroId;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(16, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.bonusNumber;
-      if (h != 0)
+      int val = a.bonusNumber;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(17, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.msgNumber;
-      if (h != 0)
+      int val = a.msgNumber;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(18, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.achieveNumber;
-      if (h != 0)
+      int val = a.achieveNumber;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(19, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     // Each rank entry repeats the two-byte header A0 01 (20 × 8 = 160); 150 entries take 300
@@ -4836,51 +4836,51 @@ public sealed class PbMethodSerializer : ProtoBuf.Meta.TypeModel
       }
     }
     {
-      long h = a.silver;
-      if (h != 0L)
+      long val = a.silver;
+      if (val != 0L)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt64(h, b);
+        ProtoBuf.ProtoWriter.WriteInt64(val, b);
       }
     }
     {
-      int h = a.gold;
-      if (h != 0)
+      int val = a.gold;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.trophy;
-      if (h != 0)
+      int val = a.trophy;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.hornor;
-      if (h != 0)
+      int val = a.hornor;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.rankTrophy;
-      if (h != 0)
+      int val = a.rankTrophy;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     {
-      int h = a.level;
-      if (h != 0)
+      int val = a.level;
+      if (val != 0)
       {
         ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, b);
-        ProtoBuf.ProtoWriter.WriteInt32(h, b);
+        ProtoBuf.ProtoWriter.WriteInt32(val, b);
       }
     }
     if (a.name != null && a.name != "")
